@@ -1,0 +1,21 @@
+#!/bin/bash
+# Builds everything, then runs the tests under Mono (xvfb-run, MONO_IOMAP=all, a fresh
+# XDG_CONFIG_HOME). The last line printed is "N passed, N failed"; the exit code is non-zero when
+# a test fails or none ran.
+cd "$(dirname "$0")/.."
+dotnet build tests/HPVSolo.Tests/HPVSolo.Tests.csproj -nologo -v q -clp:ErrorsOnly || { echo "0 passed, 0 failed"; exit 1; }
+PKGS=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+RUNNER="$PKGS/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+export MONO_IOMAP=all
+export XDG_CONFIG_HOME=$(mktemp -d)
+LOG=$(mktemp)
+xvfb-run -a mono "$RUNNER" tests/HPVSolo.Tests/bin/HPVSolo.Tests.dll -parallel none -noshadow "$@" 2>&1 | tee "$LOG"
+rc=${PIPESTATUS[0]}
+line=$(grep -E 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' "$LOG" | tail -1)
+total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/'); errors=$(echo "$line" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
+failed=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/'); skipped=$(echo "$line" | sed -E 's/.*Skipped: ([0-9]+).*/\1/')
+[ -z "$line" ] && { total=0; errors=0; failed=0; skipped=0; }
+passed=$((total - failed - skipped))
+echo "$passed passed, $((failed + errors)) failed"
+[ "$total" -gt 0 ] || exit 1
+exit $rc
