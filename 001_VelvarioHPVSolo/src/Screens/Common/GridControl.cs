@@ -18,10 +18,10 @@ using Velvario.HPV_Solo.Forms;
 using Velvario.HPV_Solo.Utils;
 
 using Velvario.HPV7.Mpp;
-using Velvario.HPV7.Mpp.DrawShape;
+using static Velvario.HPV7.Mpp.DrawShape;
 
 using Velvario.Print;
-using Velvario.Print.PrintUtility;
+using static Velvario.Print.PrintUtility;
 
 using Velvario.HPV_Solo.Utils.MenuImageLib;
 

@@ -7,8 +7,8 @@ using System.Text;
 using System.Text.RegularExpressions;
 
 using Velvario.HPV7.Mpp;
-using Velvario.HPV7.Mpp.DrawShape;
-using Velvario.HPV7.Mpp.Group;
+using static Velvario.HPV7.Mpp.DrawShape;
+using static Velvario.HPV7.Mpp.Group;
 using Velvario.HPV_Solo.Utils;
 
 namespace Velvario.HPV_Solo.Screens.Common

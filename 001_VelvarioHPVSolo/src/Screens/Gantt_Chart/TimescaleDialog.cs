@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Velvario.HPV7.Mpp;
 using Velvario.Print;  //SoloNumericUpDown
-using Velvario.HPV7.Mpp.DrawShape;
+using static Velvario.HPV7.Mpp.DrawShape;
 
 namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 {

@@ -12,7 +12,7 @@ using Velvario.HPV_Solo.Screens.Task_Usage;
 using Velvario.HPV_Solo.Utils;
 using Velvario.HPV_Solo.Screens.Common;
 using Velvario.HPV_Solo.Screens.Resource_Usage;
-using Velvario.HPV7.Mpp.DrawShape;  //makeFriendly
+using static Velvario.HPV7.Mpp.DrawShape;  //makeFriendly
 
 namespace Velvario.HPV_Solo.Screens.Resource_Usage
 {

@@ -7,7 +7,7 @@ using Velvario.HPV_Solo.Screens.Gantt_Chart;
 using Velvario.HPV_Solo.Utils;
 using Velvario.HPV_Solo.Screens.Common;
 using System.Drawing.Drawing2D;
-using Velvario.HPV7.Mpp.DrawShape;
+using static Velvario.HPV7.Mpp.DrawShape;
 
 namespace Velvario.HPV_Solo.Screens.Task_Usage
 {
