@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;	//required for hpv
 using System.Windows.Forms;
 using TD.SandBar;
-using Velvario.HPV;
 using Velvario.HPV_Solo.Utils;
 
 namespace Velvario.HPV_Solo {

@@ -6,35 +6,20 @@ using System.Text;
 using System.Xml;
 using System.Globalization;
 using System.Xml.Serialization;
-using Velvario.HPV_Solo.Common;
 using Velvario.HPV_Solo.Utils;
 using Velvario.HPV_Solo.Forms;
 using Velvario.HPV_Solo.License;
 using Velvario.HPV_Solo.Screens;
 using Velvario.HPV_Solo.Screens.Gantt_Chart;
-using Velvario.HPV_Solo.Screens.Network;
 using Velvario.HPV_Solo.Screens.Calendar;
 using Velvario.HPV_Solo.Screens.Resource_Sheet;
-using Velvario.HPV_Solo.Screens.Gantt_Sheet;
-using Velvario.HPV_Solo.Screens.WBS_Chart;
 using Velvario.HPV_Solo.Screens.Task_Sheet;
-using Velvario.HPV_Solo.Screens.Earned_Value_Cost;
 using Velvario.HPV_Solo.Screens.Resource_Usage;
-using Velvario.HPV_Solo.Screens.Missing_Logic;
-using Velvario.HPV_Solo.Screens.CPA_Sheet;
-using Velvario.HPV_Solo.Screens.Changed_Dates;
-using Velvario.HPV_Solo.Screens.Resource_Detail;
 using Velvario.HPV_Solo.Screens.Task_Usage;
-using Velvario.HPV_Solo.Screens.Task_Status;
-using Velvario.HPV_Solo.Screens.Task_Information;
-using Velvario.HPV_Solo.Screens.Resource_Information;
-using Velvario.HPV_Solo.Screens.Assignment_Information;
-using Velvario.HPV_Solo.Screens.What_If;
 using Velvario.HReports;
 using TD.SandBar;
 using HPV7=Velvario.HPV7;
 using Nuc=Velvario.HPV_Solo.Forms;
-using Velvario.HPV_Solo.Screens.Gantt_Chart.Custom_Printing;
 
 
 namespace Velvario.HPV_Solo 

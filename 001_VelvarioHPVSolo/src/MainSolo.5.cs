@@ -8,12 +8,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 
 using TD.SandBar;
-using StandardToolBar;
-using FormattingToolBar;
 using Velvario.HPV7.Mpp;
-using Velvario.HPV7.Mpp.XMLSerializer;
-using Velvario.HPV7.Mpp.MPP3;
-using Velvario.HPV7.Mpp.XMLSerializer.Zip;
 using Velvario.HReports;
 using Velvario.HPV_Solo.Forms;
 using Velvario.HPV_Solo.Utils;

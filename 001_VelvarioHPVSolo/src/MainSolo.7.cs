@@ -6,20 +6,11 @@ using System.Resources;
 using Velvario.HPV7.Mpp;
 using Velvario.HReports;
 using Velvario.Print;
-using Velvario.HPV_Solo.Screens.Gantt.Gantt_Task_Usage;
 using Velvario.HPV_Solo.Screens;
 using Velvario.HPV_Solo.Screens.Calendar;
-using Velvario.HPV_Solo.Screens.TaskSheet;
-using Velvario.HPV_Solo.Screens.ResourceSheet;
 using Velvario.HPV_Solo.Screens.Resource_Usage;
-using Velvario.HPV_Solo.Screens.Gantt;
-using Velvario.HPV_Solo.Screens.Calendar_Resources;
-using Velvario.HPV_Solo.Screens.DetailGantt;
 using Velvario.HPV_Solo.Screens.Task_Usage;
-using Velvario.HPV_Solo.Screens.Descr_Notes_Sheet;
 using Velvario.HPV_Solo.Utils;
-using Velvario.HPV_Solo.Screens.ProjectSummaryTask;
-using VelvarioHPV;
 
 namespace Velvario.HPV_Solo 
 {

@@ -5,11 +5,9 @@ using System.Windows.Forms;
 using TD.SandBar;
 
 using Velvario.HPV7;
-using Velvario.HPV7.Utils;
 using Velvario.HPV7.Mpp;
 
 using Velvario.HPV_Solo.Utils;
-using Velvario.HPV_Solo.Datasource;
 using Velvario.HPV_Solo.Screens;
 using Velvario.HPV_Solo.Controls;
 using Velvario.HPV_Solo.Screens.Gantt_Chart;
@@ -28,8 +26,6 @@ namespace Velvario.HPV_Solo
 	/// </summary>
 	public partial class MainSolo : Form
 	{
-		public MPPFile mFile;
-
 		//---------------------------------------------------------------------
 		#region Public Methods
 		//---------------------------------------------------------------------

@@ -14,7 +14,6 @@ using Velvario.HPV7.Mpp;
 using Velvario.Print;
 using Velvario.HReports;
 using Velvario.HPV_Solo.Utils;
-using Velvario.HPV_Solo.Utils.Views;
 using Velvario.HPV_Solo.Utils.Toolbar;
 using Velvario.HPV_Solo.Screens;
 using Velvario.HPV_Solo.Forms;

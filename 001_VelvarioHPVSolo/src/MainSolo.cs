@@ -16,14 +16,10 @@ namespace Velvario.HPV_Solo
 	using Velvario.HPV_Solo.Screens.Resource_Graph;
 	using Velvario.HPV_Solo.Screens.Resource_Sheet;
 	using Velvario.HPV_Solo.Screens.Resource_Usage;
-	using Velvario.HPV_Solo.Screens.Table;
 	using Velvario.HPV_Solo.Screens.Task_Usage;
-	using Velvario.HPV_Solo.Screens.Tracking_Gantt;
-	using Velvario.HPV_Solo.Screens.Usage;
 	using Velvario.HPV_Solo.Utils;
 	using Velvario.HPV_Solo.Utils.MenuImageLib;
 	using Velvario.HPV_Solo.Utils.Toolbar;
-	using Velvario.HPV_Solo.Utils.Vista;
 	using Velvario.HPV7.Mpp;
 	using Velvario.Print;
 
@@ -51,6 +47,14 @@ namespace Velvario.HPV_Solo
 		public AdvancedPrintSettings ReportsPageSettings;
 		public ViewData ReportsViewData;
 		public int mAction;
+		/// <summary>
+		/// Values a dialog leaves in mAction: how the user closed it.
+		/// </summary>
+		public static class ActionEnum
+		{
+			public const int actionOK = 1;
+			public const int actionCancel = 2;
+		}
 		public MenuImage NiceMenuImage;
 		public bool SearchSubfolders;
 		public string ErrPrinter;

@@ -8,7 +8,6 @@ using Velvario.HPV_Solo.License;
 using Velvario.HPV_Solo.Forms;
 using Velvario.HPV_Solo.Utils;
 using Velvario.HPV_Solo.Controls;
-using Velvario.HPV_Solo.Utils.Docking;
 
 namespace Velvario.HPV_Solo
 {

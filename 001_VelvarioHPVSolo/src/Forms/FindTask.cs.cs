@@ -7,7 +7,6 @@ using Velvario.HPV_Solo.Screens;
 
 using Velvario.HPV_Solo.Screens.Common;
 
-using Hpv7 = Velvario.HPV7.Control;
 
 
 #endregion

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Velvario.HPV7.Mpp;
-using HPV7=Velvario.HPV7.Control;
 
 #endregion
 namespace Velvario.HPV_Solo.Forms

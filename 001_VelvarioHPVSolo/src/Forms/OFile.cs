@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Velvario.HPV7.Mpp;
 
-using Velvario.User_Interface;
 
 namespace Velvario.HPV_Solo.Forms
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.IO;
 
 using Velvario.HPV7.Mpp;
-using Velvario.HPV_Solo.Screens.Timeline;
 
 namespace Velvario.HPV_Solo.Forms
 {

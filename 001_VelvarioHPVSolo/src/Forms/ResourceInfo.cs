@@ -3,9 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Velvario.HPV7.Mpp;
-using Velvario.Printing;
 using Velvario.HPV_Solo.Sources.Controls;
-using Velvario.Tools;
 namespace Velvario.HPV_Solo.Forms
 {
 	/// <summary>

@@ -16,7 +16,8 @@ namespace Velvario.HPV_Solo.License
 		{
 			NotValid = 0,
 			Trial = 1,
-			Complete = 2
+			Complete = 2,
+			Error = NotValid
 		}
 
 		public const int TotalDays = 30;

@@ -6,7 +6,6 @@ using Velvario.HPV_Solo.License;
 using Velvario.HPV_Solo.Utils;
 using Velvario.HPV7.Mpp;
 using System.Reflection;
-using SandBar;
 
 namespace Velvario.HPV_Solo.License
 {

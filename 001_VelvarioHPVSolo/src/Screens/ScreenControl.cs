@@ -1030,7 +1030,8 @@ namespace Velvario.HPV_Solo.Screens
             public enum EDirection
             {
                 Down,
-                Up
+                Up,
+                DOWN = Down
             }
 
             public enum ETestToPerform

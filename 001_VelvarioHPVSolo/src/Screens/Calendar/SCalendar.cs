@@ -5,12 +5,10 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Velvario.HPV7.Mpp;
-using Velvario.HPV7.Mop;
 using Velvario.HReports;
 using Velvario.PrintEngine;
 using Velvario.Print;
 using Velvario.HPV_Solo.Screens.Print;
-using Velvario.Import.HPVDataFiles;
 
 namespace Velvario.HPV_Solo.Screens.Calendar
 {

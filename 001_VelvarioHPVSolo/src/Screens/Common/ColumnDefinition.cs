@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Velvario.Common;
 
 namespace Velvario.HPV_Solo.Screens.Common
 {
@@ -71,17 +70,17 @@ namespace Velvario.HPV_Solo.Screens.Common
 			if(mColumnType == Velvario.HPV7.Mpp.ClassType.Task)
 			{
 				comboBoxFieldName.Items.Clear();
-				comboBoxFieldName.Items.AddRange(HPV_Solo.Screens.Common.Global.app.mFile.ColumnsTaskTitle);
+				comboBoxFieldName.Items.AddRange(Velvario.HPV_Solo.Global.app.mFile.ColumnsTaskTitle);
 
-				if(HPV_Solo.Screens.Common.Global.app.mFile.ColumnsTask.ContainsKey((Int32) mColumn.FieldType))
+				if(Velvario.HPV_Solo.Global.app.mFile.ColumnsTask.ContainsKey((Int32) mColumn.FieldType))
 				{
-					Velvario.HPV7.Mpp.ColumnTitle tmpcolumn = (Velvario.HPV7.Mpp.ColumnTitle) HPV_Solo.Screens.Common.Global.app.mFile.ColumnsTask[mColumn.FieldType];
+					Velvario.HPV7.Mpp.ColumnTitle tmpcolumn = (Velvario.HPV7.Mpp.ColumnTitle) Velvario.HPV_Solo.Global.app.mFile.ColumnsTask[mColumn.FieldType];
 
 					// A field with a custom title is shown under its custom entry, keyed at field
 					// type + 4096; for example, field 5 selects entry 4101.
 					if(tmpcolumn.HasCustom)
 					{
-						tmpcolumn = (Velvario.HPV7.Mpp.ColumnTitle) HPV_Solo.Screens.Common.Global.app.mFile.ColumnsTask[mColumn.FieldType + 4096];
+						tmpcolumn = (Velvario.HPV7.Mpp.ColumnTitle) Velvario.HPV_Solo.Global.app.mFile.ColumnsTask[mColumn.FieldType + 4096];
 					}
 
 					// The selection is made before the title text is set below, so the title reset
@@ -93,15 +92,15 @@ namespace Velvario.HPV_Solo.Screens.Common
 			else
 			{
 				comboBoxFieldName.Items.Clear();
-				comboBoxFieldName.Items.AddRange(HPV_Solo.Screens.Common.Global.app.mFile.ColumnsResourceTitle);
+				comboBoxFieldName.Items.AddRange(Velvario.HPV_Solo.Global.app.mFile.ColumnsResourceTitle);
 
-				if(HPV_Solo.Screens.Common.Global.app.mFile.ColumnsResource.ContainsKey((Int32) mColumn.FieldType))
+				if(Velvario.HPV_Solo.Global.app.mFile.ColumnsResource.ContainsKey((Int32) mColumn.FieldType))
 				{
-					Velvario.HPV7.Mpp.ColumnTitle tmpcolumn = (Velvario.HPV7.Mpp.ColumnTitle) HPV_Solo.Screens.Common.Global.app.mFile.ColumnsResource[mColumn.FieldType];
+					Velvario.HPV7.Mpp.ColumnTitle tmpcolumn = (Velvario.HPV7.Mpp.ColumnTitle) Velvario.HPV_Solo.Global.app.mFile.ColumnsResource[mColumn.FieldType];
 					
 					if(tmpcolumn.HasCustom)
 					{
-						tmpcolumn = (Velvario.HPV7.Mpp.ColumnTitle) HPV_Solo.Screens.Common.Global.app.mFile.ColumnsResource[mColumn.FieldType + 4096];
+						tmpcolumn = (Velvario.HPV7.Mpp.ColumnTitle) Velvario.HPV_Solo.Global.app.mFile.ColumnsResource[mColumn.FieldType + 4096];
 					}
 
 					comboBoxFieldName.SelectedItem = tmpcolumn;
@@ -373,26 +372,26 @@ namespace Velvario.HPV_Solo.Screens.Common
 		{		
 			// True forces the dictionary texts; false applies them only when the language is not
 			// English, since the designer texts are already English.
-			if(ByPass || (!ByPass && HPV_Solo.Screens.Common.Global.Language != "En"))
+			if(ByPass || (!ByPass && Velvario.HPV_Solo.Global.Language != "En"))
 			{
-				this.Text							= HPV_Solo.Screens.Common.Global.lang.HPVDictionary["kFRMInsertColumn"].ToString();
-				labelFieldName.Text				= HPV_Solo.Screens.Common.Global.lang.HPVDictionary["kFRMInsertColumn_FieldName"].ToString();
-				labelTitle.Text					= HPV_Solo.Screens.Common.Global.lang.HPVDictionary["kFRMInsertColumn_Title"].ToString();
-				labelAlignTitle.Text			= HPV_Solo.Screens.Common.Global.lang.HPVDictionary["kFRMInsertColumn_AlignTitle"].ToString();
-				labelAlignData.Text				= HPV_Solo.Screens.Common.Global.lang.HPVDictionary["kFRMInsertColumn_AlignData"].ToString();
-				labelWidth.Text					= HPV_Solo.Screens.Common.Global.lang.HPVDictionary["kFRMInsertColumn_Width"].ToString();
-				checkBoxWrapping.Text				= HPV_Solo.Screens.Common.Global.lang.HPVDictionary["kFRMInsertColumn_Wrapping"].ToString();
-				buttonFit.Text					= HPV_Solo.Screens.Common.Global.lang.HPVDictionary["kFRMInsertColumn_BestFit"].ToString();
-				buttonOK.Text					= HPV_Solo.Screens.Common.Global.lang.HPVDictionary["kOK"].ToString();
-				buttonCancel.Text				= HPV_Solo.Screens.Common.Global.lang.HPVDictionary["kCancel"].ToString();
+				this.Text							= Velvario.HPV_Solo.Global.lang.HPVDictionary["kFRMInsertColumn"].ToString();
+				labelFieldName.Text				= Velvario.HPV_Solo.Global.lang.HPVDictionary["kFRMInsertColumn_FieldName"].ToString();
+				labelTitle.Text					= Velvario.HPV_Solo.Global.lang.HPVDictionary["kFRMInsertColumn_Title"].ToString();
+				labelAlignTitle.Text			= Velvario.HPV_Solo.Global.lang.HPVDictionary["kFRMInsertColumn_AlignTitle"].ToString();
+				labelAlignData.Text				= Velvario.HPV_Solo.Global.lang.HPVDictionary["kFRMInsertColumn_AlignData"].ToString();
+				labelWidth.Text					= Velvario.HPV_Solo.Global.lang.HPVDictionary["kFRMInsertColumn_Width"].ToString();
+				checkBoxWrapping.Text				= Velvario.HPV_Solo.Global.lang.HPVDictionary["kFRMInsertColumn_Wrapping"].ToString();
+				buttonFit.Text					= Velvario.HPV_Solo.Global.lang.HPVDictionary["kFRMInsertColumn_BestFit"].ToString();
+				buttonOK.Text					= Velvario.HPV_Solo.Global.lang.HPVDictionary["kOK"].ToString();
+				buttonCancel.Text				= Velvario.HPV_Solo.Global.lang.HPVDictionary["kCancel"].ToString();
 				// Items are replaced by position, so the order Left, Center, Right must match the
 				// stored 1-based alignment values.
-				comboBoxAlignData.Items[0]		= HPV_Solo.Screens.Common.Global.lang.HPVDictionary["kFRMInsertColumn_Align_Left"].ToString();
-				comboBoxAlignData.Items[1]		= HPV_Solo.Screens.Common.Global.lang.HPVDictionary["kFRMInsertColumn_Align_Center"].ToString();
-				comboBoxAlignData.Items[2]		= HPV_Solo.Screens.Common.Global.lang.HPVDictionary["kFRMInsertColumn_Align_Right"].ToString();
-				comboBoxAlignTitle.Items[0]		= HPV_Solo.Screens.Common.Global.lang.HPVDictionary["kFRMInsertColumn_Align_Left"].ToString();
-				comboBoxAlignTitle.Items[1]		= HPV_Solo.Screens.Common.Global.lang.HPVDictionary["kFRMInsertColumn_Align_Center"].ToString();
-				comboBoxAlignTitle.Items[2]		= HPV_Solo.Screens.Common.Global.lang.HPVDictionary["kFRMInsertColumn_Align_Right"].ToString();
+				comboBoxAlignData.Items[0]		= Velvario.HPV_Solo.Global.lang.HPVDictionary["kFRMInsertColumn_Align_Left"].ToString();
+				comboBoxAlignData.Items[1]		= Velvario.HPV_Solo.Global.lang.HPVDictionary["kFRMInsertColumn_Align_Center"].ToString();
+				comboBoxAlignData.Items[2]		= Velvario.HPV_Solo.Global.lang.HPVDictionary["kFRMInsertColumn_Align_Right"].ToString();
+				comboBoxAlignTitle.Items[0]		= Velvario.HPV_Solo.Global.lang.HPVDictionary["kFRMInsertColumn_Align_Left"].ToString();
+				comboBoxAlignTitle.Items[1]		= Velvario.HPV_Solo.Global.lang.HPVDictionary["kFRMInsertColumn_Align_Center"].ToString();
+				comboBoxAlignTitle.Items[2]		= Velvario.HPV_Solo.Global.lang.HPVDictionary["kFRMInsertColumn_Align_Right"].ToString();
 			}
 		}
 	}

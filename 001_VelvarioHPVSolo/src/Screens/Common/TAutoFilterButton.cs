@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
-using Velvario.Common;
 
 namespace Velvario.HPV_Solo.Screens.Common
 {
@@ -79,7 +78,7 @@ namespace Velvario.HPV_Solo.Screens.Common
 
 		public TAutoFilterButton(GridControl mGridControl, TColumn mTColumn)
 		{
-			this.mAutoFilter = HPV_Solo.Screens.Common.Global.app.upperView.View.AutoFilter;
+			this.mAutoFilter = Velvario.HPV_Solo.Global.app.upperView.View.AutoFilter;
 			this.mGridControl = mGridControl;
 			this.mFieldType = mTColumn.FieldType;
 			this.mClassType = mTColumn.ColumnType;
@@ -184,7 +183,7 @@ namespace Velvario.HPV_Solo.Screens.Common
 
 			// Grouping on the filter is only enabled when the view has no group, and then it
 			// follows the project's show-summary-tasks setting.
-			if(!HPV_Solo.Screens.Common.Global.app.upperView.View.HasNoGroup)
+			if(!Velvario.HPV_Solo.Global.app.upperView.View.HasNoGroup)
 			{
 				mAutoFilter.GroupActive = false;
 			}
@@ -308,20 +307,20 @@ namespace Velvario.HPV_Solo.Screens.Common
 				{
 					case Velvario.HPV7.Mpp.AutoFilterListItemGenericTag.GenericInformationTypes.ShowAll:
 						ColumnAutoFilter.SelectedItem	= o as Velvario.HPV7.Mpp.AutoFilterListItemGenericTag;
-						HPV_Solo.Screens.Common.Global.app.SwitchToAutoFilter();
+						Velvario.HPV_Solo.Global.app.SwitchToAutoFilter();
 						break;
 
 					// This assumes the grid sits two levels below a ScreenControl; another parent
 					// chain gives a null reference here.
 					case Velvario.HPV7.Mpp.AutoFilterListItemGenericTag.GenericInformationTypes.CustomAutoFilter:
-						(mGridControl.Parent.Parent as Velvario.HPV_Solo.Screens.Solo.ScreenControl).AutoFilter_Choose(mAutoFilter, ColumnAutoFilter);					
+						(mGridControl.Parent.Parent as Velvario.HPV_Solo.Screens.ScreenControl).AutoFilter_Choose(mAutoFilter, ColumnAutoFilter);					
 						break;
 				}
 			}
 			else if(o is Velvario.HPV7.Mpp.AutoFilterListItemValueTag)
 			{
 				ColumnAutoFilter.SelectedItem = o as Velvario.HPV7.Mpp.AutoFilterListItemValueTag;
-				HPV_Solo.Screens.Common.Global.app.SwitchToAutoFilter();
+				Velvario.HPV_Solo.Global.app.SwitchToAutoFilter();
 			}
 		}
 

@@ -4,9 +4,7 @@ using sbDrawing = System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using sbForms = System.Windows.Forms;
-using SandBar;
 using Velvario.HPV7.Mpp;
-using Velvario.HPV_Solo_Reports.Common;
 
 namespace Velvario.HPV_Solo.Screens.Common
 {

@@ -4,7 +4,6 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
     using System.Drawing;
     using System.Collections;
 	using System.Windows.Forms;
-    using Velvario.HGlobal;
 	using Velvario.HPV_Solo.Screens.Common;
     using Utils;
 	using Velvario.HPV7.Mpp;
@@ -127,7 +126,7 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 
             mTimescale.MinSize = Timescale.GANTT_DEFAULT_SIZE;
 
-            mDrawBack = new DrawBackground(mView, this.mTimescale, mDate, mFile.ProjectHeader.StartDate, mFile.ProjectHeader.FinishDate, mFile.DatePattern, panelTasks);
+            mDrawBack = new DrawBackground(mView, this.mTimescale, mDate, mFile.ProjectHeader.StartDate, mFile.ProjectHeader.FinishDate, mFile.DatePattern, panelTasks, -1);
 
             mStartTask = 0;
             mFinishTask = AllTasks.Count;
@@ -543,7 +542,7 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 
                 int showTaskDurations = Global.app.OptionsViewDate.Default;
                 int mUnitSize = GanttUnit.GetUnitSize(
-                    mTimescale, mFile.DatePattern, 100, false);
+                    mTimescale, mFile.DatePattern, 100, false, 0);
                 r = xTask.GetMinMax(
                     g, mFile,
                     Global.app.activeView.View.Name,

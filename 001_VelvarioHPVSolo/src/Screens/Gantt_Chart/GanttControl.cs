@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Velvario.HPV7.Fields;
 using Velvario.HPV7.Mpp;
 using Velvario.HPV_Solo.Screens;
 using Velvario.HPV_Solo.Screens.Common;

@@ -1442,7 +1442,7 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 		{
 			get
 			{
-				return Velvario.HPV_Solo.Screens.Print.PageSettings.GetPrinterSettings().DefaultPageSettings;
+				return this.PageSettings.GetPrinterSettings().DefaultPageSettings;
 			}
 		}
 

@@ -11,8 +11,6 @@ using Velvario.Print;
 using Velvario.PrintEngine;
 using Velvario.HPV_Solo.Utils;
 using System.Drawing.Printing;
-using Velvario.HPV_Solo.Utils.PrintProgress;
-using PageSettings = Velvario.HPV_Solo.Utils.PageSettings;
 using System.IO;
 namespace Velvario.HPV_Solo.Screens.Network_Diagram
 {
@@ -1610,6 +1608,14 @@ namespace Velvario.HPV_Solo.Screens.Network_Diagram
                 tmpValue = Math.Max(vScrollBarNetwork.Minimum, tmpValue);
                 vScrollBarNetwork.Value = tmpValue > vScrollBarNetwork.Maximum ? vScrollBarNetwork.Maximum : tmpValue;
             }
+        }
+
+        /// <summary>
+        /// The diagram places tasks by their links, not on a timescale, so there is no date to
+        /// scroll to.
+        /// </summary>
+        public override void GoToDate(DateTime mDate)
+        {
         }
         #endregion
     }

@@ -2,13 +2,8 @@ using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Collections;
-using Velvario.HPV_Solo.Screens.Gantt.View;
 using Velvario.HPV_Solo.Screens.Network_Diagram;
-using Velvario.HPV7.Containers;
-using OM.Collections;
-using Velvario.HPV7.H;
 using Velvario.HPV7.Mpp;
-using Velvario.PrintEngine.WinPrint;
 using Velvario.Print;
 
 

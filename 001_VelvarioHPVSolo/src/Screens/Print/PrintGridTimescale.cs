@@ -6,15 +6,12 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms; 
 
-using Velvario.Misc; 
 
 using Velvario.HPV_Solo.Screens.Common;
 using Velvario.HPV_Solo.Screens.Gantt_Chart; 
 using Velvario.HPV_Solo.Utils; 
 
-using Velvario.HPV7.FileSystem; 
 using Velvario.HPV7.Mpp; 
-using Velvario.HPV7.Tools; 
 
 using Velvario.PrintEngine; 
 using Velvario.Print;

@@ -7,7 +7,6 @@ using Velvario.HPV7.Mpp;
 using Velvario.HPV_Solo;
 using Velvario.HPV_Solo.Screens;
 using Velvario.HPV_Solo.Screens.Common;
-using Velvario.HPV_Solo.Screens.Time_Phased_Data;
 using Velvario.HPV_Solo.Utils;
 
 namespace Velvario.HPV_Solo.Screens.Resource_Graph

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Velvario.HPV7.Mpp;
 using Velvario.HPV_Solo.Screens.Common;
-using SandBar;
 using Velvario.HReports;
 using Velvario.HPV_Solo.Forms;
 

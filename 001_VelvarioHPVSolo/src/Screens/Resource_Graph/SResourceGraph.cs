@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 
-using Velvario.IO.Html.Layout;
-using Velvario.IO.Html.Css;
 using Velvario.HPV_Solo.Screens.Print;
 using Velvario.HPV7.Mpp;
 using Velvario.HPV_Solo.Forms;

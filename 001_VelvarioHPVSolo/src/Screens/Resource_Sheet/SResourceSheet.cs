@@ -111,8 +111,8 @@ namespace Velvario.HPV_Solo.Screens.Resource_Sheet
 			this.Controls.Add(this.panelScroll);
 			this.Name = "SResourceSheet";
 			this.Size = new System.Drawing.Size(312, 352);
-			this.HighlightRowChanged += new HPV_Solo.Screens.Common.ScreenControl.HighlightEventHandler(this.SResourceSheet_HighlightRowChanged);
-			this.HighlightMousePositionChanged += new HPV_Solo.Screens.Common.ScreenControl.HighlightEventHandler(this.SResourceSheet_HighlightMousePositionChanged);
+			this.HighlightRowChanged += new HPV_Solo.Screens.ScreenControl.HighlightEventHandler(this.SResourceSheet_HighlightRowChanged);
+			this.HighlightMousePositionChanged += new HPV_Solo.Screens.ScreenControl.HighlightEventHandler(this.SResourceSheet_HighlightMousePositionChanged);
 			this.panelScroll.ResumeLayout(false);
 			this.panelGrid.ResumeLayout(false);
 			this.ResumeLayout(false);
@@ -525,6 +525,13 @@ namespace Velvario.HPV_Solo.Screens.Resource_Sheet
 					index++;
 				}
 			}
+		}
+
+		/// <summary>
+		/// The sheet has no timescale, so there is no date to scroll to.
+		/// </summary>
+		public override void GoToDate(DateTime mDate)
+		{
 		}
 	}
 }

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 
-using Velvario.HPV_Solo.Resources;
 using Velvario.HPV_Solo.Utils;
 using Velvario.HPV7.Mpp;
 using Velvario.PrintEngine;
@@ -15,7 +14,6 @@ using Velvario.HPV_Solo.Screens.Common;
 using Velvario.HPV_Solo.Screens.Gantt_Chart;
 using Velvario.HPV_Solo.Screens.Print;
 
-using Velvario.formsEXT;
 using Velvario.HPV_Solo.Forms;
 
 namespace Velvario.HPV_Solo.Screens.Resource_Usage

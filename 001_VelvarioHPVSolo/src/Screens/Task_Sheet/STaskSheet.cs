@@ -8,8 +8,6 @@ using System.Drawing.Printing;
 
 using Velvario.HPV7.Mpp;
 using Velvario.PrintEngine;
-using Velvario.HPV_Solo.Print;
-using Settings = Velvario.HPV7.Mpp.ForViewSettings;
 using Velvario.HPV_Solo.Forms;
 using Velvario.HPV_Solo.Screens.Print;
 
@@ -761,6 +759,13 @@ namespace Velvario.HPV_Solo.Screens.Task_Sheet
                 }
             }
 
+        }
+
+        /// <summary>
+        /// The sheet has no timescale, so there is no date to scroll to.
+        /// </summary>
+        public override void GoToDate(DateTime mDate)
+        {
         }
 	}
 }

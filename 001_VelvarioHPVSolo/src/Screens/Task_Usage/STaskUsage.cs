@@ -1027,7 +1027,7 @@ namespace Velvario.HPV_Solo.Screens.Task_Usage
                         this.PrintLegend(e, LegendRectangle);
                     }
                     else
-                        ScreenControl.PrintLegendPage(null,e);
+                        this.PrintLegendPage(null,e);
 				}
 				#endregion
             }

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Velvario.HPV_Solo.Preferences;
 using Velvario.HPV_Solo.Utils;
 
 namespace Velvario.HPV_Solo.Screens.Task_Usage

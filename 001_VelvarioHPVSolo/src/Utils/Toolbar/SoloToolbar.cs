@@ -7,7 +7,6 @@ using System.Drawing.Drawing2D;
 
 using System.Runtime.InteropServices.APIs;
 using APIsUser32 = System.Runtime.InteropServices.APIs.APIsUser32;
-using APIsGdi32 = System.Runtime.InteropServices.APIs.APIsGdi32;
 
 namespace Velvario.HPV_Solo.Utils.Toolbar
 {

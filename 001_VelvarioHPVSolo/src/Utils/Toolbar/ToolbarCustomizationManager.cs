@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Velvario.XMLData;
 using TD.SandBar;
+using ToolBar = TD.SandBar.ToolBar;
 using System.Xml.Serialization;
 using System.IO;
 

@@ -1,0 +1,68 @@
+// Replacement, written for this project, of the TD.SandBar toolbar and menu library: toolbar buttons and combo boxes, on Windows Forms.
+using System;
+using System.Windows.Forms;
+
+namespace TD.SandBar
+{
+	/// <summary>
+	/// A toolbar button. A click raises its Activate, then the Activate of its BuddyMenu, then
+	/// the ButtonClick of its toolbar.
+	/// </summary>
+	public class ButtonItem : ToolbarItemBase
+	{
+		public ButtonItem() : base( new ToolStripButton() )
+		{
+		}
+
+		/// <summary>
+		/// The menu command the button runs.
+		/// </summary>
+		public MenuButtonItem BuddyMenu { get; set; }
+
+		internal override void OnClick()
+		{
+			base.OnClick();
+			if ( BuddyMenu != null ) BuddyMenu.PerformActivate();
+			ToolBar bar = mCollection == null ? null : mCollection.Host as ToolBar;
+			if ( bar != null ) bar.OnButtonClick( this );
+		}
+	}
+
+	/// <summary>
+	/// A combo box on a toolbar.
+	/// </summary>
+	public class ComboBoxItem : ToolbarItemBase
+	{
+		int mMinimumControlWidth;
+
+		public ComboBoxItem() : base( new ToolStripComboBox() )
+		{
+		}
+
+		public ComboBox ComboBox
+		{
+			get { return ( (ToolStripComboBox) mItem ).ComboBox; }
+		}
+
+		public ComboBox.ObjectCollection Items
+		{
+			get { return ComboBox.Items; }
+		}
+
+		public int ControlHeight
+		{
+			get { return ComboBox.Height; }
+			set { ComboBox.Height = value; }
+		}
+
+		public int MinimumControlWidth
+		{
+			get { return mMinimumControlWidth; }
+			set
+			{
+				mMinimumControlWidth = value;
+				mItem.Width = value;
+			}
+		}
+	}
+}
