@@ -437,7 +437,7 @@ namespace Velvario.HPV_Solo.Forms
 			}
 
 			//Gantt Bar
-			m_view.GLayout.BarHeight = cboBarHeight.SelectedIndex;
+			if (cboBarHeight.SelectedIndex >= 0) m_view.GLayout.BarHeight = ViewData.BarHeightList[cboBarHeight.SelectedIndex];
 
 			//Layouts
 

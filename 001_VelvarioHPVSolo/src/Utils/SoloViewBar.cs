@@ -189,7 +189,7 @@ namespace Velvario.HPV_Solo.Utils
 			this._FakeListView.Location = new System.Drawing.Point(0, 0);
 			this._FakeListView.MultiSelect = false;
 			this._FakeListView.Name = "_FakeListView";
-			this._FakeListView.Size = new System.Drawing.Size(121, 456);
+			this._FakeListView.Size = new System.Drawing.Size(80, 456);
 			this._FakeListView.TabIndex = 0;
 			this._FakeListView.UseCompatibleStateImageBehavior = false;
 			// 
@@ -220,9 +220,9 @@ namespace Velvario.HPV_Solo.Utils
 
 		public void SetCorectXPColors()
 		{
-			// Besides the colours, this builds the Items wrapper, so it must run before anything
-			// reads Items.
-			_Items = new ListView.ListViewItemCollection(_FakeListView);
+			// Besides the colours, this takes Items from the inner ListView (whose layout gives the
+			// item bounds), so it must run before anything reads Items.
+			_Items = _FakeListView.Items;
 			_BackgroundColor = XPTheme.SystemColors_ControlDark;
 			_TextColor = XPTheme.SystemColors_ActiveCaptionText;
 			_ItemColor = XPTheme.SystemColors_SelectedItemViewBar;

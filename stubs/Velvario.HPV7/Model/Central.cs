@@ -76,22 +76,4 @@ namespace Velvario.HPV7.Mpp
 			throw new NotSupportedException(NotYet);
 		}
 	}
-
-	/// <summary>
-	/// Reading plans from a database through ODBC.
-	/// </summary>
-	public static class MPPODBC
-	{
-		private const string NotYet = "Opening plans from a database is not available in this build.";
-
-		public static string GetText(IDataRecord record, string column)
-		{
-			throw new NotSupportedException(NotYet);
-		}
-
-		public static DateTime GetDateTime(IDataRecord record, string column)
-		{
-			throw new NotSupportedException(NotYet);
-		}
-	}
 }

@@ -4,11 +4,15 @@ using System;
 namespace Velvario.HPV7.Mpp
 {
 	/// <summary>
-	/// A plan that can't be read: not an MPX plan, or a record the reader can't take (the message names the line).
+	/// A plan that can't be read: not an MPX plan, or a record the reader can't take (the inner exception names the line).
 	/// </summary>
 	public class MPXException : Exception
 	{
 		public MPXException(string message) : base(message)
+		{
+		}
+
+		public MPXException(string message, Exception inner) : base(message, inner)
 		{
 		}
 	}

@@ -952,18 +952,6 @@ namespace Velvario.HPV7.Mpp
 
 		#region Database and project server
 
-		/// <summary>Reads a plan from a database through ODBC (later work).</summary>
-		public void LoadODBC(string connectionString, int projectID)
-		{
-			throw new NotSupportedException("Opening plans from a database is not available in this build.");
-		}
-
-		/// <summary>Reads a plan from a project server (later work).</summary>
-		public void LoadMSPCentral(MPPCentral central, int projectID)
-		{
-			throw new NotSupportedException("Opening plans from a project server is not available in this build.");
-		}
-
 		#endregion
 
 		/// <summary>Drops the plan's data and its pool.</summary>

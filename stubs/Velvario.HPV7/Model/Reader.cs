@@ -145,7 +145,8 @@ namespace Velvario.HPV7.Mpp
 
 		private MPXException Error(string text)
 		{
-			return new MPXException("Line " + mLineNumber + ": " + text + " [" + (mLine.Length > 60 ? mLine.Substring(0, 60) + "..." : mLine) + "]");
+			// The program shows its own message for a file it can't read; the inner exception names the line.
+			return new MPXException(mFile.Text("kException_InvalidFile"), new FormatException("Line " + mLineNumber + ": " + text + " [" + (mLine.Length > 60 ? mLine.Substring(0, 60) + "..." : mLine) + "]"));
 		}
 
 		internal void Read(Stream stream)
