@@ -4,6 +4,8 @@
 # a test fails or none ran.
 cd "$(dirname "$0")/.."
 dotnet build tests/HPVSolo.Tests/HPVSolo.Tests.csproj -nologo -v q -clp:ErrorsOnly || { echo "0 passed, 0 failed"; exit 1; }
+# The stand-in of the Windows wininet call, beside the program in the install folder and in the tests' folder.
+gcc -shared -fPIC -o 001_VelvarioHPVSolo/bin/libwininet.so stubs/wininet/wininet.c && cp 001_VelvarioHPVSolo/bin/libwininet.so tests/HPVSolo.Tests/bin/ || { echo "0 passed, 0 failed"; exit 1; }
 PKGS=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 RUNNER="$PKGS/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 export MONO_IOMAP=all

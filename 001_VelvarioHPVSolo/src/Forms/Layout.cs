@@ -384,8 +384,8 @@ namespace Velvario.HPV_Solo.Forms
 			for(int i=0; i< ViewData.BarHeightList.GetLength(0) ; i++)
 			{
 				cboBarHeight.Items.Add(ViewData.BarHeightList[i]);
-				// Items hold the list values, but btnOK_Click stores the selected index, not the
-				// value; a stored height not in the list leaves nothing selected.
+				// A stored height not in the list leaves nothing selected, and btnOK_Click then
+				// keeps it.
 				if(ViewData.BarHeightList[i] == m_view.GLayout.BarHeight)
 				{
 					cboBarHeight.SelectedIndex = i;

@@ -256,6 +256,12 @@ namespace Velvario.HPV7.Mpp
 		/// opened without its password or with a wrong one.</summary>
 		public void Reprocess()
 		{
+			Reprocess(null);
+		}
+
+		/// <summary>Reprocess from a stream (closed once read) instead of the file (null: the file).</summary>
+		internal void Reprocess(Stream stream)
+		{
 			mAllTasks.Clear();
 			mAllResources.Clear();
 			mAllAssignments.Clear();
@@ -268,7 +274,7 @@ namespace Velvario.HPV7.Mpp
 			mResourcePool = null;
 			RaiseLoadProgressChanged(0);
 			MPXReader reader = new MPXReader(this);
-			SourceStream = new FileStream(mPath, FileMode.Open, FileAccess.Read, FileShare.Read);
+			SourceStream = stream != null ? stream : new FileStream(mPath, FileMode.Open, FileAccess.Read, FileShare.Read);
 			try
 			{
 				reader.Read(SourceStream);
@@ -292,7 +298,7 @@ namespace Velvario.HPV7.Mpp
 
 		/// <summary>Everything the views read that the file does not give: resolved links and assignments,
 		/// dates and durations in working time, work and cost, the outline, summaries, project dates, usage.</summary>
-		private void Derive()
+		internal void Derive()
 		{
 			GetProjectCalendar();
 			foreach (Task t in mAllTasks)
