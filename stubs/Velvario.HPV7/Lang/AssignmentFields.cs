@@ -21,6 +21,8 @@ namespace Velvario.HPV7.Mpp
 			object value = assignment.GetAssignmentFieldObject(field, rowKind);
 			if (value == null)
 				return "";
+			if (value is MPPWork && assignment.Resource != null && !assignment.Resource.IsWork())
+				return FieldFormat.Material(((MPPWork)value).Work, assignment.Resource.MaterialLabel);
 			return FieldFormat.Text(file, value, GetFieldType.GetType(field, IsTaskRow(rowKind) ? ClassType.Resource : ClassType.Task),
 				dateFormat, lang);
 		}

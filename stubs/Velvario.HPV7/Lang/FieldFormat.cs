@@ -145,6 +145,14 @@ namespace Velvario.HPV7.Mpp
 		}
 
 		/// <summary>
+		/// A quantity of a material resource with its label: "40 boxes".
+		/// </summary>
+		public static string Material(double amount, string label)
+		{
+			return Number(amount) + (label != "" ? " " + label : "");
+		}
+
+		/// <summary>
 		/// An amount of a unit with the unit's label in the plan's choice of labels.
 		/// </summary>
 		private static string Amount(MPPFile file, double amount, int unit, bool elapsed, Lang lang)

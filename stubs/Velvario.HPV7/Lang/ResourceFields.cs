@@ -6,14 +6,19 @@ namespace Velvario.HPV7.Mpp
 	public partial class Resource
 	{
 		/// <summary>
-		/// The field's value as the cells show it (see Task.GetTaskFieldText).
+		/// The field's value as the cells show it (see Task.GetTaskFieldText); the work of a
+		/// material resource is a quantity with its label and its rates have no time unit.
 		/// </summary>
 		public string GetResourceFieldText(int field, int dateFormat, Lang lang)
 		{
 			if (lang == null)
 				lang = ParentFile.Lang;
-			return FieldFormat.Text(ParentFile, GetResourceFieldObject(field), GetFieldType.GetType(field, ClassType.Resource),
-				dateFormat, lang);
+			object value = GetResourceFieldObject(field);
+			if (!IsWork() && value is MPPWork)
+				return FieldFormat.Material(((MPPWork)value).Work, MaterialLabel);
+			if (!IsWork() && value is MPPRate)
+				return FieldFormat.Cost(ParentFile, (double)((MPPRate)value).Amount);
+			return FieldFormat.Text(ParentFile, value, GetFieldType.GetType(field, ClassType.Resource), dateFormat, lang);
 		}
 
 		public Type GetResourceFieldType(int field)
