@@ -1,5 +1,6 @@
 // Replacement, written for this project, of the project server access of the plan library Velvario.HPV7.
 using System;
+using System.Collections;
 
 namespace Velvario.HPV7.Mpp
 {
@@ -10,6 +11,10 @@ namespace Velvario.HPV7.Mpp
 		public void LoadMSPCentral(MPPCentral central, int projectID)
 		{
 			Reprocess(central.GetProject(projectID));
+			// A plan from the server opens with all its rows shown.
+			DefaultVisibleItems = new ArrayList();
+			foreach (Task t in AllTasks)
+				DefaultVisibleItems.Add(t.UniqueID);
 		}
 	}
 }

@@ -298,7 +298,7 @@ namespace Velvario.HPV7.Mpp
 
 		/// <summary>Everything the views read that the file does not give: resolved links and assignments,
 		/// dates and durations in working time, work and cost, the outline, summaries, project dates, usage.</summary>
-		internal void Derive()
+		private void Derive()
 		{
 			GetProjectCalendar();
 			foreach (Task t in mAllTasks)

@@ -1,5 +1,6 @@
 // Replacement, written for this project, of the database (ODBC) access of the plan library Velvario.HPV7.
 using System;
+using System.Collections;
 using System.Data;
 using System.Data.Odbc;
 using System.Globalization;
@@ -101,12 +102,11 @@ namespace Velvario.HPV7.Mpp
 								+ "ASSN_COST,ASSN_BASELINE_COST,ASSN_ACTUAL_COST,ASSN_START,ASSN_FINISH,ASSN_DELAY,RES_UID")).Append('\n');
 				}
 			}
-			RaiseLoadProgressChanged(0);
-			new MPXReader(this).Read(new MemoryStream(Encoding.UTF8.GetBytes(mpx.ToString())));
-			UpdateCurrencyFormat();
-			RaiseLoadProgressChanged(60);
-			Derive();
-			RaiseLoadProgressChanged(75);
+			Reprocess(new MemoryStream(Encoding.UTF8.GetBytes(mpx.ToString())));
+			// A plan from a database opens with all its rows shown.
+			DefaultVisibleItems = new ArrayList();
+			foreach (Task t in AllTasks)
+				DefaultVisibleItems.Add(t.UniqueID);
 		}
 
 		/// <summary>The rows of the project in a table, in the given order.</summary>

@@ -18,12 +18,12 @@ namespace Velvario.HPV_Solo.Screens.Calendar
 	{
 		private const int SlotHeight = 16;
 		private const int BarHeight = 14;
-		/// <summary>
-		/// Width, in days, given to a milestone or a task of no length.
-		/// </summary>
-		private const double MinimumWidth = 0.25;
 
 		private MPPFile mFile;
+		/// <summary>
+		/// The view the calendar screen shows; its task list is drawn.
+		/// </summary>
+		private ViewData mView;
 		private MPXCalendar mCalendar;
 		/// <summary>
 		/// Slots of a week shown on screen, from the last week drawn there, so a click on a slot
@@ -37,19 +37,25 @@ namespace Velvario.HPV_Solo.Screens.Calendar
 		public ArrayList selectedTask = new ArrayList();
 
 		/// <summary>
-		/// A task placed in a week: its slot and its extent in days from the week's Sunday.
+		/// A task placed in a week: its slot and the days it covers, counted from the week's
+		/// Sunday (Right excluded).
 		/// </summary>
 		private class Placement
 		{
 			public Task Task;
 			public int Slot;
-			public double Left;
-			public double Right;
+			public int Left;
+			public int Right;
 		}
 
+		/// <summary>
+		/// Made while the calendar screen is filled, when that screen is already the main window's
+		/// upper view, or its lower view when the upper one is not a calendar.
+		/// </summary>
 		public CalendarMPP(MPPFile mFile)
 		{
 			this.mFile = mFile;
+			mView = (Global.app.upperView is SCalendar ? Global.app.upperView : Global.app.lowerView).View;
 			mCalendar = mFile.GetProjectCalendar();
 		}
 
@@ -72,25 +78,19 @@ namespace Velvario.HPV_Solo.Screens.Calendar
 			}
 		}
 
-		/// <summary>
-		/// The task list of the view the calendar screen shows: the upper pane's unless the
-		/// calendar is in the lower pane.
-		/// </summary>
 		private ArrayList Tasks
 		{
-			get
-			{
-				ScreenControl screen = Global.app.upperView is SCalendar ? Global.app.upperView : Global.app.lowerView;
-				return screen.View.AllTasks;
-			}
+			get { return mView.AllTasks; }
 		}
 
 		/// <summary>
 		/// The tasks of the week starting on the Sunday weekStart, each in the first slot free over
-		/// its days, ordered by start and then by ID. Summary tasks are not shown.
+		/// the days it covers, ordered by start and then by ID. A milestone takes its day. Summary
+		/// tasks are not shown.
 		/// </summary>
 		private ArrayList LayoutWeek(DateTime weekStart)
 		{
+			weekStart = weekStart.Date;
 			DateTime weekEnd = weekStart.AddDays(7);
 			ArrayList placements = new ArrayList();
 			foreach (Task task in Tasks)
@@ -99,14 +99,16 @@ namespace Velvario.HPV_Solo.Screens.Calendar
 					continue;
 				DateTime start = (DateTime)task.Start;
 				DateTime finish = (DateTime)task.Finish;
-				if (start >= weekEnd || finish < weekStart)
+				// A finish at midnight ends the day before.
+				DateTime lastDay = (finish.TimeOfDay == TimeSpan.Zero && finish > start) ? finish.Date.AddDays(-1) : finish.Date;
+				if (task.Milestone.Bool)
+					lastDay = start.Date;
+				if (start.Date >= weekEnd || lastDay < weekStart)
 					continue;
 				Placement p = new Placement();
 				p.Task = task;
-				p.Left = Math.Max(0, (start - weekStart).TotalDays);
-				p.Right = Math.Min(7, (finish - weekStart).TotalDays);
-				if (task.Milestone.Bool || p.Right - p.Left < MinimumWidth)
-					p.Right = Math.Min(7, p.Left + MinimumWidth);
+				p.Left = Math.Max(0, (start.Date - weekStart).Days);
+				p.Right = Math.Min(7, (lastDay - weekStart).Days + 1);
 				placements.Add(p);
 			}
 			placements.Sort(new PlacementComparer());
@@ -115,7 +117,7 @@ namespace Velvario.HPV_Solo.Screens.Calendar
 			foreach (Placement p in placements)
 			{
 				int slot = 0;
-				while (slot < slotEnds.Count && (double)slotEnds[slot] > p.Left)
+				while (slot < slotEnds.Count && (int)slotEnds[slot] > p.Left)
 					slot++;
 				if (slot == slotEnds.Count)
 					slotEnds.Add(p.Right);
@@ -171,12 +173,12 @@ namespace Velvario.HPV_Solo.Screens.Calendar
 				{
 					if (p.Slot >= slots)
 					{
-						for (int day = (int)p.Left; day < 7 && day < p.Right; day++)
+						for (int day = p.Left; day < p.Right; day++)
 							dayOverflows[day] = true;
 						continue;
 					}
-					int x = start.X + (int)(p.Left * ColumnWidth);
-					int width = Math.Max(4, (int)(p.Right * ColumnWidth) - (int)(p.Left * ColumnWidth) - 1);
+					int x = start.X + p.Left * ColumnWidth + 2;
+					int width = (p.Right - p.Left) * ColumnWidth - 5;
 					int y = start.Y + (p.Slot + 1) * SlotHeight;
 					bool selected = !printing && selectedTask.Contains(p.Task);
 					Brush textBrush = selected ? Brushes.White : Brushes.Black;
@@ -185,7 +187,7 @@ namespace Velvario.HPV_Solo.Screens.Calendar
 					{
 						Point[] diamond = { new Point(x + 6, y), new Point(x + 12, y + BarHeight / 2), new Point(x + 6, y + BarHeight), new Point(x, y + BarHeight / 2) };
 						g.FillPolygon(Brushes.Black, diamond);
-						RectangleF text = new RectangleF(x + 14, y, ColumnWidth * 7 - (x - start.X) - 14, BarHeight);
+						RectangleF text = new RectangleF(x + 14, y, width - 14, BarHeight);
 						if (selected)
 							g.FillRectangle(Brushes.Navy, text);
 						g.DrawString(p.Task.Name, font, textBrush, text, format);

@@ -300,7 +300,7 @@ namespace Velvario.HPV_Solo.Screens.Calendar
 
 		public void SetDate (DateTime date)
 		{
-			CurrentDate = date;
+			CurrentDate = date.AddDays(-1 * (int)date.DayOfWeek);
 			CurrentRow = date.Subtract(StartDate).Days / 7;
 		}
 
