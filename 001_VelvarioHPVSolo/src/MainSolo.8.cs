@@ -368,7 +368,6 @@ namespace Velvario.HPV_Solo
 							k++;
 							newList.Add(avis);
 						}
-						k++;
 						foreach (string name in many)
 						{
 							ViewData v = MPPFile.Global.Views[name];
@@ -467,7 +466,6 @@ namespace Velvario.HPV_Solo
 						k++;
 						newList.Add(avis);
 					}
-					k++;
 					foreach (string name in many)
 					{
 						ViewData v = mFile.Views[name];

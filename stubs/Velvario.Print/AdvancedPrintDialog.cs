@@ -49,7 +49,7 @@ namespace Velvario.Print
 			mKind = mSettings.PageKind;
 			mLang = view.mFile.Lang;
 
-			Text = Key("kFile_PageSetup");
+			Text = Key("kFile_PageSetup").TrimEnd('.');
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			StartPosition = FormStartPosition.CenterParent;
 			MaximizeBox = MinimizeBox = ShowInTaskbar = false;

@@ -92,8 +92,6 @@ namespace Velvario.Print
 					PrintLegend = LegendType.TopOfPage;
 				if (mKind == Kind.Network)
 					PrintLegend = LegendType.Expanded;
-				if (mKind == Kind.ResourceGraph)
-					mPageSettings.Landscape = true;
 			}
 		}
 

@@ -66,6 +66,18 @@ namespace Velvario.Print
 			dialog.WindowState = FormWindowState.Maximized;
 			dialog.PrintPreviewControl.Columns = Math.Max(1, Math.Min(4, doc.NumberOfColumns));
 			dialog.Document = document;
+			// Mono's preview window gives its Print button (a ToolBar button tagged 0) no action: here it
+			// prints the view through the print dialog.
+			foreach (Control control in dialog.Controls)
+			{
+				ToolBar bar = control as ToolBar;
+				if (bar != null)
+					bar.ButtonClick += delegate(object sender, ToolBarButtonClickEventArgs e)
+					{
+						if (e.Button.Tag is int && (int)e.Button.Tag == 0)
+							CallPrint2(dialog, view, settings, errPrinter, true, "");
+					};
+			}
 			try
 			{
 				dialog.ShowDialog(owner);

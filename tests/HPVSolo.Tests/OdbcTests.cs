@@ -54,7 +54,7 @@ namespace HPVSolo.Tests
             Assert.Single(mMessages);
             Assert.StartsWith("HPV Solo, 28000: ERROR [28000]", (string)mMessages[0]);
             Assert.Contains("Access denied for user 'hpv'", (string)mMessages[0]);
-            Assert.False(main.mFile.FromDB);
+            Assert.Null(main.mFile);
         }
 
         /// <summary>The main window as Solo.Main builds it, then File > Open from Database.</summary>

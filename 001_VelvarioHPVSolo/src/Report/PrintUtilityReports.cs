@@ -217,7 +217,8 @@ namespace Velvario.HPV_Solo.Report {
 				mPrintDoc.EndPrint+=new PrintEventHandler(printDoc_EndPrint);
 
 				UController c = new UController(this);
-				mPrintDoc.PrintController = new PrintControllerWithStatusDialog(c);
+				// Set bare: Mono's preview keeps a status-dialog controller and prints through it.
+				mPrintDoc.PrintController = c;
 
 				mAPS = Global.app.ReportsPageSettings;
 			}

@@ -7,9 +7,9 @@ namespace Velvario.HPV7.Mpp
 	{
 		/// <summary>
 		/// The text of an assignment row of a usage view in the column of this field. In the task
-		/// usage (rowKind ClassType.RESOURCE) the field is a task field and the row names the
-		/// resource; in the resource usage (ClassType.TASK) it is a resource field and the row
-		/// names the task. Fields an assignment has no value for give an empty text.
+		/// usage (rowKind ClassType.TASK, the kind of the columns) the field is a task field and the row
+		/// names the resource; in the resource usage (ClassType.RESOURCE) it is a resource field and the
+		/// row names the task. Fields an assignment has no value for give an empty text.
 		/// </summary>
 		public string GetAssignmetFieldText(int field, ResourceAssignment assignment, ClassType rowKind, int dateFormat, Lang lang)
 		{
@@ -37,11 +37,12 @@ namespace Velvario.HPV7.Mpp
 		}
 
 		/// <summary>
-		/// True for rows of the resource usage view, which list the tasks of a resource.
+		/// True for rows of the resource usage view, which list the tasks of a resource: their columns are resource
+		/// fields (the kind the grid passes).
 		/// </summary>
 		private static bool IsTaskRow(ClassType rowKind)
 		{
-			return rowKind == ClassType.TASK;
+			return rowKind == ClassType.RESOURCE;
 		}
 
 		private object GetAssignmentFieldObject(int field, ClassType rowKind)

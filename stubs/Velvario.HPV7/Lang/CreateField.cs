@@ -16,6 +16,9 @@ namespace Velvario.HPV7.Mpp
 		public static object CreateField(MPPFile file, ClassType type, int field, string text)
 		{
 			text = text.Trim();
+			// A condition left blank has no value.
+			if (text == "")
+				return null;
 			switch (GetFieldType.GetType(field, type))
 			{
 				case GetFieldType.MPPType.Date:

@@ -42,7 +42,7 @@ namespace Velvario.HPV7.Mpp
 		{
 			switch ((EColumnResource)field)
 			{
-				case EColumnResource.rrID: return ID;
+				case EColumnResource.rrID: return IsCreatedByAGroupStyle ? null : (object)ID;
 				case EColumnResource.rrName: return Name;
 				case EColumnResource.rrInitials: return Initials;
 				case EColumnResource.rrGroup: return Group;
@@ -74,7 +74,7 @@ namespace Velvario.HPV7.Mpp
 					return new MPPCost(ParentFile, Cost.Cost - BaselineCost.Cost);
 				case EColumnResource.rrOverallocated: return Overallocated;
 				case EColumnResource.rrPeak: return Peak;
-				case EColumnResource.rrUniqueID: return UniqueID;
+				case EColumnResource.rrUniqueID: return IsCreatedByAGroupStyle ? null : (object)UniqueID;
 				case EColumnResource.rrEmailAddress: return EmailAddress;
 				case EColumnResource.rrType: return this.Type;
 				case EColumnResource.rrMaterialLabel: return MaterialLabel;

@@ -98,7 +98,7 @@ namespace Velvario.HPV7.Mpp
 				case EColumnTask.tConstraintType: return ConstraintType;
 				case EColumnTask.tConstraintDate: return ConstraintDate;
 				case EColumnTask.tCritical: return Critical;
-				case EColumnTask.tID: return ID;
+				case EColumnTask.tID: return IsCreatedByAGroupStyle ? null : (object)ID;
 				case EColumnTask.tMilestone: return Milestone;
 				case EColumnTask.tPriority: return Priority;
 				case EColumnTask.tSubprojectFile: return SubprojectFile;
@@ -131,7 +131,7 @@ namespace Velvario.HPV7.Mpp
 				case EColumnTask.tMarked: return Marked;
 				case EColumnTask.tRollup: return Rollup;
 				case EColumnTask.tOutlineLevel: return OutlineLevel;
-				case EColumnTask.tUniqueID: return UniqueID;
+				case EColumnTask.tUniqueID: return IsCreatedByAGroupStyle ? null : (object)UniqueID;
 				case EColumnTask.tSummary: return Summary;
 				case EColumnTask.tOutlineNumber: return OutlineNumber;
 				case EColumnTask.tHideBar: return HideBar;

@@ -286,6 +286,9 @@ namespace Velvario.HPV7.Mpp
 			UpdateCurrencyFormat();
 			RaiseLoadProgressChanged(60);
 			Derive();
+			// MPX names no view: a plan opens in the Gantt Chart.
+			if (DefaultViewName == "")
+				DefaultViewName = Text("kView_Gantt_Chart");
 			RaiseLoadProgressChanged(75);
 		}
 
@@ -838,6 +841,7 @@ namespace Velvario.HPV7.Mpp
 			}
 			parent.Summary = new MPPBool(true);
 			parent.SubprojectFile = path;
+			parent.IsSubprojectLoaded = true;
 		}
 
 		/// <summary>Reads the other plans this plan's external tasks belong to and lists, for each task of this

@@ -860,7 +860,8 @@ namespace Velvario.HPV7.Mpp
 						throw Error("'" + link.Substring(i, 2) + "' is not a link type (FS, SS, FF, SF)");
 					i += 2;
 				}
-				MPPDuration lag = null;
+				// No lag: a lag of 0 days, as the Predecessors tab shows it.
+				MPPDuration lag = new MPPDuration(0, MPPTimeUnit.Days, 0);
 				string rest = link.Substring(i).Trim();
 				if (rest != "")
 				{

@@ -62,7 +62,7 @@ namespace Velvario.HPV7.Mpp
 		public MPPConstraintType ConstraintType = new MPPConstraintType(ConstraintTypeEnum.As_Soon_As_Possible);
 		public MPPDate ConstraintDate = MPPDate.NA;
 		/// <summary>Null when the task has no deadline.</summary>
-		public MPPDate Deadline;
+		public MPPDate Deadline = MPPDate.NA;
 		public int Priority = 500;
 		public MPPTaskType Type = new MPPTaskType(MPPTaskTypeEnum.FixedUnits);
 		public MPPBool Milestone = new MPPBool(false);

@@ -69,7 +69,7 @@ namespace Velvario.HPV7.Mpp
 		/// <summary>The column filters (ColumnAutoFilter) by field id.</summary>
 		public Hashtable Columns = new Hashtable();
 		/// <summary>Keeps the summary tasks of the tasks that pass (when the view is not grouped).</summary>
-		public bool GroupActive;
+		public bool GroupActive = true;
 
 		public AutoFilter()
 		{
@@ -262,6 +262,10 @@ namespace Velvario.HPV7.Mpp
 					return FilterType == AutoFilter.FilterType.FilterTypesEnum.nombreEgal ? same : !same;
 				}
 			}
+			// A date without a time stands for the whole day.
+			if (value is DateTime && first is DateTime && ((DateTime)first).TimeOfDay == TimeSpan.Zero
+				&& (second == null || (second is DateTime && ((DateTime)second).TimeOfDay == TimeSpan.Zero)))
+				value = ((DateTime)value).Date;
 			switch (FilterType)
 			{
 				case AutoFilter.FilterType.FilterTypesEnum.nombreEgal: return Filter.Compare(value, first) == 0;
@@ -301,17 +305,15 @@ namespace Velvario.HPV7.Mpp
 		}
 
 		/// <summary>The task or resource the value was read from (null for a typed value).</summary>
-		public object Item;
-		public object Value;
-		public int FieldType;
-		public ClassType ClassType;
+		internal object Item;
+		internal object Value;
+		private int mField;
 
 		public AutoFilterItemValue(object item, object value, int fieldType, ClassType classType)
 		{
 			Item = item;
 			Value = value;
-			FieldType = fieldType;
-			ClassType = classType;
+			mField = fieldType;
 		}
 
 		/// <summary>The field's text as the item's cell shows it.</summary>
@@ -327,7 +329,7 @@ namespace Velvario.HPV7.Mpp
 		public override string ToString()
 		{
 			if (Item != null)
-				return CellText(Item, FieldType);
+				return CellText(Item, mField);
 			return Filter.Text(Value);
 		}
 	}

@@ -13,7 +13,7 @@ namespace Velvario.HPV7.Mpp
 	public class Filter
 	{
 		/// <summary>The comparison of a row.</summary>
-		public enum Tests
+		internal enum Tests
 		{
 			Equals,
 			NotEquals,
@@ -35,13 +35,13 @@ namespace Velvario.HPV7.Mpp
 		public class Row
 		{
 			/// <summary>True when the row joins the rows above with And, false with Or.</summary>
-			public bool And = true;
-			public int Field;
-			public Tests Test = Tests.Equals;
+			internal bool And = true;
+			internal int Field;
+			internal Tests Test = Tests.Equals;
 			/// <summary>The FilterValue(s) the field is compared with: two for Within and NotWithin.</summary>
 			public ArrayList Values = new ArrayList();
 
-			public Row Clone()
+			internal Row Clone()
 			{
 				Row r = (Row)MemberwiseClone();
 				r.Values = new ArrayList();
@@ -59,9 +59,9 @@ namespace Velvario.HPV7.Mpp
 		/// <summary>The Row conditions, top to bottom.</summary>
 		public ArrayList Rows = new ArrayList();
 		/// <summary>Keeps summary tasks whose subtasks pass (Show related summary rows).</summary>
-		public bool ShowRelatedSummaryRows;
+		internal bool ShowRelatedSummaryRows;
 		/// <summary>The file whose field values the rows read (for parsing typed values).</summary>
-		public MPPFile ParentFile;
+		internal MPPFile ParentFile;
 
 		private bool mRequestValues = true;
 
@@ -70,7 +70,7 @@ namespace Velvario.HPV7.Mpp
 		}
 
 		/// <summary>The filter that lets every item of the kind through.</summary>
-		public static Filter NoFilter(ClassType type)
+		internal static Filter NoFilter(ClassType type)
 		{
 			Filter f = new Filter();
 			f.Type = type;
@@ -316,11 +316,7 @@ namespace Velvario.HPV7.Mpp
 		/// <summary>The question of a Variable value.</summary>
 		public string Prompt = "";
 
-		public FilterValue()
-		{
-		}
-
-		public FilterValue(ValueTypes type, object value, string prompt)
+		internal FilterValue(ValueTypes type, object value, string prompt)
 		{
 			ValueType = type;
 			Value = value;
@@ -357,7 +353,7 @@ namespace Velvario.HPV7.Mpp
 			}
 		}
 
-		public FilterValue Clone()
+		internal FilterValue Clone()
 		{
 			return (FilterValue)MemberwiseClone();
 		}

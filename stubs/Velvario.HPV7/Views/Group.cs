@@ -15,8 +15,8 @@ namespace Velvario.HPV7.Mpp
 		/// <summary>One level of a group: the field, the order and the look of its header rows.</summary>
 		public class GroupBy
 		{
-			public int Field;
-			public bool Ascending = true;
+			internal int Field;
+			internal bool Ascending = true;
 			/// <summary>Colour number of the header cells (DrawShape.ScreenGantt.GetColor).</summary>
 			public int CellBackground = 2;
 			/// <summary>Pattern of the header cells (DrawShape.ScreenGantt.GetHatchBrush).</summary>
@@ -24,7 +24,7 @@ namespace Velvario.HPV7.Mpp
 			/// <summary>The font of the header rows.</summary>
 			public TextStyle Style = new TextStyle("Arial", 8.0f, TextStyle.Automatic, TextStyle.Automatic, 0, true, false, false);
 
-			public GroupBy Clone()
+			internal GroupBy Clone()
 			{
 				GroupBy g = (GroupBy)MemberwiseClone();
 				g.Style = Style.Clone();
@@ -47,7 +47,7 @@ namespace Velvario.HPV7.Mpp
 		}
 
 		/// <summary>The group that groups nothing.</summary>
-		public static Group NoGroup(ClassType type)
+		internal static Group NoGroup(ClassType type)
 		{
 			Group g = new Group();
 			g.Type = type;
@@ -85,7 +85,13 @@ namespace Velvario.HPV7.Mpp
 				list.Add(o);
 			}
 			if (IsNoGroup)
+			{
+				// Resources keep no header from an earlier group (tasks get theirs back in ScreenControl.Fill).
+				foreach (object o in list)
+					if (o is Resource)
+						((Resource)o).ParentItem[viewName] = null;
 				return list;
+			}
 
 			object[] sorted = list.ToArray();
 			object[][] keys = new object[sorted.Length][];

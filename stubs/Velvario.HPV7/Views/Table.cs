@@ -108,7 +108,7 @@ namespace Velvario.HPV7.Mpp
 		}
 
 		/// <summary>A copy belonging to another table.</summary>
-		public Column Clone(Table parent)
+		internal Column Clone(Table parent)
 		{
 			return new Column(parent, FieldType, Width, AlignData, AlignTitle, Title, TextWrapping);
 		}

@@ -41,7 +41,7 @@ namespace Velvario.HPV7.Mpp
 
 		public string TableName = "";
 		public string FilterName = "";
-		public string GroupName = "";
+		internal string GroupName = "";
 		/// <summary>True when the view's own filter highlights rows instead of hiding the others.</summary>
 		public bool HighlightFilter;
 		/// <summary>True when the filter now applied highlights rather than hides.</summary>

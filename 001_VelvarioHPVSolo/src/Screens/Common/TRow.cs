@@ -195,7 +195,7 @@ namespace Velvario.HPV_Solo.Screens.Common
 					Type = RowType.TASK;
 					t = (Task)Tag;
                     mppFile = t.ParentFile;
-					if(ParentGrid.ScreenType == ScreenTypes.Task_Usage)
+					if(ParentGrid.ScreenType == ScreenTypes.Resource_Usage)
 					{
 						Level = (Parent != null)?Parent.Level + 1:1;
 					}
@@ -209,7 +209,7 @@ namespace Velvario.HPV_Solo.Screens.Common
 				{
                     mppFile = ((Resource)Tag).ParentFile;
 					Type = RowType.RESOURCE;
-                    if (ParentGrid.ScreenType == ScreenTypes.Task_Usage || 
+                    if (ParentGrid.ScreenType == ScreenTypes.Resource_Usage || 
 						ParentGrid.UseLevel)
 					{
 						Level = (Parent != null)?Parent.Level + 1:1;
@@ -275,7 +275,7 @@ namespace Velvario.HPV_Solo.Screens.Common
 					Task t = (Task)Tag;
 					if(!t.IsNull || mFieldType == 23)
 					{
-                        if (ParentGrid != null && ParentGrid.ScreenType == ScreenTypes.Task_Usage)
+                        if (ParentGrid != null && ParentGrid.ScreenType == ScreenTypes.Resource_Usage)
 						{
 							if(Tag2 != null && Tag2 is ResourceAssignment)
 							{
@@ -294,7 +294,7 @@ namespace Velvario.HPV_Solo.Screens.Common
 				if(Tag != null && Tag is Resource)
 				{
                     Resource r = (Resource)Tag;
-                    if (ParentGrid != null && ParentGrid.ScreenType == ScreenTypes.Resource_Usage)
+                    if (ParentGrid != null && ParentGrid.ScreenType == ScreenTypes.Task_Usage)
                     {
                         if (Tag2 != null && Tag2 is ResourceAssignment)
                         {
@@ -321,7 +321,7 @@ namespace Velvario.HPV_Solo.Screens.Common
 			int r = mFieldType;
 			if(mFieldType != 65535)
 			{
-                if (Tag != null && Tag is Task && ParentGrid != null && ParentGrid.ScreenType == ScreenTypes.Task_Usage)
+                if (Tag != null && Tag is Task && ParentGrid != null && ParentGrid.ScreenType == ScreenTypes.Resource_Usage)
 				{
 					switch(mFieldType)
 					{
@@ -331,7 +331,7 @@ namespace Velvario.HPV_Solo.Screens.Common
 						case 12 : r = 5; break;
 					}
 				}
-				if(Tag != null && Tag is Resource  && ParentGrid != null && ParentGrid.ScreenType == ScreenTypes.Resource_Usage)
+				if(Tag != null && Tag is Resource  && ParentGrid != null && ParentGrid.ScreenType == ScreenTypes.Task_Usage)
 				{
 					switch(mFieldType)
 					{

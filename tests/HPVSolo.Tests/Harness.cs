@@ -1,0 +1,138 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Velvario.HPV7.Mpp;
+using Velvario.HPV_Solo;
+using Velvario.HPV_Solo.Utils;
+
+namespace HPVSolo.Tests
+{
+    /// <summary>
+    /// Starts the program behind the licence check as Solo.Main and hpv do (the tests' folder is the install folder:
+    /// it holds the program, its data files and the example plans), answers the dialogs it opens while they are
+    /// modal, and reaches the program's private members.
+    /// </summary>
+    public static class Harness
+    {
+        public static readonly Type MessageBoxForm = typeof(MessageBox).Assembly.GetType("System.Windows.Forms.MessageBox+MessageBoxForm");
+        const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+
+        /// <summary>The texts of the message boxes the watcher closed.</summary>
+        public static ArrayList Messages = new ArrayList();
+
+        public static string App
+        {
+            get { return AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\'); }
+        }
+
+        public static string Example(string name)
+        {
+            return Path.Combine(Path.Combine(App, "Examples"), name);
+        }
+
+        /// <summary>What Solo.Main sets up before the licence check (SetGlobal is its own) and what hpv's
+        /// constructor loads: settings and language.</summary>
+        public static void SetUpGlobal()
+        {
+            Directory.SetCurrentDirectory(App);
+            Global.mAppPath = App;
+            MPPFile.AppPath = App;
+            typeof(Solo).GetMethod("SetGlobal", All).Invoke(null, null);
+            Global.mSettingsPath = MPPFile.SettingsPath;
+            ErrorHandler.appPath = App;
+            Global.Settings = new Recent(Global.GetSettingsPath(), Global.GetAppPath());
+            Lang lang = new Lang();
+            lang.PathToLangFile = Global.LanguagePath;
+            lang.LoadLangFile();
+            Global.lang = lang;
+        }
+
+        /// <summary>The main window as Solo.Main builds it behind the licence check (no plan on the command line).</summary>
+        public static MainSolo StartMain()
+        {
+            SetUpGlobal();
+            MainSolo.cmdFile = null;
+            MainSolo.cmdOption = 0;
+            new MainSolo();
+            return Global.app;
+        }
+
+        /// <summary>Every 100 ms: closes a message box (keeping its text in Messages), else offers each other shown
+        /// dialog to answer, topmost first. The answer may open another modal dialog: use Later for clicks.</summary>
+        public static Timer Answer(Func<Form, bool> answer)
+        {
+            Messages.Clear();
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+                {
+                    Form form = Application.OpenForms[i];
+                    if (!form.Visible || !form.Modal && form.GetType() != MessageBoxForm)
+                        continue;
+                    if (form.GetType() == MessageBoxForm)
+                    {
+                        Messages.Add(Field(form, "msgbox_text"));
+                        form.Close();
+                        return;
+                    }
+                    if (answer != null && answer(form))
+                        return;
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>Runs the action once this timer tick is over (it may show a modal dialog).</summary>
+        public static void Later(Control control, MethodInvoker action)
+        {
+            control.BeginInvoke(action);
+        }
+
+        /// <summary>Pumps messages until the condition holds or the seconds pass.</summary>
+        public static bool Wait(Func<bool> condition, int seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return condition();
+        }
+
+        public static object Field(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, All);
+                if (f != null)
+                    return f.GetValue(o);
+            }
+            throw new MissingFieldException(o.GetType().Name, name);
+        }
+
+        public static object Call(object o, string name, params object[] args)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+                foreach (MethodInfo m in t.GetMethods(All))
+                    if (m.Name == name && m.GetParameters().Length == args.Length)
+                        return m.Invoke(o, args);
+            throw new MissingMethodException(o.GetType().Name, name);
+        }
+
+        public static void Click(Form form, string button)
+        {
+            ((Button)Field(form, button)).PerformClick();
+        }
+
+        public static string Text(string key)
+        {
+            return Global.lang.HPVDictionary[key].ToString();
+        }
+    }
+}
