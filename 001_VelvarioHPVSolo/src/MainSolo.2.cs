@@ -727,6 +727,7 @@ namespace Velvario.HPV_Solo {
                                                                                this.menuToolsExternalLinks,
                                                                                this.menuTracking,
                                                                                this.menuToolsOptions,
+                                                                               new TD.SandBar.MenuButtonItem("Select &Language...", new System.EventHandler(this.menuToolsSelectLang_Click)),
                                                                                this.menuToolsOrganizer});
 			this.menuTools.Text = "&Tools";
 			// 

@@ -67,7 +67,7 @@ public partial class MainSolo : System.Windows.Forms.Form
 				// Paths on the same drive letter as the application lose their first two
 				// characters, so "C:\Plans\a.mpp" is shown as "\Plans\a.mpp" when the program also
 				// runs from drive C.
-				if (fPath.Substring(0, 1).CompareTo(cDrive) == 0)
+				if (fPath.Substring(0, 1).CompareTo(cDrive) == 0 && fPath.Substring(1, 1) == ":")
 				{
 					fPath = fPath.Substring(2);
 				}
@@ -1099,6 +1099,8 @@ public partial class MainSolo : System.Windows.Forms.Form
 			{
 				// NOTE: The help file "HPV_Solo_2007_SP2_" + Global.Language + ".chm"
 				// must be in the same folder as the application.
+				// Mono's ShowHelp answers a missing file with a message of its own; opening it first brings that case to the program's message below.
+				new System.IO.FileInfo(Global.GetAppPath() + "\\HPV_Solo_2007_SP2_" + Global.Language + ".chm").OpenRead().Close();
 				Help.ShowHelp(this, Global.GetAppPath() + "\\HPV_Solo_2007_SP2_" + Global.Language + ".chm");
 			}
 			catch(Exception err)

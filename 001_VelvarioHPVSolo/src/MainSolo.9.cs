@@ -808,6 +808,9 @@ namespace Velvario.HPV_Solo
             // The saved toolbar layout is loaded after the manager is bound to the toolbars and
             // the settings path. It is saved again in FormClosed.
             this.ToolBarCustomizationManager.Load();
+            // The View > Toolbars and context menu checks follow the restored bars.
+            menuViewToolbarsStandard.Checked = menuContextStandard.Checked = toolBarStandard.Visible;
+            menuViewToolbarsFormatting.Checked = menuContextFormatting.Checked = toolBarFormatting.Visible;
         }
     }
 }

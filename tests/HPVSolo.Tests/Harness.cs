@@ -134,5 +134,31 @@ namespace HPVSolo.Tests
         {
             return Global.lang.HPVDictionary[key].ToString();
         }
+
+        /// <summary>Clicks a TD.SandBar menu or toolbar item through the Windows Forms item that shows it.</summary>
+        public static void Click(TD.SandBar.ToolbarItemBase item)
+        {
+            ((ToolStripItem)Field(item, "mItem")).PerformClick();
+        }
+
+        /// <summary>The Open or Save dialog that a shown dialog form of Mono belongs to, or null.</summary>
+        public static FileDialog FileDialogOf(Form form)
+        {
+            FieldInfo owner = form.GetType().GetField("owner", All);
+            return owner == null ? null : owner.GetValue(form) as FileDialog;
+        }
+
+        /// <summary>Types the file name into a shown Open or Save dialog and presses its Open/Save button.</summary>
+        public static void ChooseFile(FileDialog dialog, string path)
+        {
+            ((ComboBox)Field(dialog, "fileNameComboBox")).Text = path;
+            ((Button)Field(dialog, "openSaveButton")).PerformClick();
+        }
+
+        /// <summary>MainSolo's FileOpen(path, password) with no password, as File > Open calls it.</summary>
+        public static void FileOpen(MainSolo main, string path)
+        {
+            typeof(MainSolo).GetMethod("FileOpen", All, null, new Type[] { typeof(string), typeof(string) }, null).Invoke(main, new object[] { path, null });
+        }
     }
 }

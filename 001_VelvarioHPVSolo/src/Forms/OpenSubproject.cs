@@ -219,6 +219,12 @@ namespace Velvario.HPV_Solo.Forms
 				SPTask.Collapsed = false;
 				SPTask.IsSubprojectLoaded = true;
 			}
+			else
+			{
+				// A plan left unloaded (its password refused) stays collapsed, so the views'
+				// default expansion does not ask for it again; expanding its row does.
+				SPTask.Collapsed = true;
+			}
 		}
 
 		/// <summary>

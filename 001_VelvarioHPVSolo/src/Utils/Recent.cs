@@ -122,8 +122,8 @@ namespace Velvario.HPV_Solo.Utils
 		private void CreateXML() {
 		    try
 		    {
-                // Default settings. The Recent element carries exactly four File attributes, which
-                // matches the fixed four slots written back by Sincronize(true).
+                // Default settings. The Recent element carries four File attributes, the slots
+                // Sincronize(true) writes back for the default count.
                 string xRoot = "<SETTINGS>";
 
                 //Recent
@@ -367,17 +367,17 @@ namespace Velvario.HPV_Solo.Utils
                 //direction = writing true
                 if (direction)
                 {
-                    // Exactly four File attributes are written, whatever RecentlyFileNumber is.
-                    // Entries past the fourth are never saved, and unused slots are cleared.
-                    for (i = 1; i <= 4; i++)
+                    // One File attribute per slot, at least four (a count above four adds them),
+                    // and unused slots are cleared.
+                    for (i = 1; i <= Math.Max(4, RecentlyFileNumber); i++)
                     {
                         if (i <= items.Count)
                         {
-                            xRecent.Attributes["File" + i.ToString()].InnerText = items[i - 1].ToString();
+                            ((XmlElement)xRecent).SetAttribute("File" + i.ToString(), items[i - 1].ToString());
                         }
                         else
                         {
-                            xRecent.Attributes["File" + i.ToString()].InnerText = "";
+                            ((XmlElement)xRecent).SetAttribute("File" + i.ToString(), "");
                         }
                     }
                     xSettings.Save(this.mSettingsPath + "\\Settings.ini");
@@ -428,9 +428,9 @@ namespace Velvario.HPV_Solo.Utils
                     items.Clear();
                     string sItem;
 					
-					// A Count above 4 asks for File5 and beyond. Those attributes do not exist in
-					// the default file, so the read fails and returns false.
-					for (i=1; i<=RecentlyFileNumber;i++) {
+					// A Count above 4 may ask for File5 and beyond before a file has been added
+					// with that count; the list ends at the first missing attribute.
+					for (i=1; i<=RecentlyFileNumber && xRecent.Attributes["File" + i.ToString()] != null;i++) {
 						sItem = xRecent.Attributes["File" + i.ToString()].Value;
 						if (sItem != "") {
 							items.Add(sItem);
@@ -472,8 +472,6 @@ namespace Velvario.HPV_Solo.Utils
 
             xSettings.SelectSingleNode("//SETTINGS/DateFormat").InnerText = DateFormat.ToString();
 
-            // Saving a Count above 4 makes the next load fail in Sincronize and rebuild the
-            // default file.
             xSettings.SelectSingleNode("//SETTINGS/Recent").Attributes["Count"].Value = RecentlyFileNumber.ToString();
 
             //Collaborate

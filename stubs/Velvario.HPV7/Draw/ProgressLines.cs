@@ -208,7 +208,8 @@ namespace Velvario.HPV7.Mpp
 	public class ProgressLinesDateDisplay
 	{
 		public bool Show;
-		public int Value;
+		/// <summary>111: date format 1 of OptionsViewDate, the short date ("1/28/02"), as Project starts with; the dialog selects it.</summary>
+		public int Value = 111;
 		public Font Label = new Font("Arial", 8f);
 	}
 

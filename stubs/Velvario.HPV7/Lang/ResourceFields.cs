@@ -47,7 +47,7 @@ namespace Velvario.HPV7.Mpp
 				case EColumnResource.rrInitials: return Initials;
 				case EColumnResource.rrGroup: return Group;
 				case EColumnResource.rrMaxUnits: return MaxUnits;
-				case EColumnResource.rrBaseCalendar: return ResourceCalendar;
+				case EColumnResource.rrBaseCalendar: return !IsWork() ? null : ResourceCalendar == null ? ParentFile.GetProjectCalendar() : ResourceCalendar.BaseCalendar ?? ResourceCalendar;
 				case EColumnResource.rrStandardRate: return StandardRate;
 				case EColumnResource.rrOvertimeRate: return OvertimeRate;
 				case EColumnResource.rrCode: return Code;

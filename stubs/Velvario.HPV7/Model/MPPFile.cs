@@ -273,6 +273,8 @@ namespace Velvario.HPV7.Mpp
 			mDateTimeSettings = new DateTimeSettings();
 			mResourcePool = null;
 			RaiseLoadProgressChanged(0);
+			if (stream == null && ReadGlobal())
+				return;
 			MPXReader reader = new MPXReader(this);
 			SourceStream = stream != null ? stream : new FileStream(mPath, FileMode.Open, FileAccess.Read, FileShare.Read);
 			try
@@ -616,6 +618,7 @@ namespace Velvario.HPV7.Mpp
 					t.RemainingDuration = new MPPDuration(t.Duration.Duration - t.ActualDuration.Duration, t.Duration.Units, Math.Max(0, t.Duration.Minutes - t.ActualDuration.Minutes));
 			}
 			NumberOutline(root, "");
+			ComputeSlack();
 		}
 
 		/// <summary>Outline numbers from the outline: "1", "1.2", "1.2.3" (the plan's summary row has none).</summary>
@@ -700,7 +703,7 @@ namespace Velvario.HPV7.Mpp
 				double peak = 0;
 				foreach (ResourceAssignment ra in r.ResourceAssignments)
 					if (!ra.Start.IsNull && !ra.Finish.IsNull && ra.Finish.Date > ra.Start.Date)
-						peak = Math.Max(peak, usage.GetIntervalPeak(ra.Start.Date, ra.Finish.Date));
+						peak = Math.Max(peak, usage.Peak(ra.Start.Date, ra.Finish.Date, true));
 				r.Peak = new MPPPercent((decimal)peak, !r.IsWork());
 				r.Overallocated = new MPPBool(r.IsWork() && peak > (double)r.MaxUnits.Percent + 0.001);
 			}

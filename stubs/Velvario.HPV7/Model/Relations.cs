@@ -163,9 +163,16 @@ namespace Velvario.HPV7.Mpp
 			return duration;
 		}
 
-		/// <summary>The highest units (percent) the resource is asked for at one time between two moments,
-		/// counting only assignments that have working time there.</summary>
+		/// <summary>The highest units the resource is asked for at one time between two moments, as the resource
+		/// graph reads them: 1 = one full resource (a material: its quantity per working hour).</summary>
 		public double GetIntervalPeak(DateTime start, DateTime finish)
+		{
+			return Peak(start, finish, false);
+		}
+
+		/// <summary>The highest units at one time between two moments, counting only assignments that have
+		/// working time there; percent: in percent as the assignments give them (100 = one full resource).</summary>
+		internal double Peak(DateTime start, DateTime finish, bool percent)
 		{
 			ArrayList active = new ArrayList();
 			foreach (ResourceAssignment ra in mAssignments)
@@ -178,11 +185,11 @@ namespace Velvario.HPV7.Mpp
 				double units = 0;
 				foreach (ResourceAssignment ra in active)
 					if (ra.Start.Date <= moment && ra.Finish.Date > moment)
-						units += (double)ra.Units.Percent;
+						units += percent || mResource == null || mResource.IsWork() ? (double)ra.Units.Percent : Rate(ra) * 6000;
 				if (units > peak)
 					peak = units;
 			}
-			return peak;
+			return percent ? peak : peak / 100;
 		}
 
 		/// <summary>True when a work resource is asked for more than its maximum units between two moments
@@ -193,7 +200,7 @@ namespace Velvario.HPV7.Mpp
 				return false;
 			if (!mOwnList)
 				return mResource.TPDList.GetIntervalOverallocation(start, finish);
-			return GetIntervalPeak(start, finish) > (double)mResource.MaxUnits.Percent + 0.001;
+			return Peak(start, finish, true) > (double)mResource.MaxUnits.Percent + 0.001;
 		}
 	}
 }

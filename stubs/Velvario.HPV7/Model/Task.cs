@@ -15,6 +15,8 @@ namespace Velvario.HPV7.Mpp
 		internal MPPFile mFile;
 		/// <summary>The fields the file gives, by MPX field number.</summary>
 		internal Hashtable mFields = new Hashtable();
+		/// <summary>The fields of mFields the backward pass set (MPPFile.ComputeSlack).</summary>
+		internal Hashtable mSlackFields = new Hashtable();
 
 		private int mID;
 		private int mUniqueID;

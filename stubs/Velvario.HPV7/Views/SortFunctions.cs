@@ -74,42 +74,50 @@ namespace Velvario.HPV7.util
 		{
 			if (!outline)
 				return SortFlat(tasks);
-			// Siblings are sorted under their parent (a task whose parent is not in the list is
-			// sorted with the top level), then the tree is read top down.
+			// Siblings are sorted under their parent, then the tree is read top down. A parent the
+			// list lacks (a filter left it out) still orders its tasks in the plan's outline.
 			Hashtable inList = new Hashtable();
 			foreach (object o in tasks)
 				inList[o] = true;
 			Hashtable children = new Hashtable();
 			ArrayList top = new ArrayList();
 			foreach (object o in tasks)
-			{
-				Task t = o as Task;
-				Task p = t != null ? t.ParentTask : null;
-				if (p != null && inList.ContainsKey(p))
-				{
-					ArrayList l = (ArrayList)children[p];
-					if (l == null)
-						children[p] = l = new ArrayList();
-					l.Add(o);
-				}
-				else
-				{
-					top.Add(o);
-				}
-			}
+				Place(o, children, top);
 			ArrayList result = new ArrayList();
-			AddSorted(top, children, result);
+			AddSorted(top, children, result, inList);
 			return result;
 		}
 
-		private void AddSorted(ArrayList siblings, Hashtable children, ArrayList result)
+		/// <summary>Puts the item under its parent, placing the parent first when it is not placed yet.</summary>
+		private static void Place(object o, Hashtable children, ArrayList top)
+		{
+			Task t = o as Task;
+			Task p = t != null ? t.ParentTask : null;
+			if (p == null)
+			{
+				if (!top.Contains(o))
+					top.Add(o);
+				return;
+			}
+			ArrayList l = (ArrayList)children[p];
+			if (l == null)
+			{
+				children[p] = l = new ArrayList();
+				Place(p, children, top);
+			}
+			if (!l.Contains(o))
+				l.Add(o);
+		}
+
+		private void AddSorted(ArrayList siblings, Hashtable children, ArrayList result, Hashtable inList)
 		{
 			foreach (object o in SortFlat(siblings))
 			{
-				result.Add(o);
+				if (inList.ContainsKey(o))
+					result.Add(o);
 				ArrayList l = (ArrayList)children[o];
 				if (l != null)
-					AddSorted(l, children, result);
+					AddSorted(l, children, result, inList);
 			}
 		}
 

@@ -863,11 +863,12 @@ namespace Velvario.HPV_Solo.Screens.Common
 				{
 					TColumns[col].AutoFilterButton.ButtonVisible = false;
 				}
-				x += width;
-				if (x > Clip.X + Clip.Width && TColumns[col].AutoFilterButton != null && TColumns[col].AutoFilterButton.ButtonVisible)
+				if (col > hScrollBar.Value && x > this.ClientSize.Width && TColumns[col].AutoFilterButton != null && TColumns[col].AutoFilterButton.ButtonVisible)
 				{
 					TColumns[col].AutoFilterButton.ButtonVisible = false;
 				}
+				if (col > hScrollBar.Value)
+					x += width;
 			}
 			
 			// column headers

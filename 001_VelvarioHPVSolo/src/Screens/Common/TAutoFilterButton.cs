@@ -277,7 +277,7 @@ namespace Velvario.HPV_Solo.Screens.Common
 
 		void listBoxAutoFilter_LostFocus(object sender, EventArgs e)
 		{
-			if(mListBox != null)
+			if(mListBox != null && !mListBox.Disposing)
 			{
 				mListBox.Dispose();
 				mListBox = null;

@@ -29,6 +29,8 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 		}
 		protected override void OnPaint(PaintEventArgs pevent)
 		{
+			// Mono hands double-buffered controls an unclipped Graphics; the Gantt's row lines start at the clip's left.
+			pevent.Graphics.SetClip(pevent.ClipRectangle);
 			if (mGantt != null)
 			{
 				mGantt.Draw(pevent.Graphics,mGantt.panelTasks.Height);

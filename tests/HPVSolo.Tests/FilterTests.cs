@@ -1,0 +1,341 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Windows.Forms;
+using TD.SandBar;
+using Velvario.HPV7.Mpp;
+using Velvario.HPV_Solo;
+using Velvario.HPV_Solo.Forms;
+using Velvario.HPV_Solo.Screens.Common;
+using Velvario.HPV_Solo.Utils;
+using Xunit;
+
+namespace HPVSolo.Tests
+{
+	/// <summary>
+	/// Project > Filtered for, the toolbar's filter box, More Filters and AutoFilter, from the main window with
+	/// Examples/Example.mpp open (its inserted Sub.mpp shows tasks 1-3 under 10 IT checklist).
+	/// </summary>
+	public class FilterTests
+	{
+		internal static readonly string[] AllTasks = { "1 Office move", "2 Planning", "3 Kick-off meeting", "4 Choose new site",
+			"5 Plan approved", "6 Preparation", "7 Pack office", "8 Set up network", "9 Test systems", "10 IT checklist",
+			"1 Back up servers", "2 Move servers", "3 Test systems", "11 Moving day", "12 Move completed", "13 Hand over keys" };
+
+		[Fact]
+		public void EachFilterOfTheFilteredForMenuShowsTheRowsItSelects()
+		{
+			Timer timer = Harness.Answer(null);
+			MainSolo main = Open();
+			try
+			{
+				Assert.Equal(new string[] { "1 Office move", "2 Planning", "4 Choose new site" }, Filtered(main, "In Progress Tasks"));
+				Assert.Equal(new string[] { "3 Kick-off meeting" }, Filtered(main, "Completed Tasks"));
+				Assert.Equal(Without(AllTasks, "3 Kick-off meeting"), Filtered(main, "Incomplete Tasks"));
+				Assert.Equal(new string[] { "5 Plan approved", "12 Move completed" }, Filtered(main, "Milestones"));
+				Assert.Equal(new string[] { "1 Office move", "2 Planning", "6 Preparation", "10 IT checklist" }, Filtered(main, "Summary Tasks"));
+				Assert.Equal(new string[] { "5 Plan approved" }, Filtered(main, "Tasks With Deadlines"));
+				// Total slack <= 0, not complete: the deadline of 5 Plan approved (3/7) is missed by a day.
+				Assert.Equal(new string[] { "1 Office move", "2 Planning", "4 Choose new site", "5 Plan approved", "6 Preparation",
+					"7 Pack office", "11 Moving day", "12 Move completed", "13 Hand over keys" }, Filtered(main, "Critical"));
+				Assert.Equal(AllTasks, Filtered(main, "All Tasks"));
+
+				main.SwitchToView("Resource Sheet");
+				Assert.Equal(new string[] { "1 Anna Berg" }, Filtered(main, "Overallocated Resources"));
+				Assert.Equal(new string[] { "4 Packing boxes" }, Filtered(main, "Resources - Material"));
+				Assert.Equal(new string[] { "1 Anna Berg", "1 Frank Green", "2 Carl Diaz", "3 Eva Fox" }, Filtered(main, "Resources - Work"));
+				Assert.Equal(5, Filtered(main, "All Resources").Length);
+				Assert.Empty(Harness.Messages);
+			}
+			finally
+			{
+				Close(main, timer);
+			}
+		}
+
+		[Fact]
+		public void TheToolbarsFilterBoxAppliesTheFilterChosenInIt()
+		{
+			Timer timer = Harness.Answer(null);
+			MainSolo main = Open();
+			try
+			{
+				((ComboBoxItem)Harness.Field(main, "cboFilters")).ComboBox.SelectedItem = "Milestones";
+				Harness.Call(main, "menuProject_Popup", main, EventArgs.Empty);
+
+				Assert.Equal(new string[] { "5 Plan approved", "12 Move completed" }, Rows(main));
+				Assert.Equal("Filtered for: Milestones", ((MenuButtonItem)Harness.Field(main, "menuProjectFiltered")).Text.Replace("&", ""));
+			}
+			finally
+			{
+				Close(main, timer);
+			}
+		}
+
+		[Fact]
+		public void AFilterThatPromptsAsksForItsValuesAndCancelLeavesTheViewAsItWas()
+		{
+			string[] answers = null;
+			ArrayList prompts = new ArrayList();
+			Timer timer = Harness.Answer(delegate (Form form)
+			{
+				if (!(form is FilterValues))
+					return false;
+				ArrayList boxes = (ArrayList)Harness.Field(form, "mTextBoxes");
+				foreach (Control box in form.Controls)
+					if (box is Label)
+						prompts.Add(box.Text);
+				for (int i = 0; answers != null && i < boxes.Count; i++)
+					((TextBox)boxes[i]).Text = answers[i];
+				Harness.Later(form, delegate { Harness.Click(form, answers != null ? "buttonOK" : "buttonCancel"); });
+				return true;
+			});
+			MainSolo main = Open();
+			try
+			{
+				answers = new string[] { "3", "7" };
+				string[] range = Filtered(main, "Task Range...");
+				answers = null;
+				string[] cancelled = Filtered(main, "Date Range...");
+				answers = new string[] { "Eva Fox" };
+				string[] eva = Filtered(main, "Using Resource...");
+
+				// IDs 3 to 7, in the plan's outline: the inserted plan's 3 Test systems stays under 10 IT checklist.
+				Assert.Equal(new string[] { "3 Kick-off meeting", "4 Choose new site", "5 Plan approved", "6 Preparation", "7 Pack office",
+					"3 Test systems" }, range);
+				Assert.Equal(range, cancelled);
+				Assert.Equal(new string[] { "8 Set up network", "11 Moving day" }, eva);
+				Assert.Equal(new object[] { "Show tasks with IDs from:", "To:", "Show tasks that start or finish after:", "And before:",
+					"Show tasks using resource:" }, prompts.ToArray());
+				Assert.Equal("Using Resource...", ((ComboBoxItem)Harness.Field(main, "cboFilters")).ComboBox.SelectedItem);
+			}
+			finally
+			{
+				Close(main, timer);
+			}
+		}
+
+		[Fact]
+		public void MoreFiltersAppliesAFilterOrHighlightsTheRowsItSelects()
+		{
+			string chosen = null, button = null;
+			Timer timer = Harness.Answer(delegate (Form form)
+			{
+				if (!(form is MoreFilters))
+					return false;
+				((ListBox)Harness.Field(form, "listBoxFilters")).SelectedItem = chosen;
+				Harness.Later(form, delegate { Harness.Click(form, button); });
+				return true;
+			});
+			MainSolo main = Open();
+			try
+			{
+				chosen = "Completed Tasks";
+				button = "buttonHighlight";
+				Harness.Click((ToolbarItemBase)Harness.Field(main, "menuProjectFilteredMore"));
+				string[] highlighted = Rows(main);
+				ArrayList marked = new ArrayList();
+				foreach (TRow row in OpenTests.Grid(main.activeView).TRows)
+					if (((Task)row.Tag).Highlighted.Contains("Gantt Chart"))
+						marked.Add(((Task)row.Tag).Name);
+				chosen = "Milestones";
+				button = "buttonApply";
+				Harness.Click((ToolbarItemBase)Harness.Field(main, "menuProjectFilteredMore"));
+
+				Assert.Equal(AllTasks, highlighted);
+				Assert.Equal(new object[] { "Kick-off meeting" }, marked.ToArray());
+				Assert.Equal(new string[] { "5 Plan approved", "12 Move completed" }, Rows(main));
+				Assert.False(main.activeView.View.Highlight);
+			}
+			finally
+			{
+				Close(main, timer);
+			}
+		}
+
+		[Fact]
+		public void AutoFilterOnShowsAListPerColumnWhoseValueKeepsItsRowsAndOffShowsAllAgain()
+		{
+			Timer timer = Harness.Answer(null);
+			MainSolo main = Open();
+			try
+			{
+				Harness.Click((ToolbarItemBase)Harness.Field(main, "menuProjectAutoFilter"));
+				Harness.Wait(delegate { return false; }, 1);
+				ArrayList entries = new ArrayList();
+				foreach (object entry in OpenList(main, 29).Items)
+					entries.Add(entry.ToString());
+				Choose(main, 29, "1 day");
+				string[] oneDay = Rows(main);
+				Harness.Click((ToolbarItemBase)Harness.Field(main, "menuProjectAutoFilter"));
+
+				Assert.Equal(new object[] { "(All)", "(Custom...)", "0 days", "1 day", "2 days", "3 days", "4 days", "5 days", "6 days",
+					"8 days", "15 days" }, entries.ToArray());
+				// The tasks of one day, with their summary tasks.
+				Assert.Equal(new string[] { "1 Office move", "2 Planning", "3 Kick-off meeting", "6 Preparation", "9 Test systems",
+					"10 IT checklist", "1 Back up servers", "3 Test systems", "13 Hand over keys" }, oneDay);
+				Assert.False(main.mFile.AutoFilterActive);
+				Assert.Equal(AllTasks, Rows(main));
+				Assert.Empty(Harness.Messages);
+			}
+			finally
+			{
+				Close(main, timer);
+			}
+		}
+
+		[Fact]
+		public void TheCustomAutoFilterJoinsTwoConditionsAndRefusesAValueItCannotRead()
+		{
+			bool invalid = false;
+			Timer timer = Harness.Answer(delegate (Form form)
+			{
+				if (!(form is CustomAutoFilter))
+					return false;
+				if (Harness.Messages.Count > 0)
+				{
+					Harness.Later(form, delegate { Harness.Click(form, "buttonCancel"); });
+					return true;
+				}
+				if (invalid)
+				{
+					Select((ComboBox)Harness.Field(form, "comboBox_FilterType1"), "is greater than");
+					((ComboBox)Harness.Field(form, "comboBox_FilterValue1")).Text = "soon";
+				}
+				else
+				{
+					Select((ComboBox)Harness.Field(form, "comboBox_FilterType1"), "begins with");
+					((ComboBox)Harness.Field(form, "comboBox_FilterValue1")).Text = "Test";
+					((RadioButton)Harness.Field(form, "radioButton_Or")).Checked = true;
+					Select((ComboBox)Harness.Field(form, "comboBox_FilterType2"), "equals");
+					Select((ComboBox)Harness.Field(form, "comboBox_FilterValue2"), "Moving day");
+				}
+				Harness.Later(form, delegate { Harness.Click(form, "buttonOK"); });
+				return true;
+			});
+			MainSolo main = Open();
+			try
+			{
+				Harness.Click((ToolbarItemBase)Harness.Field(main, "menuProjectAutoFilter"));
+				Harness.Wait(delegate { return false; }, 1);
+				Choose(main, 14, "(Custom...)");
+				string[] either = Rows(main);
+				invalid = true;
+				Choose(main, 35, "(Custom...)");
+
+				Assert.Equal(new string[] { "1 Office move", "6 Preparation", "9 Test systems", "10 IT checklist", "3 Test systems",
+					"11 Moving day" }, either);
+				Assert.Equal(new object[] { Harness.Text("kFRMCustomAutoFilter_MsgError") }, Harness.Messages.ToArray());
+				Assert.Equal(either, Rows(main));
+			}
+			finally
+			{
+				Close(main, timer);
+			}
+		}
+
+		/// <summary>
+		/// The main window behind the licence check with the example plan opened as File > Open does it. The start
+		/// (FileOpenDummy) loads the global file again, so no change of an earlier test is seen.
+		/// </summary>
+		internal static MainSolo Open()
+		{
+			MainSolo main = Harness.StartMain();
+			Harness.FileOpen(main, Harness.Example("Example.mpp"));
+			main.StartPosition = FormStartPosition.Manual;
+			main.Bounds = new Rectangle(0, 0, 1280, 1000);
+			main.Show();
+			Harness.Wait(delegate { return false; }, 1);
+			return main;
+		}
+
+		internal static void Close(MainSolo main, Timer timer)
+		{
+			timer.Dispose();
+			main.Close();
+			// Tables are shared with the global file until a plan copies them: start the next test from Global.xml.
+			MPPFile.Global = new GlobalXml(Global.lang);
+		}
+
+		/// <summary>The rows the active view's grid shows: "ID Name" of each task or resource, a group's header by its name.</summary>
+		internal static string[] Rows(MainSolo main)
+		{
+			ArrayList rows = new ArrayList();
+			foreach (TRow row in OpenTests.Grid(main.activeView).TRows)
+			{
+				if (!row.Visible)
+					continue;
+				if (row.Tag is Task)
+				{
+					Task task = (Task)row.Tag;
+					rows.Add(task.IsCreatedByAGroupStyle ? task.Name : task.ID + " " + task.Name);
+				}
+				else
+				{
+					Resource resource = (Resource)row.Tag;
+					rows.Add(resource.IsCreatedByAGroupStyle ? resource.Name : resource.ID + " " + resource.Name);
+				}
+			}
+			return (string[])rows.ToArray(typeof(string));
+		}
+
+		/// <summary>Project > Filtered for > the filter; the rows shown then.</summary>
+		static string[] Filtered(MainSolo main, string filter)
+		{
+			Harness.Click(OpenTests.MenuItem(main, "menuProjectFiltered", filter));
+			return Rows(main);
+		}
+
+		static string[] Without(string[] rows, string row)
+		{
+			ArrayList list = new ArrayList(rows);
+			list.Remove(row);
+			return (string[])list.ToArray(typeof(string));
+		}
+
+		/// <summary>Clicks the AutoFilter button of the column showing the field; its list.</summary>
+		static ListBox OpenList(MainSolo main, int field)
+		{
+			foreach (TColumn column in OpenTests.Grid(main.activeView).TColumns)
+			{
+				if (column.FieldType == field)
+				{
+					// The mouse takes the focus to the button, then clicks it.
+					Button button = (Button)Harness.Field(column.AutoFilterButton, "mButton");
+					button.Focus();
+					button.PerformClick();
+					return (ListBox)Harness.Field(column.AutoFilterButton, "mListBox");
+				}
+			}
+			throw new ArgumentException(field.ToString());
+		}
+
+		/// <summary>Picks the entry of the column's AutoFilter list and presses Enter.</summary>
+		static void Choose(MainSolo main, int field, string entry)
+		{
+			ListBox list = OpenList(main, field);
+			Select(list, entry);
+			foreach (TColumn column in OpenTests.Grid(main.activeView).TColumns)
+				if (column.FieldType == field)
+					Harness.Call(column.AutoFilterButton, "listBoxAutoFilter_KeyUp", list, new KeyEventArgs(Keys.Return));
+			Harness.Wait(delegate { return false; }, 0);
+		}
+
+		static void Select(ListControl list, string text)
+		{
+			IList items = list is ListBox ? (IList)((ListBox)list).Items : ((ComboBox)list).Items;
+			foreach (object item in items)
+			{
+				if (item.ToString() == text)
+				{
+					if (list is ListBox)
+						((ListBox)list).SelectedItem = item;
+					else
+						((ComboBox)list).SelectedItem = item;
+					return;
+				}
+			}
+			throw new ArgumentException(text);
+		}
+	}
+}

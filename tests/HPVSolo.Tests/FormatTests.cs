@@ -1,0 +1,233 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Windows.Forms;
+using Velvario.HPV7.Mpp;
+using Velvario.HPV_Solo;
+using Velvario.HPV_Solo.Forms;
+using Velvario.HPV_Solo.Screens.Gantt_Chart;
+using Xunit;
+
+namespace HPVSolo.Tests
+{
+	/// <summary>
+	/// The Format menu of the Gantt Chart (Timescale, Gridlines, Bar layout), Tools > Tracking > Progress Lines and
+	/// the chart's context menu, with Examples/Example.mpp open: each OK changes the view's settings and what the
+	/// chart paints (the chart's own paint, drawn into a bitmap).
+	/// </summary>
+	public class FormatTests
+	{
+		[Fact]
+		public void TimescaleOkSetsTheTiersTheChartDraws()
+		{
+			Timer timer = Harness.Answer(delegate (Form form)
+			{
+				if (!(form is TimescaleDialog))
+					return false;
+				// The units combos list Year first: index 8 - units.
+				((ComboBox)Harness.Field(form, "comboBoxMUnits")).SelectedIndex = 8 - (int)UnitsTypes.MONTH;
+				((ComboBox)Harness.Field(form, "comboBoxBUnits")).SelectedIndex = 8 - (int)UnitsTypes.WEEK;
+				Harness.Later(form, delegate { Harness.Click(form, "buttonMOK"); });
+				return true;
+			});
+			MainSolo main = Open();
+			try
+			{
+				SGanttChart gantt = (SGanttChart)main.activeView;
+				Assert.Equal(UnitsTypes.DAY, gantt.View.Timescale.BottomTier.Units);
+				Bitmap before = Paint(gantt.ganttControl);
+				Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuFormatTimescale"));
+
+				Assert.Equal(UnitsTypes.MONTH, gantt.View.Timescale.MiddleTier.Units);
+				Assert.Equal(UnitsTypes.WEEK, gantt.View.Timescale.BottomTier.Units);
+				Assert.True(Differ(before, Paint(gantt.ganttControl)) > 1000);
+			}
+			finally
+			{
+				timer.Dispose();
+				main.Close();
+			}
+		}
+
+		[Fact]
+		public void GridlinesOkDrawsTheGanttRowLines()
+		{
+			Timer timer = Harness.Answer(delegate (Form form)
+			{
+				if (!(form is GridlinesForm))
+					return false;
+				((ListBox)Harness.Field(form, "lstItems")).SelectedIndex = 0;
+				((ComboBox)Harness.Field(form, "cboType")).SelectedIndex = 1;
+				((ComboBox)Harness.Field(form, "cboColor")).SelectedIndex = 6;
+				Harness.Later(form, delegate { Harness.Click(form, "buttonOK"); });
+				return true;
+			});
+			MainSolo main = Open();
+			try
+			{
+				SGanttChart gantt = (SGanttChart)main.activeView;
+				Assert.Equal(0, Count(Paint(gantt.ganttControl), Color.Fuchsia));
+				Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuFormatGridlines"));
+
+				// Solid fuchsia (colour 6) lines under every row, across the chart.
+				Assert.Equal(1, gantt.View.GGridlines.GanttRows.Type);
+				Assert.Equal(6, gantt.View.GGridlines.GanttRows.Color);
+				Assert.True(Count(Paint(gantt.ganttControl), Color.Fuchsia) > 5 * gantt.ganttControl.panelTasks.Width);
+			}
+			finally
+			{
+				timer.Dispose();
+				main.Close();
+			}
+		}
+
+		[Fact]
+		public void BarLayoutOkDrawsTheBarsAtTheChosenHeight()
+		{
+			Timer timer = Harness.Answer(delegate (Form form)
+			{
+				if (!(form is Layout))
+					return false;
+				ComboBox heights = (ComboBox)Harness.Field(form, "cboBarHeight");
+				heights.SelectedIndex = heights.Items.Count - 1;
+				Harness.Later(form, delegate { Harness.Click(form, "btnOK"); });
+				return true;
+			});
+			MainSolo main = Open();
+			try
+			{
+				SGanttChart gantt = (SGanttChart)main.activeView;
+				Task task = (Task)main.mFile.TasksIDs[3];
+				Paint(gantt.ganttControl);
+				int height = task.DrawHeight;
+				Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuFormatLayout"));
+				Paint(gantt.ganttControl);
+
+				Assert.Equal(ViewData.BarHeightList[ViewData.BarHeightList.Length - 1], gantt.View.GLayout.BarHeight);
+				Assert.True(task.DrawHeight > height, task.DrawHeight + " > " + height);
+			}
+			finally
+			{
+				timer.Dispose();
+				main.Close();
+			}
+		}
+
+		[Fact]
+		public void ProgressLinesOkDrawsTheLineAtTheStatusDate()
+		{
+			Timer timer = Harness.Answer(delegate (Form form)
+			{
+				if (!(form is ProgressLinesForm))
+					return false;
+				((CheckBox)Harness.Field(form, "chkAlwayDisplayCurrentProgressLine")).Checked = true;
+				((RadioButton)Harness.Field(form, "radioAtProjectStatusDate")).Checked = true;
+				Harness.Later(form, delegate { Harness.Click(form, "btnOk"); });
+				return true;
+			});
+			MainSolo main = Open();
+			try
+			{
+				SGanttChart gantt = (SGanttChart)main.activeView;
+				Bitmap before = Paint(gantt.ganttControl);
+				Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuProgressLines"));
+
+				Assert.True(gantt.View.ProgressLines.ProgressLinesAlwaysDisplayCurrent.Status);
+				Assert.Equal(new object[] { main.mFile.ProjectHeader.DateStatus.Date }, new ArrayList(gantt.View.ProgressLines.ProgressLineDates.Keys).ToArray());
+				Assert.True(Differ(before, Paint(gantt.ganttControl)) > 100);
+				Assert.Empty(Harness.Messages);
+			}
+			finally
+			{
+				timer.Dispose();
+				main.Close();
+			}
+		}
+
+		[Fact]
+		public void TheChartsContextMenuOpensItsDialogsAndNonworkingTimeOkChangesTheShading()
+		{
+			ArrayList handled = new ArrayList();
+			ArrayList opened = new ArrayList();
+			Timer timer = Harness.Answer(delegate (Form form)
+			{
+				if (handled.Contains(form))
+					return false;
+				handled.Add(form);
+				opened.Add(form.GetType().Name);
+				if (form is TimescaleDialog)
+				{
+					opened.Add(((TabControl)Harness.Field(form, "tabControl")).SelectedTab.Name);
+					((RadioButton)Harness.Field(form, "radioButtonNNotDraw")).Checked = true;
+					Harness.Later(form, delegate { Harness.Click(form, "buttonNOK"); });
+				}
+				else
+					Harness.Later(form, delegate { form.Close(); });
+				return true;
+			});
+			MainSolo main = Open();
+			try
+			{
+				SGanttChart gantt = (SGanttChart)main.activeView;
+				ContextMenu menu = gantt.ganttControl.panelTasks.ContextMenu;
+				Bitmap before = Paint(gantt.ganttControl);
+				foreach (MenuItem item in menu.MenuItems)
+				{
+					if (item.Text != "-" && item.Text != "&Split")
+						item.PerformClick();
+				}
+
+				Assert.Equal(new object[] { "GridlinesForm", "Layout", "TimescaleDialog", "tabPageNonWorking", "ProgressLinesForm" }, opened.ToArray());
+				// "Do not draw" (2): the weekends are no longer shaded.
+				Assert.Equal(2, gantt.View.Timescale.Draw);
+				Assert.True(Differ(before, Paint(gantt.ganttControl)) > 1000);
+			}
+			finally
+			{
+				timer.Dispose();
+				main.Close();
+			}
+		}
+
+		/// <summary>The main window, shown, with File > Open's FileOpen of Examples/Example.mpp (the Gantt Chart).</summary>
+		static MainSolo Open()
+		{
+			MainSolo main = Harness.StartMain();
+			main.Show();
+			Harness.Call(main, "FileOpen", Harness.Example("Example.mpp"), "");
+			Harness.Wait(delegate { return false; }, 1);
+			Assert.IsType<SGanttChart>(main.activeView);
+			return main;
+		}
+
+		/// <summary>The chart's bars as its panel paints them.</summary>
+		static Bitmap Paint(GanttControl chart)
+		{
+			PanelDB panel = chart.panelTasks;
+			Bitmap bitmap = new Bitmap(panel.Width, panel.Height);
+			using (Graphics g = Graphics.FromImage(bitmap))
+				Harness.Call(panel, "OnPaint", new PaintEventArgs(g, new Rectangle(0, 0, panel.Width, panel.Height)));
+			return bitmap;
+		}
+
+		static int Differ(Bitmap a, Bitmap b)
+		{
+			int n = 0;
+			for (int x = 0; x < a.Width; x++)
+				for (int y = 0; y < a.Height; y++)
+					if (a.GetPixel(x, y) != b.GetPixel(x, y))
+						n++;
+			return n;
+		}
+
+		static int Count(Bitmap bitmap, Color color)
+		{
+			int n = 0;
+			for (int x = 0; x < bitmap.Width; x++)
+				for (int y = 0; y < bitmap.Height; y++)
+					if (bitmap.GetPixel(x, y).ToArgb() == color.ToArgb())
+						n++;
+			return n;
+		}
+	}
+}

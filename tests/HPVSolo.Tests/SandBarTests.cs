@@ -1,0 +1,89 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using Velvario.HPV_Solo;
+using Xunit;
+
+namespace HPVSolo.Tests
+{
+	/// <summary>
+	/// The menus and toolbars MainSolo's designer builds (TD.SandBar stand-in): a menu item's shortcut key and a
+	/// toolbar button's BuddyMenu reach the Activate handler MainSolo wires.
+	/// </summary>
+	public class SandBarTests
+	{
+		[Fact]
+		public void AShortcutKeyRunsItsMenuItemThroughTheFormsKeyProcessingOnlyWhileTheItemIsEnabled()
+		{
+			ArrayList shown = new ArrayList();
+			Timer timer = Harness.Answer(delegate (Form form)
+			{
+				FileDialog dialog = Harness.FileDialogOf(form);
+				if (dialog == null || shown.Contains(dialog))
+					return false;
+				shown.Add(dialog);
+				Harness.Later(form, delegate { Harness.ChooseFile(dialog, Harness.Example("Example.mpp")); });
+				return true;
+			});
+			MainSolo main = Harness.StartMain();
+			try
+			{
+				// No plan: File > Print (Ctrl+P) is disabled and its key does nothing.
+				Assert.False(PressKey(main, Keys.Control | Keys.P));
+				Assert.Empty(shown);
+
+				// File > Open (Ctrl+O): menuFileOpen_Click shows the Open dialog and opens the plan chosen there.
+				Assert.True(PressKey(main, Keys.Control | Keys.O));
+
+				Assert.Single(shown);
+				Assert.Equal("Office Move", main.mFile.ProjectHeader.ProjectTab);
+				Assert.Empty(Harness.Messages);
+			}
+			finally
+			{
+				timer.Dispose();
+			}
+		}
+
+		[Fact]
+		public void AToolbarButtonRunsTheHandlerOfItsBuddyMenuItem()
+		{
+			Timer timer = Harness.Answer(null);
+			MainSolo main = Harness.StartMain();
+			try
+			{
+				OpenExample(main);
+				TD.SandBar.ButtonItem close = (TD.SandBar.ButtonItem)Harness.Field(main, "toolBarClose");
+				Assert.Same(Harness.Field(main, "menuFileClose"), close.BuddyMenu);
+
+				ToolStrip strip = (ToolStrip)((Control)Harness.Field(main, "toolBarStandard")).Controls[0];
+				foreach (ToolStripItem item in strip.Items)
+					if (item.ToolTipText == close.ToolTipText)
+						item.PerformClick();
+
+				// menuFileClose_Click closed the plan and disabled the commands that need one.
+				Assert.Null(main.mFile);
+				Assert.False(close.Enabled);
+				Assert.Empty(Harness.Messages);
+			}
+			finally
+			{
+				timer.Dispose();
+			}
+		}
+
+		/// <summary>File > Open's FileOpen with Examples/Example.mpp.</summary>
+		static void OpenExample(MainSolo main)
+		{
+			Harness.FileOpen(main, Harness.Example("Example.mpp"));
+			Assert.Equal("Office Move", main.mFile.ProjectHeader.ProjectTab);
+		}
+
+		/// <summary>A key pressed in the main window, as Windows Forms hands it to the form's ProcessCmdKey.</summary>
+		static bool PressKey(MainSolo main, Keys keys)
+		{
+			Message msg = Message.Create(main.Handle, 0x100, (IntPtr)(int)(keys & Keys.KeyCode), IntPtr.Zero);
+			return (bool)Harness.Call(main, "ProcessCmdKey", msg, keys);
+		}
+	}
+}
