@@ -4,14 +4,19 @@
 # a test fails or none ran.
 cd "$(dirname "$0")/.."
 dotnet build tests/HPVSolo.Tests/HPVSolo.Tests.csproj -nologo -v q -clp:ErrorsOnly || { echo "0 passed, 0 failed"; exit 1; }
-# The stand-in of the Windows wininet call, beside the program in the install folder and in the tests' folder.
-gcc -shared -fPIC -o 001_VelvarioHPVSolo/bin/libwininet.so stubs/wininet/wininet.c && cp 001_VelvarioHPVSolo/bin/libwininet.so tests/HPVSolo.Tests/bin/ || { echo "0 passed, 0 failed"; exit 1; }
+# The stand-ins of the Windows libraries the program calls, beside the program in the install folder and in the
+# tests' folder.
+for lib in wininet:wininet shell32:shell32 user32:User32 kernel32:kernel32; do
+  gcc -shared -fPIC -o 001_VelvarioHPVSolo/bin/lib${lib#*:}.so stubs/${lib%:*}/${lib%:*}.c -lgdiplus &&
+    cp 001_VelvarioHPVSolo/bin/lib${lib#*:}.so tests/HPVSolo.Tests/bin/ || { echo "0 passed, 0 failed"; exit 1; }
+done
 PKGS=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 RUNNER="$PKGS/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 export MONO_IOMAP=all
 export XDG_CONFIG_HOME=$(mktemp -d)
 LOG=$(mktemp)
-xvfb-run -a mono "$RUNNER" tests/HPVSolo.Tests/bin/HPVSolo.Tests.dll -parallel none -noshadow "$@" 2>&1 | tee "$LOG"
+# A test that hangs ends the run instead of the CI job.
+timeout 1800 xvfb-run -a mono "$RUNNER" tests/HPVSolo.Tests/bin/HPVSolo.Tests.dll -parallel none -noshadow -verbose "$@" 2>&1 | tee "$LOG"
 rc=${PIPESTATUS[0]}
 line=$(grep -E 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' "$LOG" | tail -1)
 total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/'); errors=$(echo "$line" | sed -E 's/.*Errors: ([0-9]+).*/\1/')

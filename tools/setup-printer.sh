@@ -16,4 +16,6 @@ for i in 1 2 3 4 5 6 7 8 9 10; do
 done
 lpadmin -p PDF -E -v cups-pdf:/ -m lsb/usr/cups-pdf/CUPS-PDF_opt.ppd
 lpadmin -d PDF
+# The folder the PDF printer writes to, there before the first job.
+mkdir -p "$HOME/PDF"
 lpstat -p -d

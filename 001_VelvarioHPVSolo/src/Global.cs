@@ -88,6 +88,10 @@ namespace Velvario.HPV_Solo
 		private static void InitFields()
 		{
 			Column_Titles = new ColumnTitles(lang);
+			// A language loaded again (Tools > Select Language) replaces the fields of the one before.
+			mTaskFields.Clear();
+			mResourceFields.Clear();
+			TaskSorted = ResourceSorted = false;
 
 			for (int i = 0; i < Column_Titles.TASK_COLUMNS.Count; i++)
 			{

@@ -161,7 +161,6 @@ namespace HPVSolo.Tests
 			try
 			{
 				Harness.Click((ToolbarItemBase)Harness.Field(main, "menuProjectAutoFilter"));
-				Harness.Wait(delegate { return false; }, 1);
 				ArrayList entries = new ArrayList();
 				foreach (object entry in OpenList(main, 29).Items)
 					entries.Add(entry.ToString());
@@ -185,9 +184,10 @@ namespace HPVSolo.Tests
 		}
 
 		[Fact]
-		public void TheCustomAutoFilterJoinsTwoConditionsAndRefusesAValueItCannotRead()
+		public void TheCustomAutoFilterJoinsTwoConditionsWithAndOrOrAndRefusesAValueItCannotRead()
 		{
-			bool invalid = false;
+			// Per column: the first condition, "And"/"Or", the second condition (null: none).
+			string[] conditions = null;
 			Timer timer = Harness.Answer(delegate (Form form)
 			{
 				if (!(form is CustomAutoFilter))
@@ -197,18 +197,13 @@ namespace HPVSolo.Tests
 					Harness.Later(form, delegate { Harness.Click(form, "buttonCancel"); });
 					return true;
 				}
-				if (invalid)
+				Select((ComboBox)Harness.Field(form, "comboBox_FilterType1"), conditions[0]);
+				((ComboBox)Harness.Field(form, "comboBox_FilterValue1")).Text = conditions[1];
+				if (conditions.Length > 2)
 				{
-					Select((ComboBox)Harness.Field(form, "comboBox_FilterType1"), "is greater than");
-					((ComboBox)Harness.Field(form, "comboBox_FilterValue1")).Text = "soon";
-				}
-				else
-				{
-					Select((ComboBox)Harness.Field(form, "comboBox_FilterType1"), "begins with");
-					((ComboBox)Harness.Field(form, "comboBox_FilterValue1")).Text = "Test";
-					((RadioButton)Harness.Field(form, "radioButton_Or")).Checked = true;
-					Select((ComboBox)Harness.Field(form, "comboBox_FilterType2"), "equals");
-					Select((ComboBox)Harness.Field(form, "comboBox_FilterValue2"), "Moving day");
+					((RadioButton)Harness.Field(form, "radioButton_" + conditions[2])).Checked = true;
+					Select((ComboBox)Harness.Field(form, "comboBox_FilterType2"), conditions[3]);
+					Select((ComboBox)Harness.Field(form, "comboBox_FilterValue2"), conditions[4]);
 				}
 				Harness.Later(form, delegate { Harness.Click(form, "buttonOK"); });
 				return true;
@@ -217,12 +212,19 @@ namespace HPVSolo.Tests
 			try
 			{
 				Harness.Click((ToolbarItemBase)Harness.Field(main, "menuProjectAutoFilter"));
-				Harness.Wait(delegate { return false; }, 1);
+				conditions = new string[] { "is greater than or equal to", "3/13/2025", "And", "is less than or equal to", "Fri 3/14/25" };
+				Choose(main, 35, "(Custom...)");
+				string[] both = Rows(main);
+				Choose(main, 35, "(All)");
+				conditions = new string[] { "begins with", "Test", "Or", "equals", "Moving day" };
 				Choose(main, 14, "(Custom...)");
 				string[] either = Rows(main);
-				invalid = true;
-				Choose(main, 35, "(Custom...)");
+				conditions = new string[] { "is greater than", "soon" };
+				Choose(main, 36, "(Custom...)");
 
+				// Starting on 3/13 or 3/14, with their summary tasks.
+				Assert.Equal(new string[] { "1 Office move", "6 Preparation", "7 Pack office", "10 IT checklist", "1 Back up servers",
+					"2 Move servers" }, both);
 				Assert.Equal(new string[] { "1 Office move", "6 Preparation", "9 Test systems", "10 IT checklist", "3 Test systems",
 					"11 Moving day" }, either);
 				Assert.Equal(new object[] { Harness.Text("kFRMCustomAutoFilter_MsgError") }, Harness.Messages.ToArray());
@@ -300,7 +302,8 @@ namespace HPVSolo.Tests
 			{
 				if (column.FieldType == field)
 				{
-					// The mouse takes the focus to the button, then clicks it.
+					// The grid places the button when it paints its header; the mouse takes the focus to it and clicks.
+					Assert.True(Harness.Wait(delegate { return column.AutoFilterButton != null && Harness.Field(column.AutoFilterButton, "mButton") != null; }, 5));
 					Button button = (Button)Harness.Field(column.AutoFilterButton, "mButton");
 					button.Focus();
 					button.PerformClick();

@@ -6,6 +6,9 @@ using System.Windows.Forms;
 using Velvario.HPV7.Mpp;
 using Velvario.HPV_Solo;
 using Velvario.HPV_Solo.Utils;
+using Xunit.Sdk;
+
+[assembly: HPVSolo.Tests.Isolated]
 
 namespace HPVSolo.Tests
 {
@@ -21,6 +24,9 @@ namespace HPVSolo.Tests
 
         /// <summary>The texts of the message boxes the watcher closed.</summary>
         public static ArrayList Messages = new ArrayList();
+
+        /// <summary>The timers Answer started, stopped after each test.</summary>
+        internal static ArrayList Timers = new ArrayList();
 
         public static string App
         {
@@ -84,6 +90,7 @@ namespace HPVSolo.Tests
                 }
             };
             timer.Start();
+            Timers.Add(timer);
             return timer;
         }
 
@@ -151,6 +158,9 @@ namespace HPVSolo.Tests
         /// <summary>Types the file name into a shown Open or Save dialog and presses its Open/Save button.</summary>
         public static void ChooseFile(FileDialog dialog, string path)
         {
+            // First to the file's folder, as the dialog's folder box does: Mono's dialog opens in the folder it last
+            // showed or on the desktop, and refuses every name while that folder does not exist.
+            Call(Field(dialog, "mwfFileView"), "ChangeDirectory", null, Path.GetDirectoryName(path), Call(dialog, "get_CustomFilter"));
             ((ComboBox)Field(dialog, "fileNameComboBox")).Text = path;
             ((Button)Field(dialog, "openSaveButton")).PerformClick();
         }
@@ -159,6 +169,76 @@ namespace HPVSolo.Tests
         public static void FileOpen(MainSolo main, string path)
         {
             typeof(MainSolo).GetMethod("FileOpen", All, null, new Type[] { typeof(string), typeof(string) }, null).Invoke(main, new object[] { path, null });
+        }
+    }
+
+    /// <summary>
+    /// Every test starts as a new run of the program on this machine does and leaves nothing behind, whatever it did
+    /// and whether it passed: after it, the windows it left open are closed, the answering timers stopped, the files
+    /// of the settings folder (Settings.ini, Global.xml, toolbar.ini) put back as they were before it, the program's
+    /// statics as at its start, the current folder and the mouse where they were.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Assembly)]
+    public class IsolatedAttribute : BeforeAfterTestAttribute
+    {
+        static Hashtable sFiles;
+        static string sDirectory;
+        static System.Drawing.Point sCursor;
+
+        static string SettingsFolder
+        {
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "HPV Solo 2007 SP2"); }
+        }
+
+        public override void Before(MethodInfo test)
+        {
+            sDirectory = Directory.GetCurrentDirectory();
+            sCursor = Cursor.Position;
+            sFiles = new Hashtable();
+            if (Directory.Exists(SettingsFolder))
+                foreach (string file in Directory.GetFiles(SettingsFolder))
+                    sFiles[file] = File.ReadAllBytes(file);
+        }
+
+        public override void After(MethodInfo test)
+        {
+            foreach (Timer timer in Harness.Timers)
+                timer.Dispose();
+            Harness.Timers.Clear();
+            Harness.Messages.Clear();
+            ArrayList forms = new ArrayList();
+            foreach (Form form in Application.OpenForms)
+                forms.Add(form);
+            if (Global.app != null)
+                forms.Add(Global.app);
+            for (int i = forms.Count - 1; i >= 0; i--)
+            {
+                // A main window's screens outside its controls too (a lower view taken out by Window > Split).
+                MainSolo main = forms[i] as MainSolo;
+                if (main != null)
+                    foreach (Hashtable views in new Hashtable[] { main.AllViews, main.AllLowerViews })
+                        if (views != null)
+                            foreach (Control view in new ArrayList(views.Values))
+                                view.Dispose();
+                ((Form)forms[i]).Dispose();
+            }
+            Global.app = null;
+            MainSolo.cmdFile = null;
+            MainSolo.cmdOption = 0;
+            MainSolo.cmdPath = string.Empty;
+            MainSolo.StartForm = null;
+            typeof(Velvario.HPV_Solo.Utils.Toolbar.ToolBarCustomizationManager).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            MPPFile.Global = null;
+            MPPFile.Global98 = null;
+            MPPFile.LoadGlobal = true;
+            if (Directory.Exists(SettingsFolder))
+                foreach (string file in Directory.GetFiles(SettingsFolder))
+                    if (!sFiles.ContainsKey(file))
+                        File.Delete(file);
+            foreach (DictionaryEntry file in sFiles)
+                File.WriteAllBytes((string)file.Key, (byte[])file.Value);
+            Directory.SetCurrentDirectory(sDirectory);
+            Cursor.Position = sCursor;
         }
     }
 }

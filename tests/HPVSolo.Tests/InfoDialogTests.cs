@@ -31,7 +31,7 @@ namespace HPVSolo.Tests
 				foreach (string box in new string[] { "textBoxGName", "textBoxGDuration", "textBoxGPercentComplete", "textBoxGStart", "textBoxGFinish", "textBoxAWBSCode", "textBoxADeadline", "textBoxATaskType" })
 					seen[box] = ((TextBox)Harness.Field(form, box)).Text;
 				seen["predecessor"] = Row(form, "grdPredecesor", 0, 1, 4);
-				seen["resources"] = Row(form, "grdResource", 0, 1, 3) + "; " + Row(form, "grdResource", 1, 1, 3);
+				seen["resources"] = Row(form, "grdResource", 0, 1, 4) + "; " + Row(form, "grdResource", 1, 1, 4);
 				seen["notes"] = ((RichTextBox)Harness.Field(form, "richTextBoxNNote")).Text;
 				Harness.Later(form, delegate { form.Close(); });
 				return true;
@@ -48,7 +48,8 @@ namespace HPVSolo.Tests
 				Assert.Equal(new DateTime(2025, 3, 7, 8, 0, 0), DateTime.Parse((string)seen["textBoxGStart"]));
 				Assert.Equal(new DateTime(2025, 3, 11, 17, 0, 0), DateTime.Parse((string)seen["textBoxGFinish"]));
 				Assert.Equal("4 | Choose new site | Start-to-Start (SS) | 3 days", seen["predecessor"]);
-				Assert.Equal("Eva Fox |  | 50%; Anna Berg |  | 50%", seen["resources"]);
+				// Each assignment's cost: Eva Fox (no Fridays in her calendar) 8 hours at $75.00/h, Anna Berg 12 at $60.00/h.
+				Assert.Equal("Eva Fox |  | 50% | $600.00; Anna Berg |  | 50% | $720.00", seen["resources"]);
 				Assert.Equal("1.2.2", seen["textBoxAWBSCode"]);
 				Assert.Equal("NA", seen["textBoxADeadline"]);
 				Assert.Equal("Cabling is done by the landlord; we connect and test.", seen["notes"]);

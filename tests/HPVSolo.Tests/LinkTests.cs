@@ -20,11 +20,20 @@ namespace HPVSolo.Tests
     /// Lighting.mpp those of the protected LockedPool.mpp (password "pool"); Protected.mpp has the password
     /// "solo"; Links.mpp has hyperlinks. Dialogs are answered by a timer while they are modal.
     /// </summary>
-    public class LinkTests
+    public class LinkTests : IDisposable
     {
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
 
         ArrayList mSeen = new ArrayList();
+        ArrayList mDialogs = new ArrayList();
+        bool mChoosing;
+        ArrayList mFolders = new ArrayList();
+
+        public void Dispose()
+        {
+            foreach (string folder in mFolders)
+                Directory.Delete(folder, true);
+        }
 
         [Fact]
         public void AnInsertedProjectLoadsUnderItsRowAndAProtectedOneAsksForItsPasswordWhenExpanded()
@@ -67,22 +76,20 @@ namespace HPVSolo.Tests
             File.Copy(Harness.Example("Programme.mpp"), Path.Combine(folder, "Programme.mpp"));
             string moved = Path.Combine(Directory.CreateDirectory(Path.Combine(folder, "parts")).FullName, "Fitout.mpp");
             File.Copy(Harness.Example("Fitout.mpp"), moved);
-            int browsed = 0;
+            ArrayList browsed = new ArrayList();
             Timer timer = Harness.Answer(delegate (Form form)
             {
-                FileDialog dialog = Harness.FileDialogOf(form);
-                if (dialog != null && !mSeen.Contains(form))
-                {
-                    mSeen.Add(form);
-                    browsed++;
-                    Harness.Later(form, delegate { Harness.ChooseFile(dialog, moved); });
+                if (ChooseFile(form, moved))
                     return true;
-                }
                 if (!(form is OpenSubproject) || mSeen.Contains(form))
                     return false;
                 OpenSubproject open = (OpenSubproject)form;
                 if (open.txtSP.Text == "")
-                    Harness.Later(form, delegate { Harness.Click(form, "cmdBrowse"); });
+                {
+                    if (!browsed.Contains(form))
+                        Harness.Later(form, delegate { Harness.Click(form, "cmdBrowse"); });
+                    browsed.Add(form);
+                }
                 else
                 {
                     mSeen.Add(form);
@@ -100,7 +107,7 @@ namespace HPVSolo.Tests
 
                 Click(Grid(main), Row(main, "Fit-out"), 2, 40);
                 PressCtrlShiftE(Grid(main));
-                Assert.Equal(1, browsed);
+                Assert.Single(mDialogs);
                 Assert.Equal(new object[] { "Design shop", "Fit-out", "Walls and floor", "Lighting", "Shelves", "Alarm", "Opening" }, Names(main));
                 Assert.Equal(moved, ((Task)Row(main, "Fit-out").Tag).SubprojectFile);
 
@@ -108,7 +115,7 @@ namespace HPVSolo.Tests
                 main.SearchSubfolders = true;
                 Open(main, Path.Combine(folder, "Programme.mpp"));
                 Assert.Equal(new object[] { "Design shop", "Fit-out", "Walls and floor", "Lighting", "Shelves", "Alarm", "Opening" }, Names(main));
-                Assert.Equal(1, browsed);
+                Assert.Single(mDialogs);
             }
             finally
             {
@@ -189,9 +196,9 @@ namespace HPVSolo.Tests
                 Assert.True(Harness.Wait(delegate { return dialogs == 1 && !OpenForm(typeof(ExternalLinks)); }, 10));
 
                 // Supplier.mpp delivers two working days later than Install.mpp last saw it, and names task 3 otherwise.
-                Assert.Equal(new object[] { "2|Install shelves||||", "|Deliver shelves|FS|03/28/2025 17:00|0%|Start: 03/31/2025 08:00",
-                    "|||||Finish: 04/01/2025 17:00" }, lists[0]);
-                Assert.Equal(new object[] { "3|Stock shelves||||", "|Invoice|FS|04/07/2025 08:00|0%|Name: Send invoice" }, lists[1]);
+                Assert.Equal(new object[] { "2|Install shelves||||", "|Deliver shelves|FS|" + D(3, 28, 17) + "|0%|Start: " + D(3, 31, 8),
+                    "|||||Finish: " + D(4, 1, 17) }, lists[0]);
+                Assert.Equal(new object[] { "3|Stock shelves||||", "|Invoice|FS|" + D(4, 7, 8) + "|0%|Name: Send invoice" }, lists[1]);
                 Task delivery = (Task)Row(main, "Deliver shelves").Tag;
                 Assert.Equal(new DateTime(2025, 4, 1, 17, 0, 0), delivery.Finish.Date);
                 Assert.True(main.mFile.HasVisibleDifferences());
@@ -202,7 +209,7 @@ namespace HPVSolo.Tests
             {
                 timer.Dispose();
             }
-            Assert.Equal(new object[] { "2|Install shelves||||", "|Deliver shelves|FS|04/01/2025 17:00|0%|None" }, lists[2]);
+            Assert.Equal(new object[] { "2|Install shelves||||", "|Deliver shelves|FS|" + D(4, 1, 17) + "|0%|None" }, lists[2]);
             Assert.False(main.mFile.HasVisibleDifferences());
             Assert.NotNull(Row(main, "Send invoice"));
         }
@@ -217,12 +224,8 @@ namespace HPVSolo.Tests
             ArrayList lists = new ArrayList();
             Timer timer = Harness.Answer(delegate (Form form)
             {
-                FileDialog dialog = Harness.FileDialogOf(form);
-                if (dialog != null)
-                {
-                    Harness.Later(form, delegate { Harness.ChooseFile(dialog, moved); });
+                if (ChooseFile(form, moved))
                     return true;
-                }
                 if (!(form is ExternalLinks) || mSeen.Contains(form))
                     return false;
                 mSeen.Add(form);
@@ -249,10 +252,10 @@ namespace HPVSolo.Tests
             {
                 timer.Dispose();
             }
-            Assert.Equal(new object[] { "2|Install shelves||||", "|Deliver shelves|FS|03/28/2025 17:00|0%|Project not found: Supplier.mpp" }, lists[0]);
+            Assert.Equal(new object[] { "2|Install shelves||||", "|Deliver shelves|FS|" + D(3, 28, 17) + "|0%|Project not found: Supplier.mpp" }, lists[0]);
             Assert.Equal(Path.Combine(folder, "Supplier.mpp"), lists[1]);
-            Assert.Equal(new object[] { "2|Install shelves||||", "|Deliver shelves|FS|03/28/2025 17:00|0%|Start: 03/31/2025 08:00",
-                "|||||Finish: 04/01/2025 17:00" }, lists[2]);
+            Assert.Equal(new object[] { "2|Install shelves||||", "|Deliver shelves|FS|" + D(3, 28, 17) + "|0%|Start: " + D(3, 31, 8),
+                "|||||Finish: " + D(4, 1, 17) }, lists[2]);
             Assert.Equal(moved, ((Task)Row(main, "Invoice").Tag).ExternalProjectPath);
         }
 
@@ -426,13 +429,7 @@ namespace HPVSolo.Tests
             string favorite = Path.Combine(folder, "Shelves.url");
             Timer timer = Harness.Answer(delegate (Form form)
             {
-                FileDialog dialog = Harness.FileDialogOf(form);
-                if (dialog == null || mSeen.Contains(form))
-                    return false;
-                mSeen.Add(form);
-                File.WriteAllText(Path.Combine(folder, "suggested.txt"), dialog.FileName);
-                Harness.Later(form, delegate { Harness.ChooseFile(dialog, favorite); });
-                return true;
+                return ChooseFile(form, favorite);
             });
             MainSolo main = Harness.StartMain();
             try
@@ -478,6 +475,28 @@ namespace HPVSolo.Tests
             File.WriteAllText(Path.Combine(folder, "Links.mpp"),
                 File.ReadAllText(Harness.Example("Links.mpp")).Replace("http://www.example.com/shelves", script));
             return script;
+        }
+
+        /// <summary>Chooses the file in a shown Open or Save dialog; again a tick later while it stays open (a dialog
+        /// not ready yet keeps its own file name).</summary>
+        bool ChooseFile(Form form, string path)
+        {
+            FileDialog dialog = Harness.FileDialogOf(form);
+            if (dialog == null)
+                return false;
+            if (!mDialogs.Contains(form))
+                mDialogs.Add(form);
+            if (!mChoosing)
+            {
+                mChoosing = true;
+                Harness.Later(form, delegate
+                {
+                    mChoosing = false;
+                    if (form.Visible)
+                        Harness.ChooseFile(dialog, path);
+                });
+            }
+            return true;
         }
 
         /// <summary>Answers the next Password dialog from the queue: a password, or Cancel for null.</summary>
@@ -573,10 +592,17 @@ namespace HPVSolo.Tests
             Call(grid, "OnKeyUp", new KeyEventArgs(Keys.None));
         }
 
-        static string NewFolder()
+        /// <summary>A date of 2025 as the program writes it ("g").</summary>
+        static string D(int month, int day, int hour)
+        {
+            return new DateTime(2025, month, day, hour, 0, 0).ToString("g");
+        }
+
+        string NewFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "links-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
+            mFolders.Add(folder);
             return folder;
         }
 

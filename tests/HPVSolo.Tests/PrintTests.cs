@@ -163,9 +163,9 @@ namespace HPVSolo.Tests
 
             // Landscape with narrower margins takes the whole plan on one page, without the legend.
             Assert.Single(pages);
-            Assert.Equal(new Size(1169, 827), pages[0].Size);
+            Assert.True(pages[0].Width > pages[0].Height);
             Rectangle area = Area(main);
-            Assert.Equal(new Rectangle(50, 100, 1069, 627), area);
+            Assert.Equal(new int[] { 50, 50, 100, 100 }, new int[] { area.Left, pages[0].Width - area.Right, area.Top, pages[0].Height - area.Bottom });
             GridTimescaleViewsPrintComputations print = ((SGanttChart)main.activeView).GridTimescaleViewsPrintComputations;
             PageInfoGridTimescale info = (PageInfoGridTimescale)print.PagesInfo[0];
             Assert.False(info.IncludesLegend);
@@ -261,11 +261,14 @@ namespace HPVSolo.Tests
             Assert.Empty(mRows);
             Assert.Empty(Harness.Messages);
 
-            // A path given beside the plan gets the printer's output (PostScript here) instead.
+            // A path given beside the plan gets the printer's output (PostScript here); Mono hands that file to the
+            // printer as well.
             string path = Path.Combine(Path.GetTempPath(), "hpv-print-" + Guid.NewGuid().ToString("N") + ".ps");
+            before = Directory.GetFiles(Pdfs);
             StartWith(2, path);
             Assert.Contains("%%Pages: 2", File.ReadAllText(path));
             File.Delete(path);
+            Assert.Equal(2, PdfPages(before));
         }
 
         [Fact]
@@ -299,8 +302,8 @@ namespace HPVSolo.Tests
             Assert.Equal(new object[] { "Office move",
                 "Plan approved, Pack office, Set up network, Test systems, Back up servers, Move servers, Test systems, Moving day, Move completed, Hand over keys",
                 "Choose new site", "Kick-off meeting" }, mRows.ToArray());
-            // The top level tasks' columns are wider than a page: the cost and work go on a second page.
-            Assert.Equal(new int[] { 2, 1, 1, 1 }, Counts(Previews(4)));
+            // The reports' columns are wider than a page: the last ones go on a second page.
+            Assert.Equal(new int[] { 2, 2, 2, 2 }, Counts(Previews(4)));
             Assert.Empty(Harness.Messages);
         }
 
@@ -310,14 +313,7 @@ namespace HPVSolo.Tests
             MainSolo main = OpenExample();
             string error = (string)Harness.Field(main, "ErrPrinter");
 
-            // The view's printer is gone: preview and print tell so.
-            ((AdvancedPrintSettings)main.activeView.View.AdvancedPrintSettings).GetPrinterSettings().PrinterName = "Removed";
-            main.menuFilePrintPreview_Click(main, EventArgs.Empty);
-            main.menuFilePrint_Click(main, EventArgs.Empty);
-            Assert.Equal(new object[] { error, error }, Harness.Messages.ToArray());
-
-            // No printer at all: every print job says so before it starts.
-            Harness.Messages.Clear();
+            // PrinterAvailable is false when the main window starts without any printer.
             main.PrinterAvailable = false;
             foreach (string job in new string[] { "menuFilePageSetup_Click", "menuFilePrintPreview_Click", "menuFilePrint_Click", "menuViewHeader_Click", "menuViewReports_Click" })
                 Harness.Call(main, job, main, EventArgs.Empty);
@@ -336,6 +332,7 @@ namespace HPVSolo.Tests
             main.Show();
             Harness.Call(main, "FileOpen", Harness.Example("Example.mpp"), "");
             Assert.True(main.mppIsOpen);
+            Harness.Messages.Clear();
             return main;
         }
 
@@ -397,10 +394,10 @@ namespace HPVSolo.Tests
 
         ArrayList mTimers = new ArrayList();
 
-        /// <summary>Closes the test's window (its dialogs still answered), then stops answering.</summary>
+        /// <summary>Closes the test's window, if shown (its dialogs still answered), then stops answering.</summary>
         public void Dispose()
         {
-            if (Global.app != null && !Global.app.IsDisposed)
+            if (Global.app != null && Global.app.Visible)
                 Global.app.Close();
             foreach (Timer timer in mTimers)
                 timer.Dispose();

@@ -121,6 +121,8 @@ namespace HPVSolo.Tests
 				Assert.Equal("En", language.GetAttribute("Value"));
 				Assert.Equal(Path.Combine(Path.Combine(Harness.App, "Languages"), "En.xml"), language.GetAttribute("Path"));
 				Assert.Equal(language.GetAttribute("Path"), Global.LanguagePath);
+				// Find's and Sort's field lists hold the fields of the language chosen, each once.
+				Assert.Equal(Array.FindAll(Global.Column_Titles.TASK_COLUMNS_KEYS, delegate (string k) { return k != null; }).Length, Global.TaskFields.Count);
 			}
 			finally
 			{

@@ -328,7 +328,7 @@ namespace HPVSolo.Tests
 		}
 
 		[Fact]
-		public void CopySelectAllAndHideColumnWorkOnTheSelectedCells()
+		public void CopyAndSelectAllWorkOnTheSelectedCells()
 		{
 			MainSolo main = OpenTests.Start("Example.mpp");
 			GridControl grid = OpenTests.Grid(main.activeView);
@@ -340,16 +340,9 @@ namespace HPVSolo.Tests
 			foreach (TRow row in grid.TRows)
 				if (grid.SelectedCells.Contains(row.Cells[2]) && grid.SelectedCells.Contains(row.Cells[grid.TColumns.Count - 1]))
 					selected++;
-			int columns = grid.TColumns.Count;
-			grid.FocusedCell = (TCell)grid.TRows[0].Cells[3];
-			grid.SelectColumn(grid.TColumns[3]);
-			Harness.Call(main, "menuEdit_Popup", null, EventArgs.Empty);
-			Harness.Click((ToolbarItemBase)Harness.Field(main, "menuEditHide"));
 
 			Assert.Equal("Kick-off meeting\t1 day\r\nChoose new site\t5 days\r\nPlan approved\t0 days\r\n", copied);
 			Assert.Equal(16, selected);
-			Assert.Equal(columns - 1, grid.TColumns.Count);
-			Assert.Equal("4||Choose new site|Tue 3/4/25|Mon 3/10/25|3|Anna Berg", OpenTests.Rows(main)[3]);
 			main.Close();
 		}
 

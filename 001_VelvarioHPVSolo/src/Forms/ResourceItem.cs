@@ -40,7 +40,7 @@ namespace Velvario.HPV_Solo.Forms
                             item = mAssignment.Units.ToString();
                             break;
                         case 4:
-                            item = mAssignment.Resource.Cost.ToString();
+                            item = mAssignment.Cost.ToString();
                             break;
                     }
                 }
