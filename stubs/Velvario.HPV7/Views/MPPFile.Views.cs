@@ -104,6 +104,9 @@ namespace Velvario.HPV7.Mpp
 				v.SetRel(this);
 				if (v.ProgressLines != null)
 					v.ProgressLines = v.ProgressLines.Clone(this);
+				// A plan's timescales shade the non-working time of its project calendar until Format > Timescale picks another.
+				if (v.Timescale != null && v.Timescale.Calendar == -1 && mBaseCalendars.Count > 0)
+					v.Timescale.Calendar = GetProjectCalendar().UniqueID;
 			}
 		}
 
