@@ -127,9 +127,21 @@ namespace HPVSolo.Tests
             MainSolo main = OpenExample();
             string[] views = { "Gantt Chart", "Network Diagram", "Task Sheet", "Task Usage", "Resource Graph", "Resource Sheet", "Resource Usage", "Calendar" };
             int[] counts = new int[views.Length];
+            int setups = 0;
+            mDialog = delegate (Form form)
+            {
+                if (!(form is AdvancedPrintDialog))
+                    return false;
+                setups++;
+                Harness.Later(form, delegate { form.Close(); });
+                return true;
+            };
             for (int i = 0; i < views.Length; i++)
             {
                 main.SwitchToView(views[i]);
+                // Each view with rows has a page setup.
+                Harness.Call(main, "menuFilePageSetup_Click", main, EventArgs.Empty);
+                Assert.Equal(i + 1, setups);
                 Bitmap[] pages = Preview(main);
                 counts[i] = pages.Length;
                 Assert.Equal(((Velvario.PrintEngine.IPrintable)main.activeView).NumberOfPages, pages.Length);

@@ -703,6 +703,11 @@ namespace Velvario.HPV_Solo.Screens.Task_Usage
         }
 
         #endregion
+        public override bool HasPrintData()
+        {
+            return (this.mppTree.ItemsCount > 0);
+        }
+
         public override void TaskInformation()
         {
             if (this.mppTree.FocusedCell != null)
