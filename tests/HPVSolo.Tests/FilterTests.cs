@@ -25,51 +25,37 @@ namespace HPVSolo.Tests
 		[Fact]
 		public void EachFilterOfTheFilteredForMenuShowsTheRowsItSelects()
 		{
-			Timer timer = Harness.Answer(null);
+			Harness.Answer(null);
 			MainSolo main = Open();
-			try
-			{
-				Assert.Equal(new string[] { "1 Office move", "2 Planning", "4 Choose new site" }, Filtered(main, "In Progress Tasks"));
-				Assert.Equal(new string[] { "3 Kick-off meeting" }, Filtered(main, "Completed Tasks"));
-				Assert.Equal(Without(AllTasks, "3 Kick-off meeting"), Filtered(main, "Incomplete Tasks"));
-				Assert.Equal(new string[] { "5 Plan approved", "12 Move completed" }, Filtered(main, "Milestones"));
-				Assert.Equal(new string[] { "1 Office move", "2 Planning", "6 Preparation", "10 IT checklist" }, Filtered(main, "Summary Tasks"));
-				Assert.Equal(new string[] { "5 Plan approved" }, Filtered(main, "Tasks With Deadlines"));
-				// Total slack <= 0, not complete: the deadline of 5 Plan approved (3/7) is missed by a day.
-				Assert.Equal(new string[] { "1 Office move", "2 Planning", "4 Choose new site", "5 Plan approved", "6 Preparation",
-					"7 Pack office", "11 Moving day", "12 Move completed", "13 Hand over keys" }, Filtered(main, "Critical"));
-				Assert.Equal(AllTasks, Filtered(main, "All Tasks"));
+			Assert.Equal(new string[] { "1 Office move", "2 Planning", "4 Choose new site" }, Filtered(main, "In Progress Tasks"));
+			Assert.Equal(new string[] { "3 Kick-off meeting" }, Filtered(main, "Completed Tasks"));
+			Assert.Equal(Without(AllTasks, "3 Kick-off meeting"), Filtered(main, "Incomplete Tasks"));
+			Assert.Equal(new string[] { "5 Plan approved", "12 Move completed" }, Filtered(main, "Milestones"));
+			Assert.Equal(new string[] { "1 Office move", "2 Planning", "6 Preparation", "10 IT checklist" }, Filtered(main, "Summary Tasks"));
+			Assert.Equal(new string[] { "5 Plan approved" }, Filtered(main, "Tasks With Deadlines"));
+			// Total slack <= 0, not complete: the deadline of 5 Plan approved (3/7) is missed by a day.
+			Assert.Equal(new string[] { "1 Office move", "2 Planning", "4 Choose new site", "5 Plan approved", "6 Preparation",
+				"7 Pack office", "11 Moving day", "12 Move completed", "13 Hand over keys" }, Filtered(main, "Critical"));
+			Assert.Equal(AllTasks, Filtered(main, "All Tasks"));
 
-				main.SwitchToView("Resource Sheet");
-				Assert.Equal(new string[] { "1 Anna Berg" }, Filtered(main, "Overallocated Resources"));
-				Assert.Equal(new string[] { "4 Packing boxes" }, Filtered(main, "Resources - Material"));
-				Assert.Equal(new string[] { "1 Anna Berg", "1 Frank Green", "2 Carl Diaz", "3 Eva Fox" }, Filtered(main, "Resources - Work"));
-				Assert.Equal(5, Filtered(main, "All Resources").Length);
-				Assert.Empty(Harness.Messages);
-			}
-			finally
-			{
-				Close(main, timer);
-			}
+			main.SwitchToView("Resource Sheet");
+			Assert.Equal(new string[] { "1 Anna Berg" }, Filtered(main, "Overallocated Resources"));
+			Assert.Equal(new string[] { "4 Packing boxes" }, Filtered(main, "Resources - Material"));
+			Assert.Equal(new string[] { "1 Anna Berg", "1 Frank Green", "2 Carl Diaz", "3 Eva Fox" }, Filtered(main, "Resources - Work"));
+			Assert.Equal(5, Filtered(main, "All Resources").Length);
+			Assert.Empty(Harness.Messages);
 		}
 
 		[Fact]
 		public void TheToolbarsFilterBoxAppliesTheFilterChosenInIt()
 		{
-			Timer timer = Harness.Answer(null);
+			Harness.Answer(null);
 			MainSolo main = Open();
-			try
-			{
-				((ComboBoxItem)Harness.Field(main, "cboFilters")).ComboBox.SelectedItem = "Milestones";
-				Harness.Call(main, "menuProject_Popup", main, EventArgs.Empty);
+			((ComboBoxItem)Harness.Field(main, "cboFilters")).ComboBox.SelectedItem = "Milestones";
+			Harness.Call(main, "menuProject_Popup", main, EventArgs.Empty);
 
-				Assert.Equal(new string[] { "5 Plan approved", "12 Move completed" }, Rows(main));
-				Assert.Equal("Filtered for: Milestones", ((MenuButtonItem)Harness.Field(main, "menuProjectFiltered")).Text.Replace("&", ""));
-			}
-			finally
-			{
-				Close(main, timer);
-			}
+			Assert.Equal(new string[] { "5 Plan approved", "12 Move completed" }, Rows(main));
+			Assert.Equal("Filtered for: Milestones", ((MenuButtonItem)Harness.Field(main, "menuProjectFiltered")).Text.Replace("&", ""));
 		}
 
 		[Fact]
@@ -77,7 +63,7 @@ namespace HPVSolo.Tests
 		{
 			string[] answers = null;
 			ArrayList prompts = new ArrayList();
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				if (!(form is FilterValues))
 					return false;
@@ -91,35 +77,28 @@ namespace HPVSolo.Tests
 				return true;
 			});
 			MainSolo main = Open();
-			try
-			{
-				answers = new string[] { "3", "7" };
-				string[] range = Filtered(main, "Task Range...");
-				answers = null;
-				string[] cancelled = Filtered(main, "Date Range...");
-				answers = new string[] { "Eva Fox" };
-				string[] eva = Filtered(main, "Using Resource...");
+			answers = new string[] { "3", "7" };
+			string[] range = Filtered(main, "Task Range...");
+			answers = null;
+			string[] cancelled = Filtered(main, "Date Range...");
+			answers = new string[] { "Eva Fox" };
+			string[] eva = Filtered(main, "Using Resource...");
 
-				// IDs 3 to 7, in the plan's outline: the inserted plan's 3 Test systems stays under 10 IT checklist.
-				Assert.Equal(new string[] { "3 Kick-off meeting", "4 Choose new site", "5 Plan approved", "6 Preparation", "7 Pack office",
-					"3 Test systems" }, range);
-				Assert.Equal(range, cancelled);
-				Assert.Equal(new string[] { "8 Set up network", "11 Moving day" }, eva);
-				Assert.Equal(new object[] { "Show tasks with IDs from:", "To:", "Show tasks that start or finish after:", "And before:",
-					"Show tasks using resource:" }, prompts.ToArray());
-				Assert.Equal("Using Resource...", ((ComboBoxItem)Harness.Field(main, "cboFilters")).ComboBox.SelectedItem);
-			}
-			finally
-			{
-				Close(main, timer);
-			}
+			// IDs 3 to 7, in the plan's outline: the inserted plan's 3 Test systems stays under 10 IT checklist.
+			Assert.Equal(new string[] { "3 Kick-off meeting", "4 Choose new site", "5 Plan approved", "6 Preparation", "7 Pack office",
+				"3 Test systems" }, range);
+			Assert.Equal(range, cancelled);
+			Assert.Equal(new string[] { "8 Set up network", "11 Moving day" }, eva);
+			Assert.Equal(new object[] { "Show tasks with IDs from:", "To:", "Show tasks that start or finish after:", "And before:",
+				"Show tasks using resource:" }, prompts.ToArray());
+			Assert.Equal("Using Resource...", ((ComboBoxItem)Harness.Field(main, "cboFilters")).ComboBox.SelectedItem);
 		}
 
 		[Fact]
 		public void MoreFiltersAppliesAFilterOrHighlightsTheRowsItSelects()
 		{
 			string chosen = null, button = null;
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				if (!(form is MoreFilters))
 					return false;
@@ -128,59 +107,45 @@ namespace HPVSolo.Tests
 				return true;
 			});
 			MainSolo main = Open();
-			try
-			{
-				chosen = "Completed Tasks";
-				button = "buttonHighlight";
-				Harness.Click((ToolbarItemBase)Harness.Field(main, "menuProjectFilteredMore"));
-				string[] highlighted = Rows(main);
-				ArrayList marked = new ArrayList();
-				foreach (TRow row in OpenTests.Grid(main.activeView).TRows)
-					if (((Task)row.Tag).Highlighted.Contains("Gantt Chart"))
-						marked.Add(((Task)row.Tag).Name);
-				chosen = "Milestones";
-				button = "buttonApply";
-				Harness.Click((ToolbarItemBase)Harness.Field(main, "menuProjectFilteredMore"));
+			chosen = "Completed Tasks";
+			button = "buttonHighlight";
+			Harness.Click((ToolbarItemBase)Harness.Field(main, "menuProjectFilteredMore"));
+			string[] highlighted = Rows(main);
+			ArrayList marked = new ArrayList();
+			foreach (TRow row in OpenTests.Grid(main.activeView).TRows)
+				if (((Task)row.Tag).Highlighted.Contains("Gantt Chart"))
+					marked.Add(((Task)row.Tag).Name);
+			chosen = "Milestones";
+			button = "buttonApply";
+			Harness.Click((ToolbarItemBase)Harness.Field(main, "menuProjectFilteredMore"));
 
-				Assert.Equal(AllTasks, highlighted);
-				Assert.Equal(new object[] { "Kick-off meeting" }, marked.ToArray());
-				Assert.Equal(new string[] { "5 Plan approved", "12 Move completed" }, Rows(main));
-				Assert.False(main.activeView.View.Highlight);
-			}
-			finally
-			{
-				Close(main, timer);
-			}
+			Assert.Equal(AllTasks, highlighted);
+			Assert.Equal(new object[] { "Kick-off meeting" }, marked.ToArray());
+			Assert.Equal(new string[] { "5 Plan approved", "12 Move completed" }, Rows(main));
+			Assert.False(main.activeView.View.Highlight);
 		}
 
 		[Fact]
 		public void AutoFilterOnShowsAListPerColumnWhoseValueKeepsItsRowsAndOffShowsAllAgain()
 		{
-			Timer timer = Harness.Answer(null);
+			Harness.Answer(null);
 			MainSolo main = Open();
-			try
-			{
-				Harness.Click((ToolbarItemBase)Harness.Field(main, "menuProjectAutoFilter"));
-				ArrayList entries = new ArrayList();
-				foreach (object entry in OpenList(main, 29).Items)
-					entries.Add(entry.ToString());
-				Choose(main, 29, "1 day");
-				string[] oneDay = Rows(main);
-				Harness.Click((ToolbarItemBase)Harness.Field(main, "menuProjectAutoFilter"));
+			Harness.Click((ToolbarItemBase)Harness.Field(main, "menuProjectAutoFilter"));
+			ArrayList entries = new ArrayList();
+			foreach (object entry in OpenList(main, 29).Items)
+				entries.Add(entry.ToString());
+			Choose(main, 29, "1 day");
+			string[] oneDay = Rows(main);
+			Harness.Click((ToolbarItemBase)Harness.Field(main, "menuProjectAutoFilter"));
 
-				Assert.Equal(new object[] { "(All)", "(Custom...)", "0 days", "1 day", "2 days", "3 days", "4 days", "5 days", "6 days",
-					"8 days", "15 days" }, entries.ToArray());
-				// The tasks of one day, with their summary tasks.
-				Assert.Equal(new string[] { "1 Office move", "2 Planning", "3 Kick-off meeting", "6 Preparation", "9 Test systems",
-					"10 IT checklist", "1 Back up servers", "3 Test systems", "13 Hand over keys" }, oneDay);
-				Assert.False(main.mFile.AutoFilterActive);
-				Assert.Equal(AllTasks, Rows(main));
-				Assert.Empty(Harness.Messages);
-			}
-			finally
-			{
-				Close(main, timer);
-			}
+			Assert.Equal(new object[] { "(All)", "(Custom...)", "0 days", "1 day", "2 days", "3 days", "4 days", "5 days", "6 days",
+				"8 days", "15 days" }, entries.ToArray());
+			// The tasks of one day, with their summary tasks.
+			Assert.Equal(new string[] { "1 Office move", "2 Planning", "3 Kick-off meeting", "6 Preparation", "9 Test systems",
+				"10 IT checklist", "1 Back up servers", "3 Test systems", "13 Hand over keys" }, oneDay);
+			Assert.False(main.mFile.AutoFilterActive);
+			Assert.Equal(AllTasks, Rows(main));
+			Assert.Empty(Harness.Messages);
 		}
 
 		[Fact]
@@ -188,7 +153,7 @@ namespace HPVSolo.Tests
 		{
 			// Per column: the first condition, "And"/"Or", the second condition (null: none).
 			string[] conditions = null;
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				if (!(form is CustomAutoFilter))
 					return false;
@@ -209,31 +174,24 @@ namespace HPVSolo.Tests
 				return true;
 			});
 			MainSolo main = Open();
-			try
-			{
-				Harness.Click((ToolbarItemBase)Harness.Field(main, "menuProjectAutoFilter"));
-				conditions = new string[] { "is greater than or equal to", "3/13/2025", "And", "is less than or equal to", "Fri 3/14/25" };
-				Choose(main, 35, "(Custom...)");
-				string[] both = Rows(main);
-				Choose(main, 35, "(All)");
-				conditions = new string[] { "begins with", "Test", "Or", "equals", "Moving day" };
-				Choose(main, 14, "(Custom...)");
-				string[] either = Rows(main);
-				conditions = new string[] { "is greater than", "soon" };
-				Choose(main, 36, "(Custom...)");
+			Harness.Click((ToolbarItemBase)Harness.Field(main, "menuProjectAutoFilter"));
+			conditions = new string[] { "is greater than or equal to", "3/13/2025", "And", "is less than or equal to", "Fri 3/14/25" };
+			Choose(main, 35, "(Custom...)");
+			string[] both = Rows(main);
+			Choose(main, 35, "(All)");
+			conditions = new string[] { "begins with", "Test", "Or", "equals", "Moving day" };
+			Choose(main, 14, "(Custom...)");
+			string[] either = Rows(main);
+			conditions = new string[] { "is greater than", "soon" };
+			Choose(main, 36, "(Custom...)");
 
-				// Starting on 3/13 or 3/14, with their summary tasks.
-				Assert.Equal(new string[] { "1 Office move", "6 Preparation", "7 Pack office", "10 IT checklist", "1 Back up servers",
-					"2 Move servers" }, both);
-				Assert.Equal(new string[] { "1 Office move", "6 Preparation", "9 Test systems", "10 IT checklist", "3 Test systems",
-					"11 Moving day" }, either);
-				Assert.Equal(new object[] { Harness.Text("kFRMCustomAutoFilter_MsgError") }, Harness.Messages.ToArray());
-				Assert.Equal(either, Rows(main));
-			}
-			finally
-			{
-				Close(main, timer);
-			}
+			// Starting on 3/13 or 3/14, with their summary tasks.
+			Assert.Equal(new string[] { "1 Office move", "6 Preparation", "7 Pack office", "10 IT checklist", "1 Back up servers",
+				"2 Move servers" }, both);
+			Assert.Equal(new string[] { "1 Office move", "6 Preparation", "9 Test systems", "10 IT checklist", "3 Test systems",
+				"11 Moving day" }, either);
+			Assert.Equal(new object[] { Harness.Text("kFRMCustomAutoFilter_MsgError") }, Harness.Messages.ToArray());
+			Assert.Equal(either, Rows(main));
 		}
 
 		/// <summary>
@@ -249,14 +207,6 @@ namespace HPVSolo.Tests
 			main.Show();
 			Harness.Wait(delegate { return false; }, 1);
 			return main;
-		}
-
-		internal static void Close(MainSolo main, Timer timer)
-		{
-			timer.Dispose();
-			main.Close();
-			// Tables are shared with the global file until a plan copies them: start the next test from Global.xml.
-			MPPFile.Global = new GlobalXml(Global.lang);
 		}
 
 		/// <summary>The rows the active view's grid shows: "ID Name" of each task or resource, a group's header by its name.</summary>

@@ -20,7 +20,7 @@ namespace HPVSolo.Tests
 		[Fact]
 		public void TimescaleOkSetsTheTiersTheChartDraws()
 		{
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				if (!(form is TimescaleDialog))
 					return false;
@@ -31,28 +31,20 @@ namespace HPVSolo.Tests
 				return true;
 			});
 			MainSolo main = Open();
-			try
-			{
-				SGanttChart gantt = (SGanttChart)main.activeView;
-				Assert.Equal(UnitsTypes.DAY, gantt.View.Timescale.BottomTier.Units);
-				Bitmap before = Paint(gantt.ganttControl);
-				Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuFormatTimescale"));
+			SGanttChart gantt = (SGanttChart)main.activeView;
+			Assert.Equal(UnitsTypes.DAY, gantt.View.Timescale.BottomTier.Units);
+			Bitmap before = Paint(gantt.ganttControl);
+			Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuFormatTimescale"));
 
-				Assert.Equal(UnitsTypes.MONTH, gantt.View.Timescale.MiddleTier.Units);
-				Assert.Equal(UnitsTypes.WEEK, gantt.View.Timescale.BottomTier.Units);
-				Assert.True(Differ(before, Paint(gantt.ganttControl)) > 1000);
-			}
-			finally
-			{
-				timer.Dispose();
-				main.Close();
-			}
+			Assert.Equal(UnitsTypes.MONTH, gantt.View.Timescale.MiddleTier.Units);
+			Assert.Equal(UnitsTypes.WEEK, gantt.View.Timescale.BottomTier.Units);
+			Assert.True(Differ(before, Paint(gantt.ganttControl)) > 1000);
 		}
 
 		[Fact]
 		public void GridlinesOkDrawsTheGanttRowLines()
 		{
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				if (!(form is GridlinesForm))
 					return false;
@@ -63,28 +55,20 @@ namespace HPVSolo.Tests
 				return true;
 			});
 			MainSolo main = Open();
-			try
-			{
-				SGanttChart gantt = (SGanttChart)main.activeView;
-				Assert.Equal(0, Count(Paint(gantt.ganttControl), Color.Fuchsia));
-				Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuFormatGridlines"));
+			SGanttChart gantt = (SGanttChart)main.activeView;
+			Assert.Equal(0, Count(Paint(gantt.ganttControl), Color.Fuchsia));
+			Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuFormatGridlines"));
 
-				// Solid fuchsia (colour 6) lines under every row, across the chart.
-				Assert.Equal(1, gantt.View.GGridlines.GanttRows.Type);
-				Assert.Equal(6, gantt.View.GGridlines.GanttRows.Color);
-				Assert.True(Count(Paint(gantt.ganttControl), Color.Fuchsia) > 5 * gantt.ganttControl.panelTasks.Width);
-			}
-			finally
-			{
-				timer.Dispose();
-				main.Close();
-			}
+			// Solid fuchsia (colour 6) lines under every row, across the chart.
+			Assert.Equal(1, gantt.View.GGridlines.GanttRows.Type);
+			Assert.Equal(6, gantt.View.GGridlines.GanttRows.Color);
+			Assert.True(Count(Paint(gantt.ganttControl), Color.Fuchsia) > 5 * gantt.ganttControl.panelTasks.Width);
 		}
 
 		[Fact]
 		public void BarLayoutOkDrawsTheBarsAtTheChosenHeight()
 		{
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				if (!(form is Layout))
 					return false;
@@ -94,29 +78,21 @@ namespace HPVSolo.Tests
 				return true;
 			});
 			MainSolo main = Open();
-			try
-			{
-				SGanttChart gantt = (SGanttChart)main.activeView;
-				Task task = (Task)main.mFile.TasksIDs[3];
-				Paint(gantt.ganttControl);
-				int height = task.DrawHeight;
-				Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuFormatLayout"));
-				Paint(gantt.ganttControl);
+			SGanttChart gantt = (SGanttChart)main.activeView;
+			Task task = (Task)main.mFile.TasksIDs[3];
+			Paint(gantt.ganttControl);
+			int height = task.DrawHeight;
+			Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuFormatLayout"));
+			Paint(gantt.ganttControl);
 
-				Assert.Equal(ViewData.BarHeightList[ViewData.BarHeightList.Length - 1], gantt.View.GLayout.BarHeight);
-				Assert.True(task.DrawHeight > height, task.DrawHeight + " > " + height);
-			}
-			finally
-			{
-				timer.Dispose();
-				main.Close();
-			}
+			Assert.Equal(ViewData.BarHeightList[ViewData.BarHeightList.Length - 1], gantt.View.GLayout.BarHeight);
+			Assert.True(task.DrawHeight > height, task.DrawHeight + " > " + height);
 		}
 
 		[Fact]
 		public void ProgressLinesOkDrawsTheLineAtTheStatusDate()
 		{
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				if (!(form is ProgressLinesForm))
 					return false;
@@ -126,22 +102,14 @@ namespace HPVSolo.Tests
 				return true;
 			});
 			MainSolo main = Open();
-			try
-			{
-				SGanttChart gantt = (SGanttChart)main.activeView;
-				Bitmap before = Paint(gantt.ganttControl);
-				Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuProgressLines"));
+			SGanttChart gantt = (SGanttChart)main.activeView;
+			Bitmap before = Paint(gantt.ganttControl);
+			Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuProgressLines"));
 
-				Assert.True(gantt.View.ProgressLines.ProgressLinesAlwaysDisplayCurrent.Status);
-				Assert.Equal(new object[] { main.mFile.ProjectHeader.DateStatus.Date }, new ArrayList(gantt.View.ProgressLines.ProgressLineDates.Keys).ToArray());
-				Assert.True(Differ(before, Paint(gantt.ganttControl)) > 100);
-				Assert.Empty(Harness.Messages);
-			}
-			finally
-			{
-				timer.Dispose();
-				main.Close();
-			}
+			Assert.True(gantt.View.ProgressLines.ProgressLinesAlwaysDisplayCurrent.Status);
+			Assert.Equal(new object[] { main.mFile.ProjectHeader.DateStatus.Date }, new ArrayList(gantt.View.ProgressLines.ProgressLineDates.Keys).ToArray());
+			Assert.True(Differ(before, Paint(gantt.ganttControl)) > 100);
+			Assert.Empty(Harness.Messages);
 		}
 
 		[Fact]
@@ -149,7 +117,7 @@ namespace HPVSolo.Tests
 		{
 			ArrayList handled = new ArrayList();
 			ArrayList opened = new ArrayList();
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				if (handled.Contains(form))
 					return false;
@@ -166,27 +134,19 @@ namespace HPVSolo.Tests
 				return true;
 			});
 			MainSolo main = Open();
-			try
+			SGanttChart gantt = (SGanttChart)main.activeView;
+			ContextMenu menu = gantt.ganttControl.panelTasks.ContextMenu;
+			Bitmap before = Paint(gantt.ganttControl);
+			foreach (MenuItem item in menu.MenuItems)
 			{
-				SGanttChart gantt = (SGanttChart)main.activeView;
-				ContextMenu menu = gantt.ganttControl.panelTasks.ContextMenu;
-				Bitmap before = Paint(gantt.ganttControl);
-				foreach (MenuItem item in menu.MenuItems)
-				{
-					if (item.Text != "-" && item.Text != "&Split")
-						item.PerformClick();
-				}
+				if (item.Text != "-" && item.Text != "&Split")
+					item.PerformClick();
+			}
 
-				Assert.Equal(new object[] { "GridlinesForm", "Layout", "TimescaleDialog", "tabPageNonWorking", "ProgressLinesForm" }, opened.ToArray());
-				// "Do not draw" (2): the weekends are no longer shaded.
-				Assert.Equal(2, gantt.View.Timescale.Draw);
-				Assert.True(Differ(before, Paint(gantt.ganttControl)) > 1000);
-			}
-			finally
-			{
-				timer.Dispose();
-				main.Close();
-			}
+			Assert.Equal(new object[] { "GridlinesForm", "Layout", "TimescaleDialog", "tabPageNonWorking", "ProgressLinesForm" }, opened.ToArray());
+			// "Do not draw" (2): the weekends are no longer shaded.
+			Assert.Equal(2, gantt.View.Timescale.Draw);
+			Assert.True(Differ(before, Paint(gantt.ganttControl)) > 1000);
 		}
 
 		/// <summary>The main window, shown, with File > Open's FileOpen of Examples/Example.mpp (the Gantt Chart).</summary>

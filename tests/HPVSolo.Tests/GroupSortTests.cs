@@ -18,45 +18,38 @@ namespace HPVSolo.Tests
 		[Fact]
 		public void EachGroupOfTheGroupByMenuPutsTheRowsUnderHeadersThatTotalThem()
 		{
-			Timer timer = Harness.Answer(null);
+			Harness.Answer(null);
 			MainSolo main = FilterTests.Open();
-			try
-			{
-				Harness.Click(OpenTests.MenuItem(main, "menuViewTable", "Summary"));
-				string[] milestones = Grouped(main, "Milestones");
-				string[] durations = Grouped(main, "Duration");
-				string twoDays = OpenTests.Rows(main)[Array.IndexOf(durations, "Duration: 2 days")];
-				string[] none = Grouped(main, "No Group");
-				main.SwitchToView("Resource Sheet");
-				string[] groups = Grouped(main, "Resource Group");
+			Harness.Click(OpenTests.MenuItem(main, "menuViewTable", "Summary"));
+			string[] milestones = Grouped(main, "Milestones");
+			string[] durations = Grouped(main, "Duration");
+			string twoDays = OpenTests.Rows(main)[Array.IndexOf(durations, "Duration: 2 days")];
+			string[] none = Grouped(main, "No Group");
+			main.SwitchToView("Resource Sheet");
+			string[] groups = Grouped(main, "Resource Group");
 
-				Assert.Equal(new string[] { "Milestone: Yes", "5 Plan approved", "12 Move completed", "Milestone: No", "1 Office move",
-					"2 Planning", "3 Kick-off meeting", "4 Choose new site", "6 Preparation", "7 Pack office", "8 Set up network",
-					"9 Test systems", "10 IT checklist", "1 Back up servers", "2 Move servers", "3 Test systems", "11 Moving day",
-					"13 Hand over keys" }, milestones);
-				Assert.Equal(new string[] { "Duration: 0 days", "5 Plan approved", "12 Move completed", "Duration: 1 day",
-					"3 Kick-off meeting", "9 Test systems", "1 Back up servers", "3 Test systems", "13 Hand over keys",
-					"Duration: 2 days", "2 Move servers", "11 Moving day", "Duration: 3 days", "8 Set up network", "Duration: 4 days",
-					"7 Pack office", "10 IT checklist", "Duration: 5 days", "4 Choose new site", "Duration: 6 days", "2 Planning",
-					"Duration: 8 days", "6 Preparation", "Duration: 15 days", "1 Office move" }, durations);
-				// Move servers (Fri 3/14 - Tue 3/18) and Moving day (Thu 3/20 - Fri 3/21): 5 working days, 48 hours.
-				Assert.StartsWith("|Duration: 2 days|5 days|Fri 3/14/25|Fri 3/21/25|0%|", twoDays);
-				Assert.EndsWith("|48 hrs", twoDays);
-				Assert.Equal(FilterTests.AllTasks, none);
-				Assert.Equal(new string[] { "Group: IT", "1 Frank Green", "3 Eva Fox", "Group: Material", "4 Packing boxes", "Group: Movers",
-					"2 Carl Diaz", "Group: Planning", "1 Anna Berg" }, groups);
-				Assert.Empty(Harness.Messages);
-			}
-			finally
-			{
-				FilterTests.Close(main, timer);
-			}
+			Assert.Equal(new string[] { "Milestone: Yes", "5 Plan approved", "12 Move completed", "Milestone: No", "1 Office move",
+				"2 Planning", "3 Kick-off meeting", "4 Choose new site", "6 Preparation", "7 Pack office", "8 Set up network",
+				"9 Test systems", "10 IT checklist", "1 Back up servers", "2 Move servers", "3 Test systems", "11 Moving day",
+				"13 Hand over keys" }, milestones);
+			Assert.Equal(new string[] { "Duration: 0 days", "5 Plan approved", "12 Move completed", "Duration: 1 day",
+				"3 Kick-off meeting", "9 Test systems", "1 Back up servers", "3 Test systems", "13 Hand over keys",
+				"Duration: 2 days", "2 Move servers", "11 Moving day", "Duration: 3 days", "8 Set up network", "Duration: 4 days",
+				"7 Pack office", "10 IT checklist", "Duration: 5 days", "4 Choose new site", "Duration: 6 days", "2 Planning",
+				"Duration: 8 days", "6 Preparation", "Duration: 15 days", "1 Office move" }, durations);
+			// Move servers (Fri 3/14 - Tue 3/18) and Moving day (Thu 3/20 - Fri 3/21): 5 working days, 48 hours.
+			Assert.StartsWith("|Duration: 2 days|5 days|Fri 3/14/25|Fri 3/21/25|0%|", twoDays);
+			Assert.EndsWith("|48 hrs", twoDays);
+			Assert.Equal(FilterTests.AllTasks, none);
+			Assert.Equal(new string[] { "Group: IT", "1 Frank Green", "3 Eva Fox", "Group: Material", "4 Packing boxes", "Group: Movers",
+				"2 Carl Diaz", "Group: Planning", "1 Anna Berg" }, groups);
+			Assert.Empty(Harness.Messages);
 		}
 
 		[Fact]
 		public void TheToolbarsGroupBoxAndMoreGroupsApplyTheGroupChosen()
 		{
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				if (!(form is MoreGroups))
 					return false;
@@ -65,66 +58,52 @@ namespace HPVSolo.Tests
 				return true;
 			});
 			MainSolo main = FilterTests.Open();
-			try
-			{
-				((ComboBoxItem)Harness.Field(main, "comboBoxGroupBy")).ComboBox.SelectedItem = "Priority";
-				string[] priority = FilterTests.Rows(main);
-				Harness.Click((ToolbarItemBase)Harness.Field(main, "menuProjectGroupMore"));
-				Harness.Call(main, "menuProject_Popup", main, EventArgs.Empty);
+			((ComboBoxItem)Harness.Field(main, "comboBoxGroupBy")).ComboBox.SelectedItem = "Priority";
+			string[] priority = FilterTests.Rows(main);
+			Harness.Click((ToolbarItemBase)Harness.Field(main, "menuProjectGroupMore"));
+			Harness.Call(main, "menuProject_Popup", main, EventArgs.Empty);
 
-				Assert.Equal("Priority: 500", priority[0]);
-				Assert.Equal(FilterTests.AllTasks, Skip(priority, 1));
-				Assert.Equal(new string[] { "Critical: Yes", "1 Office move", "2 Planning", "4 Choose new site", "5 Plan approved",
-					"6 Preparation", "7 Pack office", "11 Moving day", "12 Move completed", "13 Hand over keys", "Critical: No",
-					"3 Kick-off meeting", "8 Set up network", "9 Test systems", "10 IT checklist", "1 Back up servers", "2 Move servers",
-					"3 Test systems" }, FilterTests.Rows(main));
-				Assert.Equal("Group by: Critical", ((MenuButtonItem)Harness.Field(main, "menuProjectGroup")).Text.Replace("&", ""));
-				Assert.Equal("Critical", ((ComboBoxItem)Harness.Field(main, "comboBoxGroupBy")).ComboBox.SelectedItem);
-			}
-			finally
-			{
-				FilterTests.Close(main, timer);
-			}
+			Assert.Equal("Priority: 500", priority[0]);
+			Assert.Equal(FilterTests.AllTasks, Skip(priority, 1));
+			Assert.Equal(new string[] { "Critical: Yes", "1 Office move", "2 Planning", "4 Choose new site", "5 Plan approved",
+				"6 Preparation", "7 Pack office", "11 Moving day", "12 Move completed", "13 Hand over keys", "Critical: No",
+				"3 Kick-off meeting", "8 Set up network", "9 Test systems", "10 IT checklist", "1 Back up servers", "2 Move servers",
+				"3 Test systems" }, FilterTests.Rows(main));
+			Assert.Equal("Group by: Critical", ((MenuButtonItem)Harness.Field(main, "menuProjectGroup")).Text.Replace("&", ""));
+			Assert.Equal("Critical", ((ComboBoxItem)Harness.Field(main, "comboBoxGroupBy")).ComboBox.SelectedItem);
 		}
 
 		[Fact]
 		public void AGroupOfAssignmentsIsRefusedWithTheProgramsMessageOutsideTheUsageViews()
 		{
-			Timer timer = Harness.Answer(null);
+			Harness.Answer(null);
 			MainSolo main = FilterTests.Open();
-			try
-			{
-				// A plan may bring a group of assignments (Group Definition's "Group assignments, not resources").
-				Group assignments = (Group)GroupNamed(main.mFile, "Resource Group").Clone();
-				assignments.Name = "Assignments by Group";
-				assignments.GroupAssignments = true;
-				main.mFile.Groups.Add(assignments);
-				main.SwitchToView("Resource Sheet");
-				string[] before = FilterTests.Rows(main);
-				Harness.Click(OpenTests.MenuItem(main, "menuProjectGroup", "Assignments by Group"));
-				string[] refused = FilterTests.Rows(main);
-				string group = main.activeView.View.Group.Name;
-				object box = ((ComboBoxItem)Harness.Field(main, "comboBoxGroupBy")).ComboBox.SelectedItem;
-				main.SwitchToView("Resource Usage");
-				Harness.Click(OpenTests.MenuItem(main, "menuProjectGroup", "Assignments by Group"));
+			// A plan may bring a group of assignments (Group Definition's "Group assignments, not resources").
+			Group assignments = (Group)GroupNamed(main.mFile, "Resource Group").Clone();
+			assignments.Name = "Assignments by Group";
+			assignments.GroupAssignments = true;
+			main.mFile.Groups.Add(assignments);
+			main.SwitchToView("Resource Sheet");
+			string[] before = FilterTests.Rows(main);
+			Harness.Click(OpenTests.MenuItem(main, "menuProjectGroup", "Assignments by Group"));
+			string[] refused = FilterTests.Rows(main);
+			string group = main.activeView.View.Group.Name;
+			object box = ((ComboBoxItem)Harness.Field(main, "comboBoxGroupBy")).ComboBox.SelectedItem;
+			main.SwitchToView("Resource Usage");
+			Harness.Click(OpenTests.MenuItem(main, "menuProjectGroup", "Assignments by Group"));
 
-				Assert.Equal(new object[] { Harness.Field(main, "msgGroup") }, Harness.Messages.ToArray());
-				Assert.Equal(before, refused);
-				Assert.Equal("No Group", group);
-				Assert.Equal("No Group", box);
-				Assert.Same(assignments, main.activeView.View.Group);
-			}
-			finally
-			{
-				FilterTests.Close(main, timer);
-			}
+			Assert.Equal(new object[] { Harness.Field(main, "msgGroup") }, Harness.Messages.ToArray());
+			Assert.Equal(before, refused);
+			Assert.Equal("No Group", group);
+			Assert.Equal("No Group", box);
+			Assert.Same(assignments, main.activeView.View.Group);
 		}
 
 		[Fact]
 		public void TheSortDialogOrdersByUpToThreeKeysFlatOrKeepingTheOutline()
 		{
 			bool outline = false;
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				if (!(form is SoloSort))
 					return false;
@@ -137,61 +116,47 @@ namespace HPVSolo.Tests
 				return true;
 			});
 			MainSolo main = FilterTests.Open();
-			try
-			{
-				Harness.Click(OpenTests.MenuItem(main, "menuProjectSort", "&Sort by..."));
-				string[] flat = FilterTests.Rows(main);
-				outline = true;
-				Harness.Click((ToolbarItemBase)Harness.Field(main, "toolBarSort"));
+			Harness.Click(OpenTests.MenuItem(main, "menuProjectSort", "&Sort by..."));
+			string[] flat = FilterTests.Rows(main);
+			outline = true;
+			Harness.Click((ToolbarItemBase)Harness.Field(main, "toolBarSort"));
 
-				// Longest first, then the earlier start, then the name (Pack office and IT checklist start together).
-				Assert.Equal(new string[] { "1 Office move", "6 Preparation", "2 Planning", "4 Choose new site", "10 IT checklist",
-					"7 Pack office", "8 Set up network", "2 Move servers", "11 Moving day", "3 Kick-off meeting", "1 Back up servers",
-					"3 Test systems", "9 Test systems", "13 Hand over keys", "5 Plan approved", "12 Move completed" }, flat);
-				Assert.Equal(new string[] { "1 Office move", "6 Preparation", "10 IT checklist", "2 Move servers", "1 Back up servers",
-					"3 Test systems", "7 Pack office", "8 Set up network", "9 Test systems", "2 Planning", "4 Choose new site",
-					"3 Kick-off meeting", "5 Plan approved", "11 Moving day", "13 Hand over keys", "12 Move completed" },
-					FilterTests.Rows(main));
-			}
-			finally
-			{
-				FilterTests.Close(main, timer);
-			}
+			// Longest first, then the earlier start, then the name (Pack office and IT checklist start together).
+			Assert.Equal(new string[] { "1 Office move", "6 Preparation", "2 Planning", "4 Choose new site", "10 IT checklist",
+				"7 Pack office", "8 Set up network", "2 Move servers", "11 Moving day", "3 Kick-off meeting", "1 Back up servers",
+				"3 Test systems", "9 Test systems", "13 Hand over keys", "5 Plan approved", "12 Move completed" }, flat);
+			Assert.Equal(new string[] { "1 Office move", "6 Preparation", "10 IT checklist", "2 Move servers", "1 Back up servers",
+				"3 Test systems", "7 Pack office", "8 Set up network", "9 Test systems", "2 Planning", "4 Choose new site",
+				"3 Kick-off meeting", "5 Plan approved", "11 Moving day", "13 Hand over keys", "12 Move completed" },
+				FilterTests.Rows(main));
 		}
 
 		[Fact]
 		public void TheQuickSortsOrderTheTasksAndTheResourcesByTheirField()
 		{
-			Timer timer = Harness.Answer(null);
+			Harness.Answer(null);
 			MainSolo main = FilterTests.Open();
-			try
-			{
-				string[] start = Sorted(main, "by S&tart Date");
-				string[] finish = Sorted(main, "by &Finish Date");
-				string[] cost = Sorted(main, "by &Cost");
-				string[] id = Sorted(main, "by &ID");
-				main.SwitchToView("Resource Sheet");
-				string[] resourceCost = Sorted(main, "by &Cost");
-				string[] name = Sorted(main, "by &Name");
+			string[] start = Sorted(main, "by S&tart Date");
+			string[] finish = Sorted(main, "by &Finish Date");
+			string[] cost = Sorted(main, "by &Cost");
+			string[] id = Sorted(main, "by &ID");
+			main.SwitchToView("Resource Sheet");
+			string[] resourceCost = Sorted(main, "by &Cost");
+			string[] name = Sorted(main, "by &Name");
 
-				// Each sort orders the tasks among their siblings (the outline stays).
-				Assert.Equal(new string[] { "1 Office move", "2 Planning", "3 Kick-off meeting", "4 Choose new site", "5 Plan approved",
-					"6 Preparation", "8 Set up network", "7 Pack office", "10 IT checklist", "1 Back up servers", "2 Move servers",
-					"3 Test systems", "9 Test systems", "11 Moving day", "12 Move completed", "13 Hand over keys" }, start);
-				Assert.Equal(new string[] { "8 Set up network", "7 Pack office", "9 Test systems", "10 IT checklist" }, Slice(finish, 6, 4));
-				Assert.Equal(new string[] { "1 Office move", "12 Move completed", "13 Hand over keys", "11 Moving day", "2 Planning",
-					"5 Plan approved", "3 Kick-off meeting", "4 Choose new site", "6 Preparation", "9 Test systems", "8 Set up network",
-					"7 Pack office", "10 IT checklist", "1 Back up servers", "3 Test systems", "2 Move servers" }, cost);
-				Assert.Equal(FilterTests.AllTasks, id);
-				Assert.Equal(new string[] { "4 Packing boxes", "3 Eva Fox", "1 Frank Green", "2 Carl Diaz", "1 Anna Berg" }, resourceCost);
-				Assert.Equal(new string[] { "1 Anna Berg", "2 Carl Diaz", "3 Eva Fox", "1 Frank Green", "4 Packing boxes" }, name);
-				Assert.Equal(new string[] { "1 Anna Berg", "1 Frank Green", "2 Carl Diaz", "3 Eva Fox", "4 Packing boxes" },
-					Sorted(main, "by &ID"));
-			}
-			finally
-			{
-				FilterTests.Close(main, timer);
-			}
+			// Each sort orders the tasks among their siblings (the outline stays).
+			Assert.Equal(new string[] { "1 Office move", "2 Planning", "3 Kick-off meeting", "4 Choose new site", "5 Plan approved",
+				"6 Preparation", "8 Set up network", "7 Pack office", "10 IT checklist", "1 Back up servers", "2 Move servers",
+				"3 Test systems", "9 Test systems", "11 Moving day", "12 Move completed", "13 Hand over keys" }, start);
+			Assert.Equal(new string[] { "8 Set up network", "7 Pack office", "9 Test systems", "10 IT checklist" }, Slice(finish, 6, 4));
+			Assert.Equal(new string[] { "1 Office move", "12 Move completed", "13 Hand over keys", "11 Moving day", "2 Planning",
+				"5 Plan approved", "3 Kick-off meeting", "4 Choose new site", "6 Preparation", "9 Test systems", "8 Set up network",
+				"7 Pack office", "10 IT checklist", "1 Back up servers", "3 Test systems", "2 Move servers" }, cost);
+			Assert.Equal(FilterTests.AllTasks, id);
+			Assert.Equal(new string[] { "4 Packing boxes", "3 Eva Fox", "1 Frank Green", "2 Carl Diaz", "1 Anna Berg" }, resourceCost);
+			Assert.Equal(new string[] { "1 Anna Berg", "2 Carl Diaz", "3 Eva Fox", "1 Frank Green", "4 Packing boxes" }, name);
+			Assert.Equal(new string[] { "1 Anna Berg", "1 Frank Green", "2 Carl Diaz", "3 Eva Fox", "4 Packing boxes" },
+				Sorted(main, "by &ID"));
 		}
 
 		/// <summary>Project > Group by > the group; the rows shown then.</summary>

@@ -24,7 +24,7 @@ namespace HPVSolo.Tests
 		public void ShiftF2OnAGanttRowShowsTheTasksValuesOnEveryTab()
 		{
 			Hashtable seen = new Hashtable();
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				if (!(form is TaskInfo) || seen.Count > 0)
 					return false;
@@ -37,36 +37,28 @@ namespace HPVSolo.Tests
 				return true;
 			});
 			MainSolo main = Open();
-			try
-			{
-				Select(main, "Set up network");
-				Assert.True(PressKey(main, Keys.Shift | Keys.F2));
+			Select(main, "Set up network");
+			Assert.True(PressKey(main, Keys.Shift | Keys.F2));
 
-				Assert.Equal("Set up network", seen["textBoxGName"]);
-				Assert.Equal("3 days", seen["textBoxGDuration"]);
-				Assert.Equal("0%", seen["textBoxGPercentComplete"]);
-				Assert.Equal(new DateTime(2025, 3, 7, 8, 0, 0), DateTime.Parse((string)seen["textBoxGStart"]));
-				Assert.Equal(new DateTime(2025, 3, 11, 17, 0, 0), DateTime.Parse((string)seen["textBoxGFinish"]));
-				Assert.Equal("4 | Choose new site | Start-to-Start (SS) | 3 days", seen["predecessor"]);
-				// Each assignment's cost: Eva Fox (no Fridays in her calendar) 8 hours at $75.00/h, Anna Berg 12 at $60.00/h.
-				Assert.Equal("Eva Fox |  | 50% | $600.00; Anna Berg |  | 50% | $720.00", seen["resources"]);
-				Assert.Equal("1.2.2", seen["textBoxAWBSCode"]);
-				Assert.Equal("NA", seen["textBoxADeadline"]);
-				Assert.Equal("Cabling is done by the landlord; we connect and test.", seen["notes"]);
-				Assert.Empty(Harness.Messages);
-			}
-			finally
-			{
-				timer.Dispose();
-				main.Dispose();
-			}
+			Assert.Equal("Set up network", seen["textBoxGName"]);
+			Assert.Equal("3 days", seen["textBoxGDuration"]);
+			Assert.Equal("0%", seen["textBoxGPercentComplete"]);
+			Assert.Equal(new DateTime(2025, 3, 7, 8, 0, 0), DateTime.Parse((string)seen["textBoxGStart"]));
+			Assert.Equal(new DateTime(2025, 3, 11, 17, 0, 0), DateTime.Parse((string)seen["textBoxGFinish"]));
+			Assert.Equal("4 | Choose new site | Start-to-Start (SS) | 3 days", seen["predecessor"]);
+			// Each assignment's cost: Eva Fox (no Fridays in her calendar) 8 hours at $75.00/h, Anna Berg 12 at $60.00/h.
+			Assert.Equal("Eva Fox |  | 50% | $600.00; Anna Berg |  | 50% | $720.00", seen["resources"]);
+			Assert.Equal("1.2.2", seen["textBoxAWBSCode"]);
+			Assert.Equal("NA", seen["textBoxADeadline"]);
+			Assert.Equal("Cabling is done by the landlord; we connect and test.", seen["notes"]);
+			Assert.Empty(Harness.Messages);
 		}
 
 		[Fact]
 		public void ADoubleClickOnAGanttRowOrBarOpensTaskInformationForThatTask()
 		{
 			ArrayList names = new ArrayList();
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				if (!(form is TaskInfo) || names.Contains(form))
 					return false;
@@ -76,40 +68,32 @@ namespace HPVSolo.Tests
 				return true;
 			});
 			MainSolo main = Open();
-			try
-			{
-				main.Show();
-				SGanttChart gantt = (SGanttChart)main.activeView;
-				GridControl grid = gantt.gridControl;
-				int row = RowOf(grid, "Kick-off meeting");
-				int y = 0;
-				while ((int)Harness.Call(grid, "GetRowAt", y) != row)
-					y++;
-				Cursor.Position = grid.PointToScreen(new Point(100, y + 2));
-				Harness.Call(grid, "OnDoubleClick", EventArgs.Empty);
+			main.Show();
+			SGanttChart gantt = (SGanttChart)main.activeView;
+			GridControl grid = gantt.gridControl;
+			int row = RowOf(grid, "Kick-off meeting");
+			int y = 0;
+			while ((int)Harness.Call(grid, "GetRowAt", y) != row)
+				y++;
+			Cursor.Position = grid.PointToScreen(new Point(100, y + 2));
+			Harness.Call(grid, "OnDoubleClick", EventArgs.Empty);
 
-				// The bar where the last paint put it.
-				GanttControl chart = gantt.ganttControl;
-				chart.panelTasks.Refresh();
-				Task task = (Task)grid.TRows[RowOf(grid, "Pack office")].Tag;
-				Cursor.Position = chart.PointToScreen(new Point(task.DrawOffset.X + (task.DrawStart + task.DrawFinish) / 2,
-					chart.panelHeader.Height + task.DrawOffset.Y + task.DrawHeight / 2));
-				Harness.Call(chart.panelTasks, "OnDoubleClick", EventArgs.Empty);
+			// The bar where the last paint put it.
+			GanttControl chart = gantt.ganttControl;
+			chart.panelTasks.Refresh();
+			Task task = (Task)grid.TRows[RowOf(grid, "Pack office")].Tag;
+			Cursor.Position = chart.PointToScreen(new Point(task.DrawOffset.X + (task.DrawStart + task.DrawFinish) / 2,
+				chart.panelHeader.Height + task.DrawOffset.Y + task.DrawHeight / 2));
+			Harness.Call(chart.panelTasks, "OnDoubleClick", EventArgs.Empty);
 
-				Assert.Equal(new object[] { "Kick-off meeting", "Pack office" }, new object[] { names[1], names[3] });
-			}
-			finally
-			{
-				timer.Dispose();
-				main.Close();
-			}
+			Assert.Equal(new object[] { "Kick-off meeting", "Pack office" }, new object[] { names[1], names[3] });
 		}
 
 		[Fact]
 		public void ResourceInformationOnTheResourceSheetShowsGeneralCostRatesAndNotes()
 		{
 			Hashtable seen = new Hashtable();
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				if (!(form is ResourceInfo) || seen.Count > 0)
 					return false;
@@ -121,34 +105,26 @@ namespace HPVSolo.Tests
 				return true;
 			});
 			MainSolo main = Open();
-			try
-			{
-				main.SwitchToView("Resource Sheet");
-				Select(main, "Anna Berg");
-				Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuProjectTaskInformation"));
+			main.SwitchToView("Resource Sheet");
+			Select(main, "Anna Berg");
+			Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuProjectTaskInformation"));
 
-				Assert.Equal("Anna Berg", seen["txtGeneralResource"]);
-				Assert.Equal("anna.berg@example.com", seen["txtGeneralEmail"]);
-				Assert.Equal("Planning", seen["txtGeneralGroup"]);
-				Assert.Equal("Group:", seen["lblGeneralGroup"]);
-				Assert.Equal("AB", seen["txtGeneralInitials"]);
-				Assert.Equal("Work", seen["txtGeneralType"]);
-				Assert.Equal("Prorated", seen["txtCostAccrual"]);
-				Assert.Equal("$60.00/h | $90.00/h", seen["rates"]);
-				Assert.Equal("Leads the move. Ask her before any change to the plan.", seen["notes"]);
-			}
-			finally
-			{
-				timer.Dispose();
-				main.Dispose();
-			}
+			Assert.Equal("Anna Berg", seen["txtGeneralResource"]);
+			Assert.Equal("anna.berg@example.com", seen["txtGeneralEmail"]);
+			Assert.Equal("Planning", seen["txtGeneralGroup"]);
+			Assert.Equal("Group:", seen["lblGeneralGroup"]);
+			Assert.Equal("AB", seen["txtGeneralInitials"]);
+			Assert.Equal("Work", seen["txtGeneralType"]);
+			Assert.Equal("Prorated", seen["txtCostAccrual"]);
+			Assert.Equal("$60.00/h | $90.00/h", seen["rates"]);
+			Assert.Equal("Leads the move. Ask her before any change to the plan.", seen["notes"]);
 		}
 
 		[Fact]
 		public void AssignmentInformationOnTaskUsageShowsTheAssignment()
 		{
 			Hashtable seen = new Hashtable();
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				if (!(form is AssignmentInfo) || seen.Count > 0)
 					return false;
@@ -158,38 +134,30 @@ namespace HPVSolo.Tests
 				return true;
 			});
 			MainSolo main = Open();
-			try
+			main.SwitchToView("Task Usage");
+			GridControl grid = Grid(main);
+			for (int i = 0; i < grid.TRows.Count; i++)
 			{
-				main.SwitchToView("Task Usage");
-				GridControl grid = Grid(main);
-				for (int i = 0; i < grid.TRows.Count; i++)
-				{
-					ResourceAssignment a = grid.TRows[i].Tag2 as ResourceAssignment;
-					if (a != null && a.Task.Name == "Kick-off meeting" && a.ResourceName == "Anna Berg")
-						grid.SelectRow(grid.TRows[i]);
-				}
-				Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuProjectTaskInformation"));
+				ResourceAssignment a = grid.TRows[i].Tag2 as ResourceAssignment;
+				if (a != null && a.Task.Name == "Kick-off meeting" && a.ResourceName == "Anna Berg")
+					grid.SelectRow(grid.TRows[i]);
+			}
+			Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuProjectTaskInformation"));
 
-				Assert.Equal("Kick-off meeting", seen["txtGeneralTask"]);
-				Assert.Equal("Anna Berg", seen["txtGeneralResource"]);
-				Assert.Equal("8 hrs", seen["txtGeneralWork"]);
-				Assert.Equal("100%", seen["txtGeneralUnits"]);
-				// 8 hours at $60.00/h.
-				Assert.Equal("$480.00", seen["txtGeneralCost"]);
-				Assert.Equal("Flat", seen["txtGeneralWorkContour"]);
-			}
-			finally
-			{
-				timer.Dispose();
-				main.Dispose();
-			}
+			Assert.Equal("Kick-off meeting", seen["txtGeneralTask"]);
+			Assert.Equal("Anna Berg", seen["txtGeneralResource"]);
+			Assert.Equal("8 hrs", seen["txtGeneralWork"]);
+			Assert.Equal("100%", seen["txtGeneralUnits"]);
+			// 8 hours at $60.00/h.
+			Assert.Equal("$480.00", seen["txtGeneralCost"]);
+			Assert.Equal("Flat", seen["txtGeneralWorkContour"]);
 		}
 
 		[Fact]
 		public void NotesOpenTheInformationDialogOnItsNotesTabForATaskAndAResource()
 		{
 			ArrayList seen = new ArrayList();
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				if (!(form is TaskInfo || form is ResourceInfo) || seen.Contains(form))
 					return false;
@@ -200,30 +168,22 @@ namespace HPVSolo.Tests
 				return true;
 			});
 			MainSolo main = Open();
-			try
-			{
-				TD.SandBar.ToolbarItemBase notes = (TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuProjectTaskNotes");
-				Select(main, "Kick-off meeting");
-				Harness.Click(notes);
-				main.SwitchToView("Resource Sheet");
-				Select(main, "Anna Berg");
-				Harness.Click(notes);
+			TD.SandBar.ToolbarItemBase notes = (TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuProjectTaskNotes");
+			Select(main, "Kick-off meeting");
+			Harness.Click(notes);
+			main.SwitchToView("Resource Sheet");
+			Select(main, "Anna Berg");
+			Harness.Click(notes);
 
-				Assert.Equal(new object[] { "tabNotes: Agenda: scope, budget and dates of the move.",
-					"tabPageNotes: Leads the move. Ask her before any change to the plan." }, new object[] { seen[1], seen[3] });
-			}
-			finally
-			{
-				timer.Dispose();
-				main.Dispose();
-			}
+			Assert.Equal(new object[] { "tabNotes: Agenda: scope, budget and dates of the move.",
+				"tabPageNotes: Leads the move. Ask her before any change to the plan." }, new object[] { seen[1], seen[3] });
 		}
 
 		[Fact]
 		public void ProjectInformationShowsThePlansDatesAndCalendar()
 		{
 			Hashtable seen = new Hashtable();
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				if (!(form is ProjectInfo) || seen.Count > 0)
 					return false;
@@ -234,21 +194,13 @@ namespace HPVSolo.Tests
 				return true;
 			});
 			MainSolo main = Open();
-			try
-			{
-				Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuProjectProjectInformation"));
+			Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuProjectProjectInformation"));
 
-				Assert.Contains("Office Move", (string)seen["title"]);
-				Assert.Equal("Mon 3/3/25", seen["textBoxStart"]);
-				Assert.Equal("Mon 3/24/25", seen["textBoxFinish"]);
-				Assert.Equal("Standard", seen["textBoxCalendar"]);
-				Assert.Equal("Project Start Date", seen["textBoxSchedule"]);
-			}
-			finally
-			{
-				timer.Dispose();
-				main.Dispose();
-			}
+			Assert.Contains("Office Move", (string)seen["title"]);
+			Assert.Equal("Mon 3/3/25", seen["textBoxStart"]);
+			Assert.Equal("Mon 3/24/25", seen["textBoxFinish"]);
+			Assert.Equal("Standard", seen["textBoxCalendar"]);
+			Assert.Equal("Project Start Date", seen["textBoxSchedule"]);
 		}
 
 		/// <summary>Needs the stand-ins libshell32.so, libUser32.so and libkernel32.so beside the program
@@ -257,7 +209,7 @@ namespace HPVSolo.Tests
 		public void FilePropertiesShowsThePlansSummaryAndItsFile()
 		{
 			Hashtable seen = new Hashtable();
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				if (!(form is FileProperties) || seen.Count > 0)
 					return false;
@@ -268,28 +220,20 @@ namespace HPVSolo.Tests
 				return true;
 			});
 			MainSolo main = Open();
-			try
-			{
-				Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuFileProperties"));
+			Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuFileProperties"));
 
-				FileInfo plan = new FileInfo(Harness.Example("Example.mpp"));
-				Assert.Empty(Harness.Messages);
-				Assert.Equal("Office Move", seen["txtTitle"]);
-				Assert.Equal("Example Ltd", seen["txtCompany"]);
-				Assert.Equal("move;office", seen["txtKeywords"]);
-				Assert.Equal("Example.mpp", seen["textBoxName"]);
-				// What Windows calls a type nobody registered, and the name in MS-DOS form (8.3 already).
-				Assert.Equal("MPP File", seen["textBoxType"]);
-				Assert.Equal("Example.mpp", seen["textBoxMSDOS"]);
-				Assert.Equal(plan.DirectoryName, seen["textBoxLocation"]);
-				Assert.EndsWith("(" + plan.Length.ToString("n0") + " bytes)", (string)seen["textBoxSize"]);
-				Assert.Equal(new Size(32, 32), seen["icon"]);
-			}
-			finally
-			{
-				timer.Dispose();
-				main.Dispose();
-			}
+			FileInfo plan = new FileInfo(Harness.Example("Example.mpp"));
+			Assert.Empty(Harness.Messages);
+			Assert.Equal("Office Move", seen["txtTitle"]);
+			Assert.Equal("Example Ltd", seen["txtCompany"]);
+			Assert.Equal("move;office", seen["txtKeywords"]);
+			Assert.Equal("Example.mpp", seen["textBoxName"]);
+			// What Windows calls a type nobody registered, and the name in MS-DOS form (8.3 already).
+			Assert.Equal("MPP File", seen["textBoxType"]);
+			Assert.Equal("Example.mpp", seen["textBoxMSDOS"]);
+			Assert.Equal(plan.DirectoryName, seen["textBoxLocation"]);
+			Assert.EndsWith("(" + plan.Length.ToString("n0") + " bytes)", (string)seen["textBoxSize"]);
+			Assert.Equal(new Size(32, 32), seen["icon"]);
 		}
 
 		/// <summary>The main window behind the licence check with File > Open's FileOpen of Examples/Example.mpp.</summary>

@@ -39,27 +39,20 @@ namespace HPVSolo.Tests
         public void AnInsertedProjectLoadsUnderItsRowAndAProtectedOneAsksForItsPasswordWhenExpanded()
         {
             Queue passwords = new Queue(new string[] { null, "alarm" });
-            Timer timer = Harness.Answer(delegate (Form form) { return Password(form, passwords); });
+            Harness.Answer(delegate (Form form) { return Password(form, passwords); });
             MainSolo main = Harness.StartMain();
             TRow alarm;
-            try
-            {
-                Open(main, Harness.Example("Programme.mpp"));
+            Open(main, Harness.Example("Programme.mpp"));
 
-                // The row of Fit-out was expanded at the open: its plan's tasks are under it. Alarm's password was
-                // asked once and refused (Cancel), so its row stays to be loaded.
-                Assert.Equal(1, passwords.Count);
-                Assert.Equal(new object[] { "Design shop", "Fit-out", "Walls and floor", "Lighting", "Shelves", "Alarm", "Opening" }, Names(main));
-                alarm = Row(main, "Alarm");
-                Assert.True(alarm.MustLoadSubProject);
+            // The row of Fit-out was expanded at the open: its plan's tasks are under it. Alarm's password was
+            // asked once and refused (Cancel), so its row stays to be loaded.
+            Assert.Equal(1, passwords.Count);
+            Assert.Equal(new object[] { "Design shop", "Fit-out", "Walls and floor", "Lighting", "Shelves", "Alarm", "Opening" }, Names(main));
+            alarm = Row(main, "Alarm");
+            Assert.True(alarm.MustLoadSubProject);
 
-                Click(Grid(main), alarm, 2, 40);
-                PressCtrlShiftE(Grid(main));
-            }
-            finally
-            {
-                timer.Dispose();
-            }
+            Click(Grid(main), alarm, 2, 40);
+            PressCtrlShiftE(Grid(main));
 
             Assert.Empty(passwords);
             Assert.Equal(new object[] { "Design shop", "Fit-out", "Walls and floor", "Lighting", "Shelves", "Alarm", "Fit sensors", "Test alarm", "Opening" }, Names(main));
@@ -77,7 +70,7 @@ namespace HPVSolo.Tests
             string moved = Path.Combine(Directory.CreateDirectory(Path.Combine(folder, "parts")).FullName, "Fitout.mpp");
             File.Copy(Harness.Example("Fitout.mpp"), moved);
             ArrayList browsed = new ArrayList();
-            Timer timer = Harness.Answer(delegate (Form form)
+            Harness.Answer(delegate (Form form)
             {
                 if (ChooseFile(form, moved))
                     return true;
@@ -98,67 +91,52 @@ namespace HPVSolo.Tests
                 return true;
             });
             MainSolo main = Harness.StartMain();
-            try
-            {
-                Open(main, Path.Combine(folder, "Programme.mpp"));
-                // Neither inserted plan is beside Programme.mpp (Alarm.mpp nowhere): both rows stay to be loaded.
-                Assert.Equal(new object[] { "Design shop", "Fit-out", "Alarm", "Opening" }, Names(main));
-                Assert.True(Row(main, "Fit-out").MustLoadSubProject);
+            Open(main, Path.Combine(folder, "Programme.mpp"));
+            // Neither inserted plan is beside Programme.mpp (Alarm.mpp nowhere): both rows stay to be loaded.
+            Assert.Equal(new object[] { "Design shop", "Fit-out", "Alarm", "Opening" }, Names(main));
+            Assert.True(Row(main, "Fit-out").MustLoadSubProject);
 
-                Click(Grid(main), Row(main, "Fit-out"), 2, 40);
-                PressCtrlShiftE(Grid(main));
-                Assert.Single(mDialogs);
-                Assert.Equal(new object[] { "Design shop", "Fit-out", "Walls and floor", "Lighting", "Shelves", "Alarm", "Opening" }, Names(main));
-                Assert.Equal(moved, ((Task)Row(main, "Fit-out").Tag).SubprojectFile);
+            Click(Grid(main), Row(main, "Fit-out"), 2, 40);
+            PressCtrlShiftE(Grid(main));
+            Assert.Single(mDialogs);
+            Assert.Equal(new object[] { "Design shop", "Fit-out", "Walls and floor", "Lighting", "Shelves", "Alarm", "Opening" }, Names(main));
+            Assert.Equal(moved, ((Task)Row(main, "Fit-out").Tag).SubprojectFile);
 
-                // With Search Subfolders the open finds it in parts/ and expands its row.
-                main.SearchSubfolders = true;
-                Open(main, Path.Combine(folder, "Programme.mpp"));
-                Assert.Equal(new object[] { "Design shop", "Fit-out", "Walls and floor", "Lighting", "Shelves", "Alarm", "Opening" }, Names(main));
-                Assert.Single(mDialogs);
-            }
-            finally
-            {
-                timer.Dispose();
-            }
+            // With Search Subfolders the open finds it in parts/ and expands its row.
+            main.SearchSubfolders = true;
+            Open(main, Path.Combine(folder, "Programme.mpp"));
+            Assert.Equal(new object[] { "Design shop", "Fit-out", "Walls and floor", "Lighting", "Shelves", "Alarm", "Opening" }, Names(main));
+            Assert.Single(mDialogs);
         }
 
         [Fact]
         public void TheNetworkDiagramLoadsAnInsertedProjectWhenThePlusOfItsBoxIsClicked()
         {
             Queue passwords = new Queue(new string[] { null, "alarm" });
-            Timer timer = Harness.Answer(delegate (Form form) { return Password(form, passwords); });
+            Harness.Answer(delegate (Form form) { return Password(form, passwords); });
             MainSolo main = Harness.StartMain();
-            try
-            {
-                main.Show();
-                Open(main, Harness.Example("Programme.mpp"));
-                main.SwitchToView("Network Diagram");
-                SNetworkDiagram network = (SNetworkDiagram)main.activeView;
-                Assert.DoesNotContain("Fit sensors", Boxes(network));
+            main.Show();
+            Open(main, Harness.Example("Programme.mpp"));
+            main.SwitchToView("Network Diagram");
+            SNetworkDiagram network = (SNetworkDiagram)main.activeView;
+            Assert.DoesNotContain("Fit sensors", Boxes(network));
 
-                NetworkDiagram diagram = (NetworkDiagram)Harness.Field(network, "networkDiagram");
-                NetworkDiagram.NetworkTask alarm = null;
-                foreach (NetworkDiagram.NetworkTask box in diagram.Tasks)
-                    if (box.MppTask.Name == "Alarm")
-                        alarm = box;
-                Point at = alarm.PositionPixels(new Point(-diagram.Offset.X, -diagram.Offset.Y), diagram.Zoom);
-                Point plus = new Point(at.X + alarm.SizePixels(diagram.Zoom).Width / 10 + 4, at.Y - 12 + 4);
-                // The diagram reads where the mouse pointer is.
-                Cursor.Position = network.PointToScreen(plus);
-                Assert.True(Harness.Wait(delegate { return network.PointToClient(Control.MousePosition) == plus; }, 5));
-                Call(network, "panelNetwork_MouseDown", Harness.Field(network, "panelNetwork"), new MouseEventArgs(MouseButtons.Left, 1, plus.X, plus.Y, 0));
+            NetworkDiagram diagram = (NetworkDiagram)Harness.Field(network, "networkDiagram");
+            NetworkDiagram.NetworkTask alarm = null;
+            foreach (NetworkDiagram.NetworkTask box in diagram.Tasks)
+                if (box.MppTask.Name == "Alarm")
+                    alarm = box;
+            Point at = alarm.PositionPixels(new Point(-diagram.Offset.X, -diagram.Offset.Y), diagram.Zoom);
+            Point plus = new Point(at.X + alarm.SizePixels(diagram.Zoom).Width / 10 + 4, at.Y - 12 + 4);
+            // The diagram reads where the mouse pointer is.
+            Cursor.Position = network.PointToScreen(plus);
+            Assert.True(Harness.Wait(delegate { return network.PointToClient(Control.MousePosition) == plus; }, 5));
+            Call(network, "panelNetwork_MouseDown", Harness.Field(network, "panelNetwork"), new MouseEventArgs(MouseButtons.Left, 1, plus.X, plus.Y, 0));
 
-                Assert.Empty(passwords);
-                network = (SNetworkDiagram)main.activeView;
-                Assert.Contains("Fit sensors", Boxes(network));
-                Assert.Contains("Test alarm", Boxes(network));
-            }
-            finally
-            {
-                timer.Dispose();
-                main.Close();
-            }
+            Assert.Empty(passwords);
+            network = (SNetworkDiagram)main.activeView;
+            Assert.Contains("Fit sensors", Boxes(network));
+            Assert.Contains("Test alarm", Boxes(network));
         }
 
         [Fact]
@@ -166,7 +144,7 @@ namespace HPVSolo.Tests
         {
             ArrayList lists = new ArrayList();
             int dialogs = 0;
-            Timer timer = Harness.Answer(delegate (Form form)
+            Harness.Answer(delegate (Form form)
             {
                 if (!(form is ExternalLinks) || mSeen.Contains(form))
                     return false;
@@ -190,25 +168,18 @@ namespace HPVSolo.Tests
                 return true;
             });
             MainSolo main = Harness.StartMain();
-            try
-            {
-                Open(main, Harness.Example("Install.mpp"));
-                Assert.True(Harness.Wait(delegate { return dialogs == 1 && !OpenForm(typeof(ExternalLinks)); }, 10));
+            Open(main, Harness.Example("Install.mpp"));
+            Assert.True(Harness.Wait(delegate { return dialogs == 1 && !OpenForm(typeof(ExternalLinks)); }, 10));
 
-                // Supplier.mpp delivers two working days later than Install.mpp last saw it, and names task 3 otherwise.
-                Assert.Equal(new object[] { "2|Install shelves||||", "|Deliver shelves|FS|" + D(3, 28, 17) + "|0%|Start: " + D(3, 31, 8),
-                    "|||||Finish: " + D(4, 1, 17) }, lists[0]);
-                Assert.Equal(new object[] { "3|Stock shelves||||", "|Invoice|FS|" + D(4, 7, 8) + "|0%|Name: Send invoice" }, lists[1]);
-                Task delivery = (Task)Row(main, "Deliver shelves").Tag;
-                Assert.Equal(new DateTime(2025, 4, 1, 17, 0, 0), delivery.Finish.Date);
-                Assert.True(main.mFile.HasVisibleDifferences());
+            // Supplier.mpp delivers two working days later than Install.mpp last saw it, and names task 3 otherwise.
+            Assert.Equal(new object[] { "2|Install shelves||||", "|Deliver shelves|FS|" + D(3, 28, 17) + "|0%|Start: " + D(3, 31, 8),
+                "|||||Finish: " + D(4, 1, 17) }, lists[0]);
+            Assert.Equal(new object[] { "3|Stock shelves||||", "|Invoice|FS|" + D(4, 7, 8) + "|0%|Name: Send invoice" }, lists[1]);
+            Task delivery = (Task)Row(main, "Deliver shelves").Tag;
+            Assert.Equal(new DateTime(2025, 4, 1, 17, 0, 0), delivery.Finish.Date);
+            Assert.True(main.mFile.HasVisibleDifferences());
 
-                Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuToolsExternalLinks"));
-            }
-            finally
-            {
-                timer.Dispose();
-            }
+            Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuToolsExternalLinks"));
             Assert.Equal(new object[] { "2|Install shelves||||", "|Deliver shelves|FS|" + D(4, 1, 17) + "|0%|None" }, lists[2]);
             Assert.False(main.mFile.HasVisibleDifferences());
             Assert.NotNull(Row(main, "Send invoice"));
@@ -222,7 +193,7 @@ namespace HPVSolo.Tests
             string moved = Path.Combine(Directory.CreateDirectory(Path.Combine(folder, "supplier")).FullName, "Supplier.mpp");
             File.Copy(Harness.Example("Supplier.mpp"), moved);
             ArrayList lists = new ArrayList();
-            Timer timer = Harness.Answer(delegate (Form form)
+            Harness.Answer(delegate (Form form)
             {
                 if (ChooseFile(form, moved))
                     return true;
@@ -243,15 +214,8 @@ namespace HPVSolo.Tests
                 return true;
             });
             MainSolo main = Harness.StartMain();
-            try
-            {
-                Open(main, Path.Combine(folder, "Install.mpp"));
-                Assert.True(Harness.Wait(delegate { return lists.Count == 3 && !OpenForm(typeof(ExternalLinks)); }, 10));
-            }
-            finally
-            {
-                timer.Dispose();
-            }
+            Open(main, Path.Combine(folder, "Install.mpp"));
+            Assert.True(Harness.Wait(delegate { return lists.Count == 3 && !OpenForm(typeof(ExternalLinks)); }, 10));
             Assert.Equal(new object[] { "2|Install shelves||||", "|Deliver shelves|FS|" + D(3, 28, 17) + "|0%|Project not found: Supplier.mpp" }, lists[0]);
             Assert.Equal(Path.Combine(folder, "Supplier.mpp"), lists[1]);
             Assert.Equal(new object[] { "2|Install shelves||||", "|Deliver shelves|FS|" + D(3, 28, 17) + "|0%|Start: " + D(3, 31, 8),
@@ -264,7 +228,7 @@ namespace HPVSolo.Tests
         {
             Queue passwords = new Queue(new string[] { "wrong", "pool" });
             int asked = 0;
-            Timer timer = Harness.Answer(delegate (Form form)
+            Harness.Answer(delegate (Form form)
             {
                 if (form is OpenResourcePool && !mSeen.Contains(form))
                 {
@@ -276,22 +240,15 @@ namespace HPVSolo.Tests
                 return Password(form, passwords);
             });
             MainSolo main = Harness.StartMain();
-            try
-            {
-                Open(main, Harness.Example("Signage.mpp"));
-                Assert.Equal(1, asked);
-                // The pool's resources, with the plan's Lena Moss added; Anna Berg's task is the pool's Anna Berg's.
-                Assert.Equal(new object[] { "Anna Berg", "Ian Jones", "Kim Lee", "Lena Moss" }, ResourceNames(main.mFile));
-                Resource anna = (Resource)main.mFile.AllResources[0];
-                Assert.Same(main.mFile.ResourcePool.RPFile.AllResources[0], anna);
-                Assert.Equal("Design sign", ((ResourceAssignment)anna.ResourceAssignments[0]).Task.Name);
+            Open(main, Harness.Example("Signage.mpp"));
+            Assert.Equal(1, asked);
+            // The pool's resources, with the plan's Lena Moss added; Anna Berg's task is the pool's Anna Berg's.
+            Assert.Equal(new object[] { "Anna Berg", "Ian Jones", "Kim Lee", "Lena Moss" }, ResourceNames(main.mFile));
+            Resource anna = (Resource)main.mFile.AllResources[0];
+            Assert.Same(main.mFile.ResourcePool.RPFile.AllResources[0], anna);
+            Assert.Equal("Design sign", ((ResourceAssignment)anna.ResourceAssignments[0]).Task.Name);
 
-                Open(main, Harness.Example("Lighting.mpp"));
-            }
-            finally
-            {
-                timer.Dispose();
-            }
+            Open(main, Harness.Example("Lighting.mpp"));
             Assert.Equal(2, asked);
             Assert.Empty(passwords);
             Assert.Equal(new object[] { Global.app.m_PasswordIncorrect + Environment.NewLine + Environment.NewLine + "MainSolo - FileOpen" },
@@ -306,7 +263,7 @@ namespace HPVSolo.Tests
             string folder = NewFolder();
             File.Copy(Harness.Example("Signage.mpp"), Path.Combine(folder, "Signage.mpp"));
             DialogResult answer = DialogResult.No;
-            Timer timer = Harness.Answer(delegate (Form form)
+            Harness.Answer(delegate (Form form)
             {
                 if (!(form is OpenResourcePool) || mSeen.Contains(form))
                     return false;
@@ -315,48 +272,34 @@ namespace HPVSolo.Tests
                 return true;
             });
             MainSolo main = Harness.StartMain();
-            try
-            {
-                Open(main, Harness.Example("Signage.mpp"));
-                Assert.Equal(new object[] { "Anna Berg", "Lena Moss" }, ResourceNames(main.mFile));
-                Assert.Null(main.mFile.ResourcePool.RPFile);
+            Open(main, Harness.Example("Signage.mpp"));
+            Assert.Equal(new object[] { "Anna Berg", "Lena Moss" }, ResourceNames(main.mFile));
+            Assert.Null(main.mFile.ResourcePool.RPFile);
 
-                // Pool.mpp is not beside this copy.
-                answer = DialogResult.Yes;
-                Open(main, Path.Combine(folder, "Signage.mpp"));
-                Assert.Equal(new object[] { Global.lang.ValueForKey("kFRMMainSolo_ResourcePoolError").Replace("$RESPOOL$", "Pool.mpp") },
-                    Harness.Messages.ToArray());
-                Assert.Equal(new object[] { "Anna Berg", "Lena Moss" }, ResourceNames(main.mFile));
-            }
-            finally
-            {
-                timer.Dispose();
-            }
+            // Pool.mpp is not beside this copy.
+            answer = DialogResult.Yes;
+            Open(main, Path.Combine(folder, "Signage.mpp"));
+            Assert.Equal(new object[] { Global.lang.ValueForKey("kFRMMainSolo_ResourcePoolError").Replace("$RESPOOL$", "Pool.mpp") },
+                Harness.Messages.ToArray());
+            Assert.Equal(new object[] { "Anna Berg", "Lena Moss" }, ResourceNames(main.mFile));
         }
 
         [Fact]
         public void AProtectedPlanAsksForItsPasswordAgainAfterAWrongOneAndCancelKeepsTheOpenPlan()
         {
             Queue passwords = new Queue(new string[] { "wrong", null, "solo" });
-            Timer timer = Harness.Answer(delegate (Form form) { return Password(form, passwords); });
+            Harness.Answer(delegate (Form form) { return Password(form, passwords); });
             MainSolo main = Harness.StartMain();
-            try
-            {
-                Open(main, Harness.Example("Links.mpp"));
-                MPPFile before = main.mFile;
+            Open(main, Harness.Example("Links.mpp"));
+            MPPFile before = main.mFile;
 
-                // A wrong password is told and asked again; Cancel then leaves Links.mpp open.
-                Open(main, Harness.Example("Protected.mpp"));
-                Assert.Same(before, main.mFile);
-                Assert.Equal(new object[] { "Order shelves", "Order lights", "Read fitting guide", "Install scanner" }, Names(main));
-                Assert.Equal(new object[] { Global.lang.ValueForKeyNewLine("kException_IncorectPass") }, Harness.Messages.ToArray());
+            // A wrong password is told and asked again; Cancel then leaves Links.mpp open.
+            Open(main, Harness.Example("Protected.mpp"));
+            Assert.Same(before, main.mFile);
+            Assert.Equal(new object[] { "Order shelves", "Order lights", "Read fitting guide", "Install scanner" }, Names(main));
+            Assert.Equal(new object[] { Global.lang.ValueForKeyNewLine("kException_IncorectPass") }, Harness.Messages.ToArray());
 
-                Open(main, Harness.Example("Protected.mpp"));
-            }
-            finally
-            {
-                timer.Dispose();
-            }
+            Open(main, Harness.Example("Protected.mpp"));
             Assert.Empty(passwords);
             Assert.Equal("IT checklist (protected)", main.mFile.ProjectHeader.ProjectTab);
             Assert.Equal(new object[] { "Back up servers", "Move servers", "Test systems" }, Names(main));
@@ -427,42 +370,34 @@ namespace HPVSolo.Tests
             string folder = NewFolder();
             string link = FollowingPlan(folder);
             string favorite = Path.Combine(folder, "Shelves.url");
-            Timer timer = Harness.Answer(delegate (Form form)
+            Harness.Answer(delegate (Form form)
             {
                 return ChooseFile(form, favorite);
             });
             MainSolo main = Harness.StartMain();
-            try
-            {
-                main.Show();
-                Open(main, Path.Combine(folder, "Links.mpp"));
-                main.SwitchToView("Network Diagram");
-                SNetworkDiagram network = (SNetworkDiagram)main.activeView;
-                NetworkDiagram diagram = (NetworkDiagram)Harness.Field(network, "networkDiagram");
-                NetworkDiagram.NetworkTask shelves = null;
-                foreach (NetworkDiagram.NetworkTask box in diagram.Tasks)
-                    if (box.MppTask.Name == "Order shelves")
-                        shelves = box;
-                Point at = shelves.PositionPixels(new Point(-diagram.Offset.X, -diagram.Offset.Y), diagram.Zoom);
-                at.Offset(10, 10);
-                Cursor.Position = network.PointToScreen(at);
-                Assert.True(Harness.Wait(delegate { return network.PointToClient(Control.MousePosition) == at; }, 5));
-                Call(network, "panelNetwork_MouseDown", Harness.Field(network, "panelNetwork"), new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0));
-                Assert.True(((MenuItem)Harness.Field(network, "menuContextHyperlink")).Visible);
+            main.Show();
+            Open(main, Path.Combine(folder, "Links.mpp"));
+            main.SwitchToView("Network Diagram");
+            SNetworkDiagram network = (SNetworkDiagram)main.activeView;
+            NetworkDiagram diagram = (NetworkDiagram)Harness.Field(network, "networkDiagram");
+            NetworkDiagram.NetworkTask shelves = null;
+            foreach (NetworkDiagram.NetworkTask box in diagram.Tasks)
+                if (box.MppTask.Name == "Order shelves")
+                    shelves = box;
+            Point at = shelves.PositionPixels(new Point(-diagram.Offset.X, -diagram.Offset.Y), diagram.Zoom);
+            at.Offset(10, 10);
+            Cursor.Position = network.PointToScreen(at);
+            Assert.True(Harness.Wait(delegate { return network.PointToClient(Control.MousePosition) == at; }, 5));
+            Call(network, "panelNetwork_MouseDown", Harness.Field(network, "panelNetwork"), new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0));
+            Assert.True(((MenuItem)Harness.Field(network, "menuContextHyperlink")).Visible);
 
-                Call(network, "menuContextHyperlinkOpen_Click", null, EventArgs.Empty);
-                Assert.True(Harness.Wait(delegate { return File.Exists(Path.Combine(folder, "followed.txt")); }, 10));
-                Assert.Equal(link, File.ReadAllText(Path.Combine(folder, "followed.txt")).Trim());
-                Call(network, "menuContextHyperlinkCopy_Click", null, EventArgs.Empty);
-                Assert.Equal(link, Clipboard.GetText());
-                Call(network, "menuContextHyperlinkAddFav_Click", null, EventArgs.Empty);
-                Assert.Equal(new string[] { "[InternetShortcut]", "URL=" + link }, File.ReadAllLines(favorite));
-            }
-            finally
-            {
-                timer.Dispose();
-                main.Close();
-            }
+            Call(network, "menuContextHyperlinkOpen_Click", null, EventArgs.Empty);
+            Assert.True(Harness.Wait(delegate { return File.Exists(Path.Combine(folder, "followed.txt")); }, 10));
+            Assert.Equal(link, File.ReadAllText(Path.Combine(folder, "followed.txt")).Trim());
+            Call(network, "menuContextHyperlinkCopy_Click", null, EventArgs.Empty);
+            Assert.Equal(link, Clipboard.GetText());
+            Call(network, "menuContextHyperlinkAddFav_Click", null, EventArgs.Empty);
+            Assert.Equal(new string[] { "[InternetShortcut]", "URL=" + link }, File.ReadAllLines(favorite));
         }
 
         /// <summary>Links.mpp in the folder, Order shelves' hyperlink pointing to a script there that notes it ran

@@ -57,18 +57,11 @@ namespace HPVSolo.Tests
         /// <summary>The main window as Solo.Main builds it, then File > Open from Database.</summary>
         MainSolo OpenFromDatabase()
         {
-            Timer timer = AnswerDialogs();
-            try
-            {
-                MainSolo main = Harness.StartMain();
-                Harness.Messages.Clear();
-                Harness.Call(main, "menuFileOpenODBC_Activate", null, EventArgs.Empty);
-                return main;
-            }
-            finally
-            {
-                timer.Dispose();
-            }
+            AnswerDialogs();
+            MainSolo main = Harness.StartMain();
+            Harness.Messages.Clear();
+            Harness.Call(main, "menuFileOpenODBC_Activate", null, EventArgs.Empty);
+            return main;
         }
 
         /// <summary>Picks HPVSolo, logs on with mPassword, clicks the Last Update header once, then opens project 1.</summary>

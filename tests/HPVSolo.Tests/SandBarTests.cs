@@ -16,7 +16,7 @@ namespace HPVSolo.Tests
 		public void AShortcutKeyRunsItsMenuItemThroughTheFormsKeyProcessingOnlyWhileTheItemIsEnabled()
 		{
 			ArrayList shown = new ArrayList();
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				FileDialog dialog = Harness.FileDialogOf(form);
 				if (dialog == null || shown.Contains(dialog))
@@ -26,50 +26,36 @@ namespace HPVSolo.Tests
 				return true;
 			});
 			MainSolo main = Harness.StartMain();
-			try
-			{
-				// No plan: File > Print (Ctrl+P) is disabled and its key does nothing.
-				Assert.False(PressKey(main, Keys.Control | Keys.P));
-				Assert.Empty(shown);
+			// No plan: File > Print (Ctrl+P) is disabled and its key does nothing.
+			Assert.False(PressKey(main, Keys.Control | Keys.P));
+			Assert.Empty(shown);
 
-				// File > Open (Ctrl+O): menuFileOpen_Click shows the Open dialog and opens the plan chosen there.
-				Assert.True(PressKey(main, Keys.Control | Keys.O));
+			// File > Open (Ctrl+O): menuFileOpen_Click shows the Open dialog and opens the plan chosen there.
+			Assert.True(PressKey(main, Keys.Control | Keys.O));
 
-				Assert.Single(shown);
-				Assert.Equal("Office Move", main.mFile.ProjectHeader.ProjectTab);
-				Assert.Empty(Harness.Messages);
-			}
-			finally
-			{
-				timer.Dispose();
-			}
+			Assert.Single(shown);
+			Assert.Equal("Office Move", main.mFile.ProjectHeader.ProjectTab);
+			Assert.Empty(Harness.Messages);
 		}
 
 		[Fact]
 		public void AToolbarButtonRunsTheHandlerOfItsBuddyMenuItem()
 		{
-			Timer timer = Harness.Answer(null);
+			Harness.Answer(null);
 			MainSolo main = Harness.StartMain();
-			try
-			{
-				OpenExample(main);
-				TD.SandBar.ButtonItem close = (TD.SandBar.ButtonItem)Harness.Field(main, "toolBarClose");
-				Assert.Same(Harness.Field(main, "menuFileClose"), close.BuddyMenu);
+			OpenExample(main);
+			TD.SandBar.ButtonItem close = (TD.SandBar.ButtonItem)Harness.Field(main, "toolBarClose");
+			Assert.Same(Harness.Field(main, "menuFileClose"), close.BuddyMenu);
 
-				ToolStrip strip = (ToolStrip)((Control)Harness.Field(main, "toolBarStandard")).Controls[0];
-				foreach (ToolStripItem item in strip.Items)
-					if (item.ToolTipText == close.ToolTipText)
-						item.PerformClick();
+			ToolStrip strip = (ToolStrip)((Control)Harness.Field(main, "toolBarStandard")).Controls[0];
+			foreach (ToolStripItem item in strip.Items)
+				if (item.ToolTipText == close.ToolTipText)
+					item.PerformClick();
 
-				// menuFileClose_Click closed the plan and disabled the commands that need one.
-				Assert.Null(main.mFile);
-				Assert.False(close.Enabled);
-				Assert.Empty(Harness.Messages);
-			}
-			finally
-			{
-				timer.Dispose();
-			}
+			// menuFileClose_Click closed the plan and disabled the commands that need one.
+			Assert.Null(main.mFile);
+			Assert.False(close.Enabled);
+			Assert.Empty(Harness.Messages);
 		}
 
 		/// <summary>File > Open's FileOpen with Examples/Example.mpp.</summary>

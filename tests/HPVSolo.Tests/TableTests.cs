@@ -20,40 +20,33 @@ namespace HPVSolo.Tests
 		[Fact]
 		public void EachTableOfTheTableMenuShowsItsColumns()
 		{
-			Timer timer = Harness.Answer(null);
+			Harness.Answer(null);
 			MainSolo main = FilterTests.Open();
-			try
+			ArrayList shown = new ArrayList();
+			foreach (string view in new string[] { "Gantt Chart", "Resource Sheet" })
 			{
-				ArrayList shown = new ArrayList();
-				foreach (string view in new string[] { "Gantt Chart", "Resource Sheet" })
+				main.SwitchToView(view);
+				ArrayList names = new ArrayList();
+				foreach (MenuButtonItem item in ((MenuButtonItem)Harness.Field(main, "menuViewTable")).Items)
+					names.Add(item.Text);
+				names.RemoveAt(names.Count - 1);
+				foreach (string name in names)
 				{
-					main.SwitchToView(view);
-					ArrayList names = new ArrayList();
-					foreach (MenuButtonItem item in ((MenuButtonItem)Harness.Field(main, "menuViewTable")).Items)
-						names.Add(item.Text);
-					names.RemoveAt(names.Count - 1);
-					foreach (string name in names)
-					{
-						Harness.Click(OpenTests.MenuItem(main, "menuViewTable", name));
-						Assert.Equal(name, main.activeView.View.Table.Name);
-						Assert.Equal(Fields(main.activeView.View.Table), Fields(OpenTests.Grid(main.activeView)));
-						shown.Add(name);
-					}
-					if (view == "Gantt Chart")
-					{
-						Harness.Click(OpenTests.MenuItem(main, "menuViewTable", "Tracking"));
-						Assert.Equal("3|Kick-off meeting|Mon 3/3/25|Mon 3/3/25|100%|1 day|0 days|$740.00|12 hrs", OpenTests.Rows(main)[2]);
-					}
+					Harness.Click(OpenTests.MenuItem(main, "menuViewTable", name));
+					Assert.Equal(name, main.activeView.View.Table.Name);
+					Assert.Equal(Fields(main.activeView.View.Table), Fields(OpenTests.Grid(main.activeView)));
+					shown.Add(name);
 				}
+				if (view == "Gantt Chart")
+				{
+					Harness.Click(OpenTests.MenuItem(main, "menuViewTable", "Tracking"));
+					Assert.Equal("3|Kick-off meeting|Mon 3/3/25|Mon 3/3/25|100%|1 day|0 days|$740.00|12 hrs", OpenTests.Rows(main)[2]);
+				}
+			}
 
-				Assert.Equal(new object[] { "Cost", "Entry", "Schedule", "Summary", "Tracking", "Usage", "Variance", "Work",
-					"Cost", "Entry", "Summary", "Usage", "Work" }, shown.ToArray());
-				Assert.Empty(Harness.Messages);
-			}
-			finally
-			{
-				FilterTests.Close(main, timer);
-			}
+			Assert.Equal(new object[] { "Cost", "Entry", "Schedule", "Summary", "Tracking", "Usage", "Variance", "Work",
+				"Cost", "Entry", "Summary", "Usage", "Work" }, shown.ToArray());
+			Assert.Empty(Harness.Messages);
 		}
 
 		[Fact]
@@ -67,7 +60,7 @@ namespace HPVSolo.Tests
 				"Table 1", "buttonCopy", new string[0] });
 			ArrayList columns = new ArrayList();
 			string[] typed = null;
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				if (form is TableDefinition && typed != null)
 				{
@@ -96,97 +89,69 @@ namespace HPVSolo.Tests
 				return true;
 			});
 			MainSolo main = FilterTests.Open();
-			try
+			for (int i = 0; i < 4; i++)
 			{
-				for (int i = 0; i < 4; i++)
-				{
-					Harness.Click((ToolbarItemBase)Harness.Field(main, "menuViewTablesMore"));
-					columns.Add(main.activeView.View.Table.Name + ": " + string.Join(",", Fields(OpenTests.Grid(main.activeView))));
-				}
+				Harness.Click((ToolbarItemBase)Harness.Field(main, "menuViewTablesMore"));
+				columns.Add(main.activeView.View.Table.Name + ": " + string.Join(",", Fields(OpenTests.Grid(main.activeView))));
+			}
 
-				Assert.Equal(new object[] { "Schedule: 23,14,35,36,39,40,21,22", "Table 1: 14,29", "Table 1: 14,29,5", "Copy of Table 1: 14,29,5" },
-					columns.ToArray());
-				Assert.Equal("Kick-off meeting|1 day|$740.00", OpenTests.Rows(main)[2]);
-				Assert.Empty(Harness.Messages);
-			}
-			finally
-			{
-				FilterTests.Close(main, timer);
-			}
+			Assert.Equal(new object[] { "Schedule: 23,14,35,36,39,40,21,22", "Table 1: 14,29", "Table 1: 14,29,5", "Copy of Table 1: 14,29,5" },
+				columns.ToArray());
+			Assert.Equal("Kick-off meeting|1 day|$740.00", OpenTests.Rows(main)[2]);
+			Assert.Empty(Harness.Messages);
 		}
 
 		[Fact]
 		public void InsertColumnPutsTheFieldChosenInColumnDefinitionLeftOfTheSelectedColumn()
 		{
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				return Define(form, "Cost", "Task cost");
 			});
 			MainSolo main = FilterTests.Open();
-			try
-			{
-				GridControl grid = OpenTests.Grid(main.activeView);
-				grid.FocusedCell = (TCell)grid.TRows[0].Cells[3];
-				Harness.Click((ToolbarItemBase)Harness.Field(main, "menuInsertColumn"));
+			GridControl grid = OpenTests.Grid(main.activeView);
+			grid.FocusedCell = (TCell)grid.TRows[0].Cells[3];
+			Harness.Click((ToolbarItemBase)Harness.Field(main, "menuInsertColumn"));
 
-				Assert.Equal(new string[] { "23", "205", "14", "5", "29", "35", "36", "47", "49" }, Fields(grid));
-				Assert.Equal("Task cost", grid.TColumns[3].Title);
-				Assert.Equal("3||Kick-off meeting|$740.00|1 day|Mon 3/3/25|Mon 3/3/25||Anna Berg,Carl Diaz[50%]", OpenTests.Rows(main)[2]);
-			}
-			finally
-			{
-				FilterTests.Close(main, timer);
-			}
+			Assert.Equal(new string[] { "23", "205", "14", "5", "29", "35", "36", "47", "49" }, Fields(grid));
+			Assert.Equal("Task cost", grid.TColumns[3].Title);
+			Assert.Equal("3||Kick-off meeting|$740.00|1 day|Mon 3/3/25|Mon 3/3/25||Anna Berg,Carl Diaz[50%]", OpenTests.Rows(main)[2]);
 		}
 
 		[Fact]
 		public void AltF3OpensTheColumnDefinitionWhoseFieldAndTitleTheColumnThenShows()
 		{
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				return Define(form, "Work", "Effort");
 			});
 			MainSolo main = FilterTests.Open();
-			try
-			{
-				GridControl grid = OpenTests.Grid(main.activeView);
-				grid.FocusedCell = (TCell)grid.TRows[0].Cells[3];
-				Harness.Call(grid, "ProcessDialogKey", Keys.Alt | Keys.F3);
+			GridControl grid = OpenTests.Grid(main.activeView);
+			grid.FocusedCell = (TCell)grid.TRows[0].Cells[3];
+			Harness.Call(grid, "ProcessDialogKey", Keys.Alt | Keys.F3);
 
-				Assert.Equal(new string[] { "23", "205", "14", "0", "35", "36", "47", "49" }, Fields(grid));
-				Assert.Equal("Effort", grid.TColumns[3].Title);
-				Assert.Equal("3||Kick-off meeting|12 hrs|Mon 3/3/25|Mon 3/3/25||Anna Berg,Carl Diaz[50%]", OpenTests.Rows(main)[2]);
-			}
-			finally
-			{
-				FilterTests.Close(main, timer);
-			}
+			Assert.Equal(new string[] { "23", "205", "14", "0", "35", "36", "47", "49" }, Fields(grid));
+			Assert.Equal("Effort", grid.TColumns[3].Title);
+			Assert.Equal("3||Kick-off meeting|12 hrs|Mon 3/3/25|Mon 3/3/25||Anna Berg,Carl Diaz[50%]", OpenTests.Rows(main)[2]);
 		}
 
 		[Fact]
 		public void HideColumnTakesTheSelectedColumnOutOfTheViewAndItsTable()
 		{
-			Timer timer = Harness.Answer(null);
+			Harness.Answer(null);
 			MainSolo main = FilterTests.Open();
-			try
-			{
-				GridControl grid = OpenTests.Grid(main.activeView);
-				grid.FocusedCell = (TCell)grid.TRows[0].Cells[3];
-				grid.SelectColumn(grid.TColumns[3]);
-				Harness.Call(main, "menuEdit_Popup", null, EventArgs.Empty);
-				Harness.Click((ToolbarItemBase)Harness.Field(main, "menuEditHide"));
-				string[] hidden = Fields(grid);
-				// The view filled again (another filter) keeps the table as it is now.
-				Harness.Click(OpenTests.MenuItem(main, "menuProjectFiltered", "Milestones"));
+			GridControl grid = OpenTests.Grid(main.activeView);
+			grid.FocusedCell = (TCell)grid.TRows[0].Cells[3];
+			grid.SelectColumn(grid.TColumns[3]);
+			Harness.Call(main, "menuEdit_Popup", null, EventArgs.Empty);
+			Harness.Click((ToolbarItemBase)Harness.Field(main, "menuEditHide"));
+			string[] hidden = Fields(grid);
+			// The view filled again (another filter) keeps the table as it is now.
+			Harness.Click(OpenTests.MenuItem(main, "menuProjectFiltered", "Milestones"));
 
-				Assert.Equal(new string[] { "23", "205", "14", "35", "36", "47", "49" }, hidden);
-				Assert.Equal(hidden, Fields(OpenTests.Grid(main.activeView)));
-				Assert.Equal(hidden, Fields(main.activeView.View.Table));
-			}
-			finally
-			{
-				FilterTests.Close(main, timer);
-			}
+			Assert.Equal(new string[] { "23", "205", "14", "35", "36", "47", "49" }, hidden);
+			Assert.Equal(hidden, Fields(OpenTests.Grid(main.activeView)));
+			Assert.Equal(hidden, Fields(main.activeView.View.Table));
 		}
 
 		static string[] Fields(GridControl grid)

@@ -21,25 +21,17 @@ namespace HPVSolo.Tests
 		[Fact]
 		public void TheViewMenuHidesAndShowsTheToolbarsTheCaptionTheStatusBarAndTheViewBar()
 		{
-			Timer timer = Harness.Answer(null);
+			Harness.Answer(null);
 			MainSolo main = Harness.StartMain();
-			try
-			{
-				main.Show();
-				string[] items = { "menuViewToolbarsStandard", "menuViewToolbarsFormatting", "menuViewToolbarsCaption", "menuViewToolbarsStatus", "menuViewViewBar" };
-				string[] bars = { "toolBarStandard", "toolBarFormatting", "panelCaption", "statusBar", "listViewShortcuts" };
-				foreach (string item in items)
-					Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, item));
-				Assert.Equal(new object[] { false, false, false, false, false }, Shown(main, bars, items));
-				foreach (string item in items)
-					Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, item));
-				Assert.Equal(new object[] { true, true, true, true, true }, Shown(main, bars, items));
-			}
-			finally
-			{
-				timer.Dispose();
-				main.Close();
-			}
+			main.Show();
+			string[] items = { "menuViewToolbarsStandard", "menuViewToolbarsFormatting", "menuViewToolbarsCaption", "menuViewToolbarsStatus", "menuViewViewBar" };
+			string[] bars = { "toolBarStandard", "toolBarFormatting", "panelCaption", "statusBar", "listViewShortcuts" };
+			foreach (string item in items)
+				Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, item));
+			Assert.Equal(new object[] { false, false, false, false, false }, Shown(main, bars, items));
+			foreach (string item in items)
+				Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, item));
+			Assert.Equal(new object[] { true, true, true, true, true }, Shown(main, bars, items));
 		}
 
 		[Fact]
@@ -136,7 +128,7 @@ namespace HPVSolo.Tests
 		public void HelpRegisterRefusesAMadeUpKeyWithTheProgramsMessageAndMakesNoKey()
 		{
 			ArrayList seen = new ArrayList();
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				if (!(form is Register))
 					return false;
@@ -154,28 +146,20 @@ namespace HPVSolo.Tests
 			});
 			MainSolo main = Harness.StartMain();
 			string key = Path.Combine(Harness.App, "License.key");
-			try
-			{
-				Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuHelpRegister"));
+			Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuHelpRegister"));
 
-				Assert.Single(seen);
-				Assert.Equal(new object[] { Harness.Text("kRegister_Text1") + Environment.NewLine + Harness.Text("kRegister_Text2") }, Harness.Messages.ToArray());
-				Assert.Equal("The registration key is not valid.", Harness.Text("kRegister_Text1"));
-				Assert.False(File.Exists(key));
-				Assert.Equal(LicenseRW.LicenseTypes.NotValid, LicenseRW.GetLicenses());
-			}
-			finally
-			{
-				timer.Dispose();
-				main.Dispose();
-			}
+			Assert.Single(seen);
+			Assert.Equal(new object[] { Harness.Text("kRegister_Text1") + Environment.NewLine + Harness.Text("kRegister_Text2") }, Harness.Messages.ToArray());
+			Assert.Equal("The registration key is not valid.", Harness.Text("kRegister_Text1"));
+			Assert.False(File.Exists(key));
+			Assert.Equal(LicenseRW.LicenseTypes.NotValid, LicenseRW.GetLicenses());
 		}
 
 		[Fact]
 		public void HelpAboutShowsTheProductAndItsBuild()
 		{
 			Hashtable seen = new Hashtable();
-			Timer timer = Harness.Answer(delegate (Form form)
+			Harness.Answer(delegate (Form form)
 			{
 				if (!(form is About) || seen.Count > 0)
 					return false;
@@ -186,39 +170,23 @@ namespace HPVSolo.Tests
 				return true;
 			});
 			MainSolo main = Harness.StartMain();
-			try
-			{
-				Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuHelpAbout"));
+			Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuHelpAbout"));
 
-				Assert.Equal("About HPV Solo", seen["title"]);
-				Assert.Equal(main.ApplicationName, seen["product"]);
-				Assert.Equal(Harness.Text("kLicense_Build").Replace("$VERSION$", typeof(MainSolo).Assembly.GetName().Version.ToString()), seen["build"]);
-			}
-			finally
-			{
-				timer.Dispose();
-				main.Dispose();
-			}
+			Assert.Equal("About HPV Solo", seen["title"]);
+			Assert.Equal(main.ApplicationName, seen["product"]);
+			Assert.Equal(Harness.Text("kLicense_Build").Replace("$VERSION$", typeof(MainSolo).Assembly.GetName().Version.ToString()), seen["build"]);
 		}
 
 		[Fact]
 		public void HelpWithoutAHelpFileShowsTheProgramsMessage()
 		{
-			Timer timer = Harness.Answer(null);
+			Harness.Answer(null);
 			MainSolo main = Harness.StartMain();
-			try
-			{
-				Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuHelpHelp"));
+			Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuHelpHelp"));
 
-				string message = (string)Assert.Single(Harness.Messages);
-				Assert.EndsWith("MainSolo - Help file HPV_Solo_2007_SP2_En.chm not available", message);
-				Assert.Contains("HPV_Solo_2007_SP2_En.chm", message.Substring(0, message.IndexOf(Environment.NewLine)));
-			}
-			finally
-			{
-				timer.Dispose();
-				main.Dispose();
-			}
+			string message = (string)Assert.Single(Harness.Messages);
+			Assert.EndsWith("MainSolo - Help file HPV_Solo_2007_SP2_En.chm not available", message);
+			Assert.Contains("HPV_Solo_2007_SP2_En.chm", message.Substring(0, message.IndexOf(Environment.NewLine)));
 		}
 
 		/// <summary>Whether each bar is shown and its View menu item checked (both must agree).</summary>

@@ -23,38 +23,31 @@ namespace HPVSolo.Tests
 			File.Copy(global, Path.Combine(MPPFile.SettingsPath, "Global.xml"), true);
 			XmlDocument doc = new XmlDocument();
 			doc.Load(global);
-			Timer timer = Harness.Answer(null);
+			Harness.Answer(null);
 			MainSolo main = Harness.StartMain();
-			try
+			Harness.FileOpen(main, Harness.Example("Example.mpp"));
+			ArrayList views = Listed(doc, "Views/View", "Task");
+			views.AddRange(Listed(doc, "Views/View", "Resource"));
+			views.Add(Text(main, "menuViewMoreViews"));
+			Assert.Equal(views.ToArray(), Menu(main, "menuView", Text(main, "menuViewMoreViews")));
+			foreach (string type in new string[] { "Task", "Resource" })
 			{
-				Harness.FileOpen(main, Harness.Example("Example.mpp"));
-				ArrayList views = Listed(doc, "Views/View", "Task");
-				views.AddRange(Listed(doc, "Views/View", "Resource"));
-				views.Add(Text(main, "menuViewMoreViews"));
-				Assert.Equal(views.ToArray(), Menu(main, "menuView", Text(main, "menuViewMoreViews")));
-				foreach (string type in new string[] { "Task", "Resource" })
-				{
-					main.SwitchToView(type == "Task" ? "Gantt Chart" : "Resource Sheet");
-					ArrayList tables = Listed(doc, "Tables/Table", type);
-					tables.Add(Text(main, "menuViewTablesMore"));
-					ArrayList filters = Listed(doc, "Filters/Filter", type);
-					filters.Add(Text(main, "menuProjectFilteredMore"));
-					filters.Add(Text(main, "menuProjectAutoFilter"));
-					ArrayList groups = Listed(doc, "Groups/Group", type);
-					groups.Remove("No Group");
-					groups.Insert(0, "No Group");
-					groups.Add(Text(main, "menuProjectGroupMore"));
+				main.SwitchToView(type == "Task" ? "Gantt Chart" : "Resource Sheet");
+				ArrayList tables = Listed(doc, "Tables/Table", type);
+				tables.Add(Text(main, "menuViewTablesMore"));
+				ArrayList filters = Listed(doc, "Filters/Filter", type);
+				filters.Add(Text(main, "menuProjectFilteredMore"));
+				filters.Add(Text(main, "menuProjectAutoFilter"));
+				ArrayList groups = Listed(doc, "Groups/Group", type);
+				groups.Remove("No Group");
+				groups.Insert(0, "No Group");
+				groups.Add(Text(main, "menuProjectGroupMore"));
 
-					Assert.Equal(tables.ToArray(), Menu(main, "menuViewTable", null));
-					Assert.Equal(filters.ToArray(), Menu(main, "menuProjectFiltered", null));
-					Assert.Equal(groups.ToArray(), Menu(main, "menuProjectGroup", null));
-				}
-				Assert.Empty(Harness.Messages);
+				Assert.Equal(tables.ToArray(), Menu(main, "menuViewTable", null));
+				Assert.Equal(filters.ToArray(), Menu(main, "menuProjectFiltered", null));
+				Assert.Equal(groups.ToArray(), Menu(main, "menuProjectGroup", null));
 			}
-			finally
-			{
-				timer.Dispose();
-			}
+			Assert.Empty(Harness.Messages);
 		}
 
 		/// <summary>The names of the elements of the type the menus show (ShowInMenu), sorted; a Key gives the name.</summary>
