@@ -10,14 +10,27 @@ namespace TD.SandBar
 	/// </summary>
 	public class ButtonItem : ToolbarItemBase
 	{
+		MenuButtonItem mBuddyMenu;
+
 		public ButtonItem() : base( new ToolStripButton() )
 		{
 		}
 
 		/// <summary>
-		/// The menu command the button runs.
+		/// The menu command the button runs; the button is enabled and checked as it is whenever
+		/// that changes.
 		/// </summary>
-		public MenuButtonItem BuddyMenu { get; set; }
+		public MenuButtonItem BuddyMenu
+		{
+			get { return mBuddyMenu; }
+			set
+			{
+				mBuddyMenu = value;
+				if ( value == null ) return;
+				value.mItem.EnabledChanged += delegate { Enabled = value.Enabled; };
+				( (ToolStripMenuItem) value.mItem ).CheckedChanged += delegate { ( (ToolStripButton) mItem ).Checked = value.Checked; };
+			}
+		}
 
 		internal override void OnClick()
 		{

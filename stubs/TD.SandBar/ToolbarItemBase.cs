@@ -252,7 +252,9 @@ namespace TD.SandBar
 		/// </summary>
 		internal void FillStrip( ToolStripItemCollection target )
 		{
-			target.Clear();
+			// One by one: Mono's Clear leaves a combo box's control without its strip when it is added again.
+			while ( target.Count > 0 )
+				target.RemoveAt( target.Count - 1 );
 			bool shown = false;
 			foreach ( ToolbarItemBase item in mItems )
 			{

@@ -51,7 +51,10 @@ namespace HPVSolo.Tests
 		{
 			Harness.Answer(null);
 			MainSolo main = Open();
-			((ComboBoxItem)Harness.Field(main, "cboFilters")).ComboBox.SelectedItem = "Milestones";
+			// The box shows in the main window, on the Formatting toolbar.
+			ComboBox box = ((ComboBoxItem)Harness.Field(main, "cboFilters")).ComboBox;
+			Assert.Same(main, box.FindForm());
+			box.SelectedItem = "Milestones";
 			Harness.Call(main, "menuProject_Popup", main, EventArgs.Empty);
 
 			Assert.Equal(new string[] { "5 Plan approved", "12 Move completed" }, Rows(main));
@@ -136,13 +139,18 @@ namespace HPVSolo.Tests
 				entries.Add(entry.ToString());
 			Choose(main, 29, "1 day");
 			string[] oneDay = Rows(main);
-			Harness.Click((ToolbarItemBase)Harness.Field(main, "menuProjectAutoFilter"));
+			// Off through the toolbar's AutoFilter button, which shows pressed while its menu item is checked.
+			ToolbarItemBase button = (ToolbarItemBase)Harness.Field(main, "toolBarAutoFilter");
+			bool pressed = ((ToolStripButton)Harness.Field(button, "mItem")).Checked;
+			Harness.Click(button);
 
 			Assert.Equal(new object[] { "(All)", "(Custom...)", "0 days", "1 day", "2 days", "3 days", "4 days", "5 days", "6 days",
 				"8 days", "15 days" }, entries.ToArray());
 			// The tasks of one day, with their summary tasks.
 			Assert.Equal(new string[] { "1 Office move", "2 Planning", "3 Kick-off meeting", "6 Preparation", "9 Test systems",
 				"10 IT checklist", "1 Back up servers", "3 Test systems", "13 Hand over keys" }, oneDay);
+			Assert.True(pressed);
+			Assert.False(((ToolStripButton)Harness.Field(button, "mItem")).Checked);
 			Assert.False(main.mFile.AutoFilterActive);
 			Assert.Equal(AllTasks, Rows(main));
 			Assert.Empty(Harness.Messages);

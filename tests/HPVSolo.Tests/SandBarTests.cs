@@ -47,14 +47,18 @@ namespace HPVSolo.Tests
 			TD.SandBar.ButtonItem close = (TD.SandBar.ButtonItem)Harness.Field(main, "toolBarClose");
 			Assert.Same(Harness.Field(main, "menuFileClose"), close.BuddyMenu);
 
+			// The button is enabled as its menu item is once a plan is open.
 			ToolStrip strip = (ToolStrip)((Control)Harness.Field(main, "toolBarStandard")).Controls[0];
+			ToolStripItem button = null;
 			foreach (ToolStripItem item in strip.Items)
 				if (item.ToolTipText == close.ToolTipText)
-					item.PerformClick();
+					button = item;
+			Assert.True(button.Enabled);
+			button.PerformClick();
 
 			// menuFileClose_Click closed the plan and disabled the commands that need one.
 			Assert.Null(main.mFile);
-			Assert.False(close.Enabled);
+			Assert.False(button.Enabled);
 			Assert.Empty(Harness.Messages);
 		}
 
