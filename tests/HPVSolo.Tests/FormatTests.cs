@@ -5,15 +5,17 @@ using System.Windows.Forms;
 using Velvario.HPV7.Mpp;
 using Velvario.HPV_Solo;
 using Velvario.HPV_Solo.Forms;
+using Velvario.HPV_Solo.Screens.Common;
 using Velvario.HPV_Solo.Screens.Gantt_Chart;
+using Velvario.HPV_Solo.Screens.Resource_Graph;
 using Xunit;
 
 namespace HPVSolo.Tests
 {
 	/// <summary>
-	/// The Format menu of the Gantt Chart (Timescale, Gridlines, Bar layout), Tools > Tracking > Progress Lines and
-	/// the chart's context menu, with Examples/Example.mpp open: each OK changes the view's settings and what the
-	/// chart paints (the chart's own paint, drawn into a bitmap).
+	/// The Format menu of the Gantt Chart (Timescale, Gridlines, Bar layout) and of the Resource Graph (Timescale),
+	/// Tools > Tracking > Progress Lines and the chart's context menu, with Examples/Example.mpp open: each OK changes
+	/// the view's settings and what the chart paints (the chart's own paint, drawn into a bitmap).
 	/// </summary>
 	public class FormatTests
 	{
@@ -39,6 +41,38 @@ namespace HPVSolo.Tests
 			Assert.Equal(UnitsTypes.MONTH, gantt.View.Timescale.MiddleTier.Units);
 			Assert.Equal(UnitsTypes.WEEK, gantt.View.Timescale.BottomTier.Units);
 			Assert.True(Differ(before, Paint(gantt.ganttControl)) > 1000);
+		}
+
+		[Fact]
+		public void ResourceGraphTimescaleOkSetsTheUnitsTheGraphDrawsAndCancelKeepsThem()
+		{
+			bool cancel = false;
+			Harness.Answer(delegate (Form form)
+			{
+				if (!(form is Unit))
+					return false;
+				// Years, Months, Weeks, Days: Months over Weeks, then Years over Years and Cancel.
+				((ComboBox)Harness.Field(form, "comboBoxUnitsTop")).SelectedIndex = cancel ? 0 : 1;
+				((ComboBox)Harness.Field(form, "comboBoxUnitsBottom")).SelectedIndex = cancel ? 0 : 2;
+				Harness.Later(form, delegate { Harness.Click(form, cancel ? "buttonCancel" : "buttonOK"); });
+				return true;
+			});
+			MainSolo main = Open();
+			main.SwitchToView("Resource Graph");
+			ResGraph graph = ((SResourceGraph)main.activeView).resGraph;
+			Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuFormatTimescale"));
+
+			// A column a week from Sunday 1/26: Anna Berg's peak of the weeks of 3/2 and 3/9 is 150%.
+			Assert.Equal(new object[] { 1, 2 }, new object[] { graph.unit.topUnitsIndex, graph.unit.bottomUnitsIndex });
+			Assert.Equal(new DateTime(2025, 1, 26), graph.unit.hDateBottom.Date);
+			double[] weeks = (double[])Harness.Field(Harness.Field(graph, "visRes"), "values");
+			Assert.Equal(new double[] { 0, 0, 0, 0, 0, 1.5, 1.5, 0.5, 0 }, new ArraySegment<double>(weeks, 0, 9));
+
+			cancel = true;
+			Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuFormatTimescale"));
+			Assert.Equal(new object[] { 1, 2 }, new object[] { graph.unit.topUnitsIndex, graph.unit.bottomUnitsIndex });
+			Assert.Equal(weeks, (double[])Harness.Field(Harness.Field(graph, "visRes"), "values"));
+			Assert.Empty(Harness.Messages);
 		}
 
 		[Fact]

@@ -1666,18 +1666,22 @@ namespace Velvario.HPV_Solo.Screens.Common
 
 		/// <summary>
 		/// Cleared here, before Closed, so the restore in Unit_Closed does not go back through the
-		/// control handlers.
+		/// control handlers. okExit is taken from the dialog result, since Mono closes the form
+		/// before the OK button's Click runs.
 		/// </summary>
 		private void Unit_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			inDialog = false;
+			okExit = (DialogResult == DialogResult.OK);
 		}
 
 		private void Unit_Closed(object sender, System.EventArgs e)
 		{
 			if(!okExit)
 			{
-				topUnitsIndex = topUnitsIndex_s;
+				// The field, not the property: the tier check against the bottom unit chosen in
+				// the dialog would refuse a finer top; bottomUnitsIndex then sets the width.
+				m_topUnitsIndex = topUnitsIndex_s;
 				bottomUnitsIndex = bottomUnitsIndex_s;
 				topAlignIndex = topAlignIndex_s;
 				bottomAlignIndex = bottomAlignIndex_s;
