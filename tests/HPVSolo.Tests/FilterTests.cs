@@ -153,12 +153,14 @@ namespace HPVSolo.Tests
 		{
 			// Per column: the first condition, "And"/"Or", the second condition (null: none).
 			string[] conditions = null;
+			string kept = null;
 			Harness.Answer(delegate (Form form)
 			{
 				if (!(form is CustomAutoFilter))
 					return false;
 				if (Harness.Messages.Count > 0)
 				{
+					kept = ((ComboBox)Harness.Field(form, "comboBox_FilterValue1")).Text;
 					Harness.Later(form, delegate { Harness.Click(form, "buttonCancel"); });
 					return true;
 				}
@@ -191,6 +193,8 @@ namespace HPVSolo.Tests
 			Assert.Equal(new string[] { "1 Office move", "6 Preparation", "9 Test systems", "10 IT checklist", "3 Test systems",
 				"11 Moving day" }, either);
 			Assert.Equal(new object[] { Harness.Text("kFRMCustomAutoFilter_MsgError") }, Harness.Messages.ToArray());
+			// After the warning the dialog stays open with the value typed, and is cancelled.
+			Assert.Equal("soon", kept);
 			Assert.Equal(either, Rows(main));
 		}
 

@@ -364,7 +364,6 @@ namespace Velvario.HPV_Solo.Forms
 			// 
 			// buttonOK
 			// 
-			this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.buttonOK.Location = new System.Drawing.Point(206, 149);
 			this.buttonOK.Name = "buttonOK";
 			this.buttonOK.Size = new System.Drawing.Size(80, 23);
@@ -657,14 +656,16 @@ namespace Velvario.HPV_Solo.Forms
 					Column.SelectedItem=mAutoFilterListItem;
 				else
 					throw new InvalidCustomAutoFilterValueException();
+				DialogResult	=DialogResult.OK;
 			}
 			catch(InvalidCustomAutoFilterValueException)
 			{
 				string Msg	= mFile.Lang.ValueForKey("kFRMCustomAutoFilter_MsgError");
 				string Title	= "Velvario Project Viewer";
 				MessageBox.Show(this, Msg, Title, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-				// buttonOK has DialogResult OK, so resetting it to None keeps the dialog open
-				// after the warning and lets the user correct the input.
+				// The dialog result is OK only once the item is valid (Mono closes a form on its
+				// button's DialogResult before Click runs), so the dialog stays open after the
+				// warning and lets the user correct the input.
 				DialogResult	=DialogResult.None;
 			}
 			catch(InvalidCustomAutoFilterTypeException)
