@@ -37,10 +37,10 @@ namespace HPVSolo.Tests
 
                 Assert.Equal(2, mLogons);
                 Assert.Equal(new object[] { Harness.Text("kFRMCentralLogon2007_MsgLoginFailed") }, Harness.Messages.ToArray());
-                Assert.Equal(new object[] { "Example Published No ", "Sub Working Yes anna" }, mListed.ToArray());
-                MPPFile file = new MPPFile(Path.Combine(plans, "Example.mpp"), 0, Global.lang);
+                Assert.Equal(new object[] { "Example Published No ", "Example Working No ", "Sub Working Yes anna" }, mListed.ToArray());
+                MPPFile file = new MPPFile(Path.Combine(plans, "Example.Working.mpp"), 0, Global.lang);
                 file.Reprocess();
-                Assert.Equal("Example", main.mFile.mFileName);
+                Assert.Equal("Example.Working", main.mFile.mFileName);
                 Assert.Equal(Names(file), Names(main.mFile));
 
                 server.Stop();
@@ -81,7 +81,7 @@ namespace HPVSolo.Tests
             }
         }
 
-        /// <summary>Logs on with a wrong password first, then the right one; opens "Example" from the list.</summary>
+        /// <summary>Logs on with a wrong password first, then the right one; opens "Example" Working from the list.</summary>
         Timer AnswerDialogs()
         {
             return Harness.Answer(delegate (Form form)
@@ -103,7 +103,7 @@ namespace HPVSolo.Tests
                     {
                         MPPCentral.Project p = (MPPCentral.Project)item.Tag;
                         mListed.Add(p.Prefix + " " + ((ListCell)item.SubItems[1]).Text + " " + ((ListCell)item.SubItems[2]).Text + " " + p.CheckedoutUser);
-                        if (p.Prefix == "Example")
+                        if (p.Name == "Example.Working")
                             grid.ActiveCell = item;
                     }
                     Click(form, "btnOpen");
@@ -135,13 +135,15 @@ namespace HPVSolo.Tests
             return main;
         }
 
-        /// <summary>Example.mpp as the server's published plan, Sub.mpp as a working plan checked out by anna.</summary>
+        /// <summary>Example.mpp as the server's published plan and Second.mpp as its working version, Sub.mpp as a working
+        /// plan checked out by anna.</summary>
         static string NewPlansFolder()
         {
             string plans = Path.Combine(Path.GetTempPath(), "central-" + Guid.NewGuid().ToString("N"));
             string examples = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Examples");
             Directory.CreateDirectory(plans);
             File.Copy(Path.Combine(examples, "Example.mpp"), Path.Combine(plans, "Example.mpp"));
+            File.Copy(Path.Combine(examples, "Second.mpp"), Path.Combine(plans, "Example.Working.mpp"));
             File.Copy(Path.Combine(examples, "Sub.mpp"), Path.Combine(plans, "Sub.Working.mpp"));
             File.WriteAllText(Path.Combine(plans, "Sub.Working.mpp.checkout"), "anna");
             return plans;

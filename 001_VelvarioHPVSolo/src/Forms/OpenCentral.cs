@@ -216,9 +216,9 @@ namespace Velvario.HPV_Solo.Forms
 			SortedList sl = new SortedList();
 
 			foreach (Project pj in sl0.Values) {
-				// Re-keys by Prefix so the rows first appear in name order. Two projects with the
-				// same Prefix make SortedList.Add throw, and the dialog fails to open.
-				sl.Add(pj.Prefix, pj);
+				// Re-keys by Name so the rows first appear in name order. Name, unlike Prefix, is
+				// unique: the versions of one plan share its Prefix.
+				sl.Add(pj.Name, pj);
 			}
 			
 			
