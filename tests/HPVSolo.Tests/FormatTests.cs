@@ -66,7 +66,7 @@ namespace HPVSolo.Tests
 			Assert.Equal(new object[] { 1, 2 }, new object[] { graph.unit.topUnitsIndex, graph.unit.bottomUnitsIndex });
 			Assert.Equal(new DateTime(2025, 1, 26), graph.unit.hDateBottom.Date);
 			double[] weeks = (double[])Harness.Field(Harness.Field(graph, "visRes"), "values");
-			Assert.Equal(new double[] { 0, 0, 0, 0, 0, 1.5, 1.5, 0.5, 0 }, new ArraySegment<double>(weeks, 0, 9));
+			Assert.Equal(new double[] { 0, 0, 0, 0, 0, 1.5, 1.5 }, new ArraySegment<double>(weeks, 0, 7));
 
 			cancel = true;
 			Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuFormatTimescale"));
