@@ -78,6 +78,10 @@ namespace Velvario.HPV_Solo
 
         private void Init()
         {
+            // Under Mono a click on the bar, were it to cause no validation as the designer sets it, leaves the view that
+            // had the focus queued for validation on the form, and taking that view out of its pane in the SplitContainer
+            // then throws (ContainerControl.RemoveFromValidationChain).
+            listViewShortcuts.CausesValidation = true;
             listViewShortcuts.Items.Clear();
             Font font = listViewShortcuts.Font;
             ListViewItem calendar = new ListViewItem(new string[] { "Calendar" }, 13, Color.White, SystemColors.GrayText, font);

@@ -189,6 +189,9 @@ namespace Velvario.HPV_Solo
             cboFilters.ToolTipText             = MPPUtility.RemoveAmp(Lang.ValueForKey("kFRMFilter"));
 
             //Shortcuts
+            // The lines below name the view bar's nine entries of Init by position; once a plan (or the start
+            // file) has been opened the bar holds its views instead, so the nine are built again first.
+            Init();
             listViewShortcuts.Items[ 0 ].Text  = Lang.ValueForKey( "kView_Calendar" );
             listViewShortcuts.Items[ 1 ].Text  = Lang.ValueForKey( "kView_Gantt_Chart" );
             listViewShortcuts.Items[ 2 ].Text  = Lang.ValueForKey( "kView_Network_Diagram" );
@@ -246,6 +249,13 @@ namespace Velvario.HPV_Solo
                 lItem.Selected = false;
                 lItem.Focused  = false;
             }
+            // The views of the open plan (or of the global file) on the bar again, as after opening the plan.
+            if ( mLanguage != string.Empty )
+            {
+                SetMenuToolbarState( mppIsOpen );
+                SetMenuToolbarView();
+            }
+            InitListViewShortcuts();
 
             labelCaption.Text = Lang.ValueForKey("kView_Gantt_Chart");
 

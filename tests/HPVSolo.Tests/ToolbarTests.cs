@@ -94,17 +94,27 @@ namespace HPVSolo.Tests
 				Harness.Later(form, delegate { Harness.Click(form, "buttonOK"); });
 				return true;
 			});
-			MainSolo main = Harness.StartMain();
+			MainSolo main = OpenTests.Start("Example.mpp");
 			string settings = Path.Combine(Global.GetSettingsPath(), "Settings.ini");
 			string saved = File.ReadAllText(settings);
 			try
 			{
+				string[] bar = ViewTests.SoloBar.Texts(main);
 				TD.SandBar.MenuItemBase tools = (TD.SandBar.MenuItemBase)Harness.Field(main, "menuTools");
 				TD.SandBar.ToolbarItemBase item = null;
 				foreach (TD.SandBar.ToolbarItemBase i in tools.Items)
 					if (i.Text == "Select &Language...")
 						item = i;
 				Harness.Click(item);
+
+				// With a plan open the view bar still shows the plan's views, and each switches to its view.
+				Assert.Equal(bar, ViewTests.SoloBar.Texts(main));
+				Assert.Contains("Task Sheet", bar);
+				for (int i = 0; i < bar.Length - 1; i++)
+				{
+					new ViewTests.SoloBar(main).Click(bar[i]);
+					Assert.Equal(bar[i], main.activeView.View.Name);
+				}
 
 				Assert.Equal(new object[] { "En" }, listed.ToArray());
 				XmlDocument doc = new XmlDocument();

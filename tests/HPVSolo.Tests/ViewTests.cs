@@ -39,6 +39,8 @@ namespace HPVSolo.Tests
 				Assert.Equal(Views[i], main.activeView.View.Name);
 				Assert.Equal(Views[i], ((Label)Harness.Field(main, "labelCaption")).Text);
 			}
+			// After a click in the table, which selects its grid as the mouse does, the view bar still switches.
+			OpenTests.Grid(main.activeView).Select();
 			for (int i = 0; i < Views.Length; i++)
 			{
 				bar.Click(Views[(i + 3) % Views.Length]);
@@ -484,7 +486,7 @@ namespace HPVSolo.Tests
 		static int Right(Task task) { return task.DrawOffset.X + task.DrawFinish; }
 
 		/// <summary>The view bar: an entry is clicked as the mouse does it, over the entry.</summary>
-		class SoloBar
+		internal class SoloBar
 		{
 			readonly Control mBar;
 
@@ -493,10 +495,20 @@ namespace HPVSolo.Tests
 				mBar = (Control)Harness.Field(main, "listViewShortcuts");
 			}
 
+			public static string[] Texts(MainSolo main)
+			{
+				ArrayList texts = new ArrayList();
+				foreach (ListViewItem item in (IList)Harness.Call(Harness.Field(main, "listViewShortcuts"), "get_Items"))
+					texts.Add(item.Text);
+				return (string[])texts.ToArray(typeof(string));
+			}
+
 			public void Click(string view)
 			{
 				foreach (ListViewItem item in (IList)Harness.Call(mBar, "get_Items"))
 					item.Focused = item.Text == view;
+				// The mouse selects the bar before its MouseDown.
+				mBar.Select();
 				Harness.Call(mBar, "SoloViewBar_MouseDown", mBar, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 			}
 		}
