@@ -1081,7 +1081,7 @@ public partial class MainSolo : System.Windows.Forms.Form
 		private void menuCollaborateOptions_Activate(object sender, System.EventArgs e)
 		{
 			ToolsOptions viewOptions = new ToolsOptions(mFile, this.recFiles, ToolsOptions.Tab.COLLABORATE);
-			if(viewOptions.ShowDialog() == DialogResult.OK)
+			if(viewOptions.ShowDialog() == DialogResult.OK && mFile != null)
 				this.activeView.ApplyOptions();
 			viewOptions.Dispose();
 		}
