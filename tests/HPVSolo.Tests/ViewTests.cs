@@ -238,7 +238,8 @@ namespace HPVSolo.Tests
 		[Fact]
 		public void OutlineCommandsHideAndShowSubtasksLevelsSymbolsAndRows()
 		{
-			MainSolo main = OpenTests.Start("Example.mpp");
+			// On the view that opens with a plan that inserts no subproject.
+			MainSolo main = OpenTests.Start("Second.mpp");
 			GridControl grid = OpenTests.Grid(main.activeView);
 			grid.SelectRow(grid.TRows[1]);
 			Harness.Click((ToolbarItemBase)Harness.Field(main, "menuProjectOutlineHideSub"));
@@ -256,13 +257,13 @@ namespace HPVSolo.Tests
 			int collapsed = OpenTests.Rows(main).Length;
 			grid.Expand(5);
 
-			Assert.Equal(13, hidden);
-			Assert.Equal(16, shown);
-			Assert.Equal(new string[] { "1||Office move|15 days|Mon 3/3/25|Mon 3/24/25||" }, level1);
-			Assert.Equal(6, level2);
-			Assert.Equal(16, all);
-			Assert.Equal(9, collapsed);
-			Assert.Equal(16, OpenTests.Rows(main).Length);
+			Assert.Equal(7, hidden);
+			Assert.Equal(10, shown);
+			Assert.Equal(new string[] { "1||Bridge repair|11 days|Mon 4/7/25|Sat 4/19/25||" }, level1);
+			Assert.Equal(4, level2);
+			Assert.Equal(10, all);
+			Assert.Equal(7, collapsed);
+			Assert.Equal(10, OpenTests.Rows(main).Length);
 
 			bool before = main.mFile.ProjectHeader.ShowOutlineSymbol;
 			Harness.Call(main, "menuProjectOutline1_BeforePopup", null, new MenuPopupEventArgs());
