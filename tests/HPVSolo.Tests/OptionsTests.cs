@@ -21,6 +21,7 @@ namespace HPVSolo.Tests
 					return false;
 				((ComboBox)Harness.Field(form, "cboVDateFormat")).SelectedIndex = 0;
 				((CheckBox)Harness.Field(form, "chkVStatusBar")).Checked = false;
+				((CheckBox)Harness.Field(form, "chkVShowOutlineNumber")).Checked = true;
 				((CheckBox)Harness.Field(form, "chkGOpenLastFile")).Checked = true;
 				((NumericUpDown)Harness.Field(form, "udcGRecentlyUsed")).Value = 6;
 				Harness.Later(form, delegate { Harness.Click(form, "btnOK"); });
@@ -39,6 +40,8 @@ namespace HPVSolo.Tests
 
 				// The first date format of the list (date and time) in the Gantt Chart's table.
 				Assert.Contains("3/3/25 8:00", Cells(main, "Kick-off meeting"));
+				// Each name after its outline number.
+				Assert.Contains("| 1.1.1 Kick-off meeting |", Cells(main, "Kick-off meeting"));
 				Assert.False(main.statusBar.Visible);
 				XmlDocument doc = new XmlDocument();
 				doc.Load(settings);

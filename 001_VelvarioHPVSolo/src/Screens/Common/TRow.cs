@@ -288,6 +288,9 @@ namespace Velvario.HPV_Solo.Screens.Common
 						else
 						{
 							s = t.GetTaskFieldText(mFieldType, ParentGrid.DatePattern, Global.lang);
+							// Tools > Options > View > Show outline number: the name follows the task's outline number.
+							if (mFieldType == 14 && mppFile.ProjectHeader.ShowOutlineNumber && t.OutlineNumber != "")
+								s = t.OutlineNumber + " " + s;
 						}
 					}
 				}
