@@ -22,12 +22,18 @@ namespace HPVSolo.Tests
 		{
 			Harness.Answer(delegate (Form form)
 			{
-				if (!(form is TimescaleDialog))
+				if (!(form is TimescaleDialog) || form.Tag != null)
 					return false;
-				// The units combos list Year first: index 8 - units.
-				((ComboBox)Harness.Field(form, "comboBoxMUnits")).SelectedIndex = 8 - (int)UnitsTypes.MONTH;
-				((ComboBox)Harness.Field(form, "comboBoxBUnits")).SelectedIndex = 8 - (int)UnitsTypes.WEEK;
-				Harness.Later(form, delegate { Harness.Click(form, "buttonMOK"); });
+				form.Tag = form;
+				Harness.Later(form, delegate
+				{
+					// The units combos list Year first: index 8 - units. Hours over days: the tier size mismatch
+					// message, after which the dialog goes on.
+					((ComboBox)Harness.Field(form, "comboBoxMUnits")).SelectedIndex = 8 - (int)UnitsTypes.HOUR;
+					((ComboBox)Harness.Field(form, "comboBoxMUnits")).SelectedIndex = 8 - (int)UnitsTypes.MONTH;
+					((ComboBox)Harness.Field(form, "comboBoxBUnits")).SelectedIndex = 8 - (int)UnitsTypes.WEEK;
+					Harness.Click(form, "buttonMOK");
+				});
 				return true;
 			});
 			MainSolo main = Open();
@@ -36,6 +42,8 @@ namespace HPVSolo.Tests
 			Bitmap before = Paint(gantt.ganttControl);
 			Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuFormatTimescale"));
 
+			Assert.Equal(1, Harness.Messages.Count);
+			Assert.StartsWith("Tier size mismatch", (string)Harness.Messages[0]);
 			Assert.Equal(UnitsTypes.MONTH, gantt.View.Timescale.MiddleTier.Units);
 			Assert.Equal(UnitsTypes.WEEK, gantt.View.Timescale.BottomTier.Units);
 			Assert.True(Differ(before, Paint(gantt.ganttControl)) > 1000);

@@ -2450,12 +2450,18 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 			this.Close();
 		}
 
+		private bool iShowingError;
+
 		/// <summary>
 		/// Pops up an error in a Messagebox. This is fired if there's a tier mismatch.
 		/// </summary>
 		private void ShowError()
 		{
+			// Mono disables this dialog while the message shows and enables it again after, which raises the
+			// units combos' EnabledChanged: they must not take the "None" entry of a hidden tier as units.
+			iShowingError = true;
 			MessageBox.Show(this, ErrMsg, "Velvario Project Viewer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			iShowingError = false;
 		}
 
 		/// <summary>
@@ -2561,6 +2567,8 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 		/// </summary>
 		private void comboBoxTUnits_EnabledChanged(object sender, System.EventArgs e)
 		{
+			if (iShowingError)
+				return;
 			ComboBox cb = sender as ComboBox;
 			if (cb.Enabled)
 			{
@@ -2589,6 +2597,8 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 		/// </summary>
 		private void comboBoxMUnits_EnabledChanged(object sender, System.EventArgs e)
 		{
+			if (iShowingError)
+				return;
 			ComboBox cb = sender as ComboBox;
 			if (cb.Enabled)
 			{
@@ -2610,6 +2620,8 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 		/// </summary>
 		private void comboBoxBUnits_EnabledChanged(object sender, System.EventArgs e)
 		{
+			if (iShowingError)
+				return;
 			ComboBox cb = sender as ComboBox;
 			if (cb.Enabled)
 			{
