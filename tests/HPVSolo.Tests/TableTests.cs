@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using TD.SandBar;
 using Velvario.HPV7.Mpp;
@@ -47,6 +48,26 @@ namespace HPVSolo.Tests
 			Assert.Equal(new object[] { "Cost", "Entry", "Schedule", "Summary", "Tracking", "Usage", "Variance", "Work",
 				"Cost", "Entry", "Summary", "Usage", "Work" }, shown.ToArray());
 			Assert.Empty(Harness.Messages);
+		}
+
+		[Fact]
+		public void TheTrackingTableStartsASummaryWithItsFirstStartedTask()
+		{
+			// Second.mpp with one task started, a day after the first task was to start.
+			string plan = Path.Combine(Path.GetTempPath(), "Started.mpp");
+			File.WriteAllText(plan, File.ReadAllText(Harness.Example("Second.mpp")).Replace("61,90,1,3,40,50,70,81,98", "61,90,1,3,40,50,70,81,98,44,58")
+				.Replace("70,4,Write report,3,1d,,3SS+1d,,4", "70,4,Write report,3,1d,,3SS+1d,,4,50%,4/9/2025 07:00"));
+			Harness.Answer(null);
+			MainSolo main = OpenTests.Start(plan);
+			File.Delete(plan);
+			Harness.Click(OpenTests.MenuItem(main, "menuViewTable", "Tracking"));
+			string[] rows = OpenTests.Rows(main);
+
+			// Act. Start: the summaries' is their first started task's; none while none has started.
+			Assert.StartsWith("1|Bridge repair|Wed 4/9/25|NA|", rows[0]);
+			Assert.StartsWith("2|Survey|Wed 4/9/25|NA|", rows[1]);
+			Assert.StartsWith("3|Inspect bridge|NA|NA|", rows[2]);
+			Assert.StartsWith("6|Repairs|NA|NA|", rows[5]);
 		}
 
 		[Fact]

@@ -638,7 +638,7 @@ namespace Velvario.HPV7.Mpp
 		/// <summary>A summary's dates, duration, work, cost and percent complete from its rows.</summary>
 		private void RollUp(Task t)
 		{
-			DateTime start = DateTime.MaxValue, finish = DateTime.MinValue;
+			DateTime start = DateTime.MaxValue, finish = DateTime.MinValue, actualStart = DateTime.MaxValue;
 			double work = 0, actualWork = 0, doneMinutes = 0, minutes = 0;
 			decimal cost = 0, actualCost = 0;
 			foreach (Task c in t.mChildren)
@@ -647,6 +647,7 @@ namespace Velvario.HPV7.Mpp
 					continue;
 				if (c.Start.Date < start) start = c.Start.Date;
 				if (c.Finish.Date > finish) finish = c.Finish.Date;
+				if (!c.ActualStart.IsNull && c.ActualStart.Date < actualStart) actualStart = c.ActualStart.Date;
 				work += c.Work.Work;
 				actualWork += c.ActualWork.Work;
 				cost += c.Cost.Cost;
@@ -669,7 +670,8 @@ namespace Velvario.HPV7.Mpp
 			t.PercentComplete = new MPPPercent(minutes > 0 ? Math.Round((decimal)(doneMinutes / minutes * 100)) : 0);
 			t.PercentWorkComplete = new MPPPercent(work > 0 ? Math.Round((decimal)(actualWork / work * 100)) : 0);
 			t.Milestone = new MPPBool(false);
-			t.ActualStart = t.PercentComplete.Percent > 0 || actualWork > 0 ? t.Start : MPPDate.NA;
+			// The earliest actual start of its tasks; none while none has started.
+			t.ActualStart = actualStart != DateTime.MaxValue ? new MPPDate(actualStart) : MPPDate.NA;
 			t.ActualFinish = t.PercentComplete.Percent >= 100 ? t.Finish : MPPDate.NA;
 		}
 
