@@ -140,10 +140,16 @@ namespace HPVSolo.Tests
 		}
 
 		[Fact]
-		public void AltF3OpensTheColumnDefinitionWhoseFieldAndTitleTheColumnThenShows()
+		public void AltF3AndADoubleClickOnAHeaderOpenTheColumnDefinitionWhoseFieldAndTitleTheColumnThenShows()
 		{
+			ArrayList opened = new ArrayList();
 			Harness.Answer(delegate (Form form)
 			{
+				if (form is ColumnDefinition && form.Tag == null)
+				{
+					form.Tag = form;
+					opened.Add(((ComboBox)Harness.Field(form, "comboBoxFieldName")).Text);
+				}
 				return Define(form, "Work", "Effort");
 			});
 			MainSolo main = FilterTests.Open();
@@ -154,6 +160,17 @@ namespace HPVSolo.Tests
 			Assert.Equal(new string[] { "23", "205", "14", "0", "35", "36", "47", "49" }, Fields(grid));
 			Assert.Equal("Effort", grid.TColumns[3].Title);
 			Assert.Equal("3||Kick-off meeting|12 hrs|Mon 3/3/25|Mon 3/3/25||Anna Berg,Carl Diaz[50%]", OpenTests.Rows(main)[2]);
+
+			// A double click on the Start header, the focused cell in another column.
+			Point start = new Point((int)Harness.Call(grid, "GetColumnStart", 4) + grid.TColumns[4].Width / 2, grid.TColumns.Height / 2);
+			Cursor.Position = grid.PointToScreen(start);
+			MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, start.X, start.Y, 0);
+			Harness.Call(grid, "OnMouseDown", click);
+			Harness.Call(grid, "OnMouseUp", click);
+			Harness.Call(grid, "OnDoubleClick", EventArgs.Empty);
+
+			Assert.Equal(new object[] { "Duration", "Start" }, opened.ToArray());
+			Assert.Equal(new string[] { "23", "205", "14", "0", "0", "36", "47", "49" }, Fields(grid));
 		}
 
 		[Fact]

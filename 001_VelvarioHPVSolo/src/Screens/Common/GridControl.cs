@@ -2589,7 +2589,7 @@ namespace Velvario.HPV_Solo.Screens.Common
 						}
 						else if (x < xx + w - 2)
 						{
-							rv = TColumns[i].Selected ? ColumnAction.Down : ColumnAction.Show;
+							rv = ColumnAction.Down;
 						}
 						else if ( x < xx + w )
 						{
