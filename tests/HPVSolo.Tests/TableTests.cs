@@ -42,6 +42,7 @@ namespace HPVSolo.Tests
 				{
 					Harness.Click(OpenTests.MenuItem(main, "menuViewTable", "Tracking"));
 					Assert.Equal("3|Kick-off meeting|Mon 3/3/25|Mon 3/3/25|100%|1 day|0 days|$740.00|12 hrs", OpenTests.Rows(main)[2]);
+					Assert.Equal("Ta&ble: Tracking", ((MenuButtonItem)Harness.Field(main, "menuViewTable")).Text);
 				}
 			}
 
