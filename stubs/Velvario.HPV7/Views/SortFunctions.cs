@@ -49,20 +49,25 @@ namespace Velvario.HPV7.util
 				view.m_allTasksViewsFilter = SortTasks(view.m_allTasksViewsFilter, outline);
 			if (view.m_allTasksViewsSortFilter != null)
 				view.m_allTasksViewsSortFilter = SortTasks(view.m_allTasksViewsSortFilter, outline);
-			foreach (Task t in view.AllItemsSorted)
+			if (!outline)
 			{
-				if (outline)
+				// A flat list: no task hangs under another in this view.
+				foreach (Task t in view.AllItemsSorted)
 				{
-					// Each task hangs under its summary task in this view, unless the fill has set its parent
-					// (the tasks of a hidden project summary hang under none).
+					t.ParentItem[view.Name] = null;
+					if (t.UniqueID != 0)
+						t.OutlineLevel = 1;
+				}
+			}
+			else
+			{
+				// Each task hangs under its summary task in this view, unless the fill has set its parent
+				// (the tasks of a hidden project summary hang under none).
+				foreach (Task t in view.AllItemsSorted)
+				{
 					if (!t.ParentItem.ContainsKey(view.Name))
 						t.ParentItem[view.Name] = t.ParentTask;
-					continue;
 				}
-				// A flat list: no task hangs under another in this view.
-				t.ParentItem[view.Name] = null;
-				if (t.UniqueID != 0)
-					t.OutlineLevel = 1;
 			}
 		}
 
