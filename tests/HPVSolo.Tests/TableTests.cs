@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using TD.SandBar;
 using Velvario.HPV7.Mpp;
@@ -41,12 +42,33 @@ namespace HPVSolo.Tests
 				{
 					Harness.Click(OpenTests.MenuItem(main, "menuViewTable", "Tracking"));
 					Assert.Equal("3|Kick-off meeting|Mon 3/3/25|Mon 3/3/25|100%|1 day|0 days|$740.00|12 hrs", OpenTests.Rows(main)[2]);
+					Assert.Equal("Ta&ble: Tracking", ((MenuButtonItem)Harness.Field(main, "menuViewTable")).Text);
 				}
 			}
 
 			Assert.Equal(new object[] { "Cost", "Entry", "Schedule", "Summary", "Tracking", "Usage", "Variance", "Work",
 				"Cost", "Entry", "Summary", "Usage", "Work" }, shown.ToArray());
 			Assert.Empty(Harness.Messages);
+		}
+
+		[Fact]
+		public void TheTrackingTableStartsASummaryWithItsFirstStartedTask()
+		{
+			// Second.mpp with one task started, a day after the first task was to start.
+			string plan = Path.Combine(Path.GetTempPath(), "Started.mpp");
+			File.WriteAllText(plan, File.ReadAllText(Harness.Example("Second.mpp")).Replace("61,90,1,3,40,50,70,81,98", "61,90,1,3,40,50,70,81,98,44,58")
+				.Replace("70,4,Write report,3,1d,,3SS+1d,,4", "70,4,Write report,3,1d,,3SS+1d,,4,50%,4/9/2025 07:00"));
+			Harness.Answer(null);
+			MainSolo main = OpenTests.Start(plan);
+			File.Delete(plan);
+			Harness.Click(OpenTests.MenuItem(main, "menuViewTable", "Tracking"));
+			string[] rows = OpenTests.Rows(main);
+
+			// Act. Start: the summaries' is their first started task's; none while none has started.
+			Assert.StartsWith("1|Bridge repair|Wed 4/9/25|NA|", rows[0]);
+			Assert.StartsWith("2|Survey|Wed 4/9/25|NA|", rows[1]);
+			Assert.StartsWith("3|Inspect bridge|NA|NA|", rows[2]);
+			Assert.StartsWith("6|Repairs|NA|NA|", rows[5]);
 		}
 
 		[Fact]
@@ -119,10 +141,16 @@ namespace HPVSolo.Tests
 		}
 
 		[Fact]
-		public void AltF3OpensTheColumnDefinitionWhoseFieldAndTitleTheColumnThenShows()
+		public void AltF3AndADoubleClickOnAHeaderOpenTheColumnDefinitionWhoseFieldAndTitleTheColumnThenShows()
 		{
+			ArrayList opened = new ArrayList();
 			Harness.Answer(delegate (Form form)
 			{
+				if (form is ColumnDefinition && form.Tag == null)
+				{
+					form.Tag = form;
+					opened.Add(((ComboBox)Harness.Field(form, "comboBoxFieldName")).Text);
+				}
 				return Define(form, "Work", "Effort");
 			});
 			MainSolo main = FilterTests.Open();
@@ -133,6 +161,17 @@ namespace HPVSolo.Tests
 			Assert.Equal(new string[] { "23", "205", "14", "0", "35", "36", "47", "49" }, Fields(grid));
 			Assert.Equal("Effort", grid.TColumns[3].Title);
 			Assert.Equal("3||Kick-off meeting|12 hrs|Mon 3/3/25|Mon 3/3/25||Anna Berg,Carl Diaz[50%]", OpenTests.Rows(main)[2]);
+
+			// A double click on the Start header, the focused cell in another column.
+			Point start = new Point((int)Harness.Call(grid, "GetColumnStart", 4) + grid.TColumns[4].Width / 2, grid.TColumns.Height / 2);
+			Cursor.Position = grid.PointToScreen(start);
+			MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, start.X, start.Y, 0);
+			Harness.Call(grid, "OnMouseDown", click);
+			Harness.Call(grid, "OnMouseUp", click);
+			Harness.Call(grid, "OnDoubleClick", EventArgs.Empty);
+
+			Assert.Equal(new object[] { "Duration", "Start" }, opened.ToArray());
+			Assert.Equal(new string[] { "23", "205", "14", "0", "0", "36", "47", "49" }, Fields(grid));
 		}
 
 		[Fact]

@@ -59,6 +59,16 @@ namespace Velvario.HPV7.util
 						t.OutlineLevel = 1;
 				}
 			}
+			else
+			{
+				// Each task hangs under its summary task in this view, unless the fill has set its parent
+				// (the tasks of a hidden project summary hang under none).
+				foreach (Task t in view.AllItemsSorted)
+				{
+					if (!t.ParentItem.ContainsKey(view.Name))
+						t.ParentItem[view.Name] = t.ParentTask;
+				}
+			}
 		}
 
 		private static void AddKey(ArrayList keys, ArrayList asc, int field, bool ascending)
