@@ -258,6 +258,7 @@ namespace Velvario.HPV_Solo
             InitListViewShortcuts();
 
             labelCaption.Text = Lang.ValueForKey("kView_Gantt_Chart");
+            if ( mppIsOpen ) labelCaption.Text = activeView.View.Name;
 
             //Level
             toolBarLevel.Text = Lang.ValueForKey("kProject_Show");

@@ -105,10 +105,12 @@ namespace HPVSolo.Tests
 				foreach (TD.SandBar.ToolbarItemBase i in tools.Items)
 					if (i.Text == "Select &Language...")
 						item = i;
+				new ViewTests.SoloBar(main).Click("Task Sheet");
 				Harness.Click(item);
 
 				// With a plan open the view bar still shows the plan's views, and each switches to its view.
 				Assert.Equal(bar, ViewTests.SoloBar.Texts(main));
+				Assert.Equal("Task Sheet", ((Label)Harness.Field(main, "labelCaption")).Text);
 				Assert.Contains("Task Sheet", bar);
 				for (int i = 0; i < bar.Length - 1; i++)
 				{

@@ -341,6 +341,8 @@ namespace Velvario.HPV_Solo.Utils
 
 				StringFormat DrawFormat = new StringFormat();
 				DrawFormat.Alignment = StringAlignment.Center;
+				// The texts are the View menu's (More Views keeps its access key): no "&" is drawn.
+				DrawFormat.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.Hide;
 				DrawFormat.Trimming = StringTrimming.EllipsisCharacter;
 				DrawFormat.FormatFlags = StringFormatFlags.FitBlackBox | StringFormatFlags.LineLimit | StringFormatFlags.NoClip;
 
