@@ -1006,12 +1006,12 @@ namespace Velvario.HPV_Solo.Screens.Resource_Graph
 
 					unit.pZoom = 100;
 					// Printing continues while the end date is not reached. A page that needed
-					// shrinking is still reported as more to print.
+					// shrinking holds the last units, so it ends the printing.
 					if(!(unit.IsOver(endDate)) && ss == "no")
 					{
-						return false; // printing for resGraph ended
+						return true; // still printing
 					}
-					return true; // still printing
+					return false; // printing for resGraph ended
 				}
 			}
 			catch(Exception ex)
