@@ -4,6 +4,8 @@ using System.Collections;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Velvario.HPV7.Mpp;
 using Velvario.PrintEngine;
@@ -66,18 +68,8 @@ namespace Velvario.Print
 			dialog.WindowState = FormWindowState.Maximized;
 			dialog.PrintPreviewControl.Columns = Math.Max(1, Math.Min(4, doc.NumberOfColumns));
 			dialog.Document = document;
-			// Mono's preview window gives its Print button (a ToolBar button tagged 0) no action: here it
-			// prints the view through the print dialog.
-			foreach (Control control in dialog.Controls)
-			{
-				ToolBar bar = control as ToolBar;
-				if (bar != null)
-					bar.ButtonClick += delegate(object sender, ToolBarButtonClickEventArgs e)
-					{
-						if (e.Button.Tag is int && (int)e.Button.Tag == 0)
-							CallPrint2(dialog, view, settings, errPrinter, true, "");
-					};
-			}
+			// The Print button prints the view through the print dialog.
+			HookPrintButton(dialog, delegate { CallPrint2(dialog, view, settings, errPrinter, true, ""); });
 			try
 			{
 				dialog.ShowDialog(owner);
@@ -106,6 +98,7 @@ namespace Velvario.Print
 				return;
 			}
 			ViewPrintDocument document = new ViewPrintDocument(doc, aps);
+			ForMono(document);
 			PrinterSettings printer = document.PrinterSettings;
 			if (showDialog)
 			{
@@ -137,6 +130,103 @@ namespace Velvario.Print
 				if (toFile)
 					printer.PrintToFile = false;
 				document.Dispose();
+			}
+		}
+
+		/// <summary>
+		/// Mono's print preview window gives its Print button (a ToolBar button tagged 0) no action: here it runs
+		/// print, after giving the document back the print controller it had (Mono's preview leaves its own in the
+		/// document). The document previews and prints as on Windows (ForMono).
+		/// </summary>
+		public static void HookPrintButton(PrintPreviewDialog dialog, MethodInvoker print)
+		{
+			PrintDocument document = dialog.Document;
+			ForMono(document);
+			PrintController controller = document.PrintController;
+			foreach (Control control in dialog.Controls)
+			{
+				ToolBar bar = control as ToolBar;
+				if (bar != null)
+					bar.ButtonClick += delegate(object sender, ToolBarButtonClickEventArgs e)
+					{
+						if (e.Button.Tag is int && (int)e.Button.Tag == 0)
+						{
+							document.PrintController = controller;
+							print();
+						}
+					};
+			}
+		}
+
+		/// <summary>
+		/// Gives a print document what Mono's printing lacks. Mono's preview draws each page on paper of the upright
+		/// size, and CUPS turns the pages after the first of a job it is told is landscape, so a landscape page is
+		/// previewed and printed on upright paper of the turned size (the same page area, margins and bounds);
+		/// printed pages get the Graphics a Windows printer gives (PagePrintController).
+		/// </summary>
+		private static void ForMono(PrintDocument document)
+		{
+			document.PrintController = new PagePrintController(document.PrintController);
+			document.QueryPageSettings += delegate(object sender, QueryPageSettingsEventArgs e)
+			{
+				// The document's own page too: Mono tells CUPS its orientation once the job is printed.
+				foreach (PageSettings page in new PageSettings[] { document.DefaultPageSettings, e.PageSettings })
+					if (page.Landscape)
+					{
+						page.PaperSize = new PaperSize(page.PaperSize.PaperName, page.PaperSize.Height, page.PaperSize.Width);
+						page.Landscape = false;
+					}
+			};
+		}
+
+		/// <summary>
+		/// Prints through another print controller, each page with the Graphics a Windows printer gives it: no clip,
+		/// the page as its visible bounds and hundredths of an inch as its unit. Mono keeps one Graphics for all the
+		/// pages, with empty bounds, and prints no text drawn in a rectangle or a clip in its unit (Display), so
+		/// the unit is the point, scaled by 0.72.
+		/// </summary>
+		private class PagePrintController : PrintController
+		{
+			[DllImport("gdiplus")]
+			private static extern int GdipSetVisibleClip_linux(IntPtr graphics, ref Rectangle bounds);
+
+			private PrintController mController;
+
+			public PagePrintController(PrintController controller)
+			{
+				mController = controller;
+			}
+
+			public override bool IsPreview
+			{
+				get { return mController.IsPreview; }
+			}
+
+			public override void OnStartPrint(PrintDocument document, PrintEventArgs e)
+			{
+				mController.OnStartPrint(document, e);
+			}
+
+			public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
+			{
+				Graphics g = mController.OnStartPage(document, e);
+				// The bounds in the printer's points, as Mono's Graphics.FromImage sets an image's.
+				Rectangle bounds = new Rectangle(0, 0, e.PageBounds.Width * 72 / 100, e.PageBounds.Height * 72 / 100);
+				GdipSetVisibleClip_linux((IntPtr)typeof(Graphics).GetProperty("NativeObject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(g, null), ref bounds);
+				g.ResetClip();
+				g.PageUnit = GraphicsUnit.Point;
+				g.Transform = new Matrix(0.72f, 0, 0, 0.72f, 0, 0);
+				return g;
+			}
+
+			public override void OnEndPage(PrintDocument document, PrintPageEventArgs e)
+			{
+				mController.OnEndPage(document, e);
+			}
+
+			public override void OnEndPrint(PrintDocument document, PrintEventArgs e)
+			{
+				mController.OnEndPrint(document, e);
 			}
 		}
 

@@ -80,21 +80,6 @@ namespace Velvario.Print
 			}
 		}
 
-		/// <summary>
-		/// Mono's preview draws each page on a bitmap of the paper's upright size, so a landscape page is
-		/// previewed on paper turned by hand (the same page area, margins and bounds).
-		/// </summary>
-		protected override void OnQueryPageSettings(QueryPageSettingsEventArgs e)
-		{
-			base.OnQueryPageSettings(e);
-			PageSettings page = e.PageSettings;
-			if (PrintController.IsPreview && page.Landscape)
-			{
-				page.PaperSize = new PaperSize(page.PaperSize.PaperName, page.PaperSize.Height, page.PaperSize.Width);
-				page.Landscape = false;
-			}
-		}
-
 		protected override void OnPrintPage(PrintPageEventArgs e)
 		{
 			base.OnPrintPage(e);

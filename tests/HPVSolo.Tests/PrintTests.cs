@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Velvario.HPV7.Mpp;
 using Velvario.HPV_Solo;
@@ -13,6 +14,7 @@ using Velvario.HPV_Solo.Screens.Common;
 using Velvario.HPV_Solo.Screens.Gantt_Chart;
 using Velvario.HPV_Solo.Screens.Network_Diagram;
 using Velvario.HPV_Solo.Screens.Print;
+using Velvario.HPV_Solo.Screens.Resource_Graph;
 using Velvario.Print;
 using Xunit;
 
@@ -33,6 +35,7 @@ namespace HPVSolo.Tests
         ArrayList mAnswered = new ArrayList();
         ArrayList mRows = new ArrayList();
         Func<Form, bool> mDialog;
+        bool mPrintPreviews;
 
         [Fact]
         public void PreviewOfTheGanttChartShowsThePagesItsPrintComputationsGive()
@@ -149,7 +152,7 @@ namespace HPVSolo.Tests
                     Assert.True(Has(page, Area(main), IsInk), views[i]);
             }
             // Views wider than a page go on over several pages; the resource graph prints landscape.
-            Assert.Equal(new int[] { 2, 5, 2, 3, 1, 2, 3, 1 }, counts);
+            Assert.Equal(new int[] { 2, 5, 2, 3, 2, 2, 3, 1 }, counts);
             Assert.Equal(new Size(1169, 827), ((Bitmap[])mPreviews[4])[0].Size);
             Assert.Empty(Harness.Messages);
         }
@@ -184,6 +187,33 @@ namespace HPVSolo.Tests
             Assert.True(info.Start.AddDays(info.TimescaleColumns) > Finish);
             Assert.True(Has(pages[0], new Rectangle(area.Right - 60, area.Y, 40, info.UsedHeigth), IsInk));
             Assert.False(Has(pages[0], new Rectangle(area.X + 2, area.Y + info.UsedHeigth + 2, area.Width - 4, area.Height - info.UsedHeigth - 4), IsInk));
+        }
+
+        [Fact]
+        public void ResourceGraphPagesCoverThePlanAtEveryScale()
+        {
+            MainSolo main = OpenExample();
+            main.SwitchToView("Resource Graph");
+            SResourceGraph graph = (SResourceGraph)main.activeView;
+            foreach (int scale in new int[] { 100, 50 })
+            {
+                mDialog = delegate (Form form)
+                {
+                    AdvancedPrintDialog setup = form as AdvancedPrintDialog;
+                    if (setup == null)
+                        return false;
+                    ((NumericUpDown)Harness.Field(setup, "numAdjust")).Value = scale;
+                    Harness.Later(setup, delegate { Button(setup, "OK").PerformClick(); });
+                    return true;
+                };
+                Harness.Call(main, "menuFilePageSetup_Click", main, EventArgs.Empty);
+                Bitmap[] pages = Preview(main);
+
+                // The pages run past the plan's finish (3/24): at 100% a page of three weeks and the last day on a page
+                // of its own, at 50% the whole plan on one page.
+                Assert.Equal(scale == 100 ? 2 : 1, pages.Length);
+                Assert.True(graph.resGraph.unit.pDateBottom.Date > Finish, graph.resGraph.unit.pDateBottom.ToString());
+            }
         }
 
         [Fact]
@@ -225,15 +255,31 @@ namespace HPVSolo.Tests
         }
 
         [Fact]
-        public void PrintWritesThePagesToThePdfPrinter()
+        public void PrintOfEachViewWritesItsPagesWithTheirTextToThePdfPrinter()
         {
             MainSolo main = OpenExample();
-            string[] before = Directory.GetFiles(Pdfs);
             mDialog = PrintDialogOK(null);
-            main.menuFilePrint_Click(main, EventArgs.Empty);
+            string[] views = { "Gantt Chart", "Network Diagram", "Task Sheet", "Task Usage", "Resource Graph", "Resource Sheet", "Resource Usage", "Calendar" };
+            for (int i = 0; i < views.Length; i++)
+            {
+                main.SwitchToView(views[i]);
+                string[] before = Directory.GetFiles(Pdfs);
+                main.menuFilePrint_Click(main, EventArgs.Empty);
 
-            Assert.Single(mAnswered);
-            Assert.Equal(2, PdfPages(before));
+                Assert.Equal(i + 1, mAnswered.Count);
+                string[][] pages = PdfPages(before);
+                Assert.Equal(((Velvario.PrintEngine.IPrintable)main.activeView).NumberOfPages, pages.Length);
+                // Every page holds text as the preview shows it (names, dates, legends), the plan's names among them; the
+                // resource graph's landscape pages all come out upright at the turned size.
+                string text = "";
+                foreach (string[] page in pages)
+                {
+                    Assert.Matches(@"\w", page[1]);
+                    Assert.Equal(views[i] == "Resource Graph" ? "landscape, rot 0" : "portrait, rot 0", page[0]);
+                    text += page[1];
+                }
+                Assert.Contains(views[i].StartsWith("Resource") ? "Anna Berg" : "Choose new site", text);
+            }
             Assert.Empty(Harness.Messages);
         }
 
@@ -246,7 +292,7 @@ namespace HPVSolo.Tests
             mDialog = PrintDialogOK("2-4");
             main.menuFilePrint_Click(main, EventArgs.Empty);
 
-            Assert.Equal(3, PdfPages(before));
+            Assert.Equal(3, PdfPages(before).Length);
         }
 
         [Fact]
@@ -259,7 +305,10 @@ namespace HPVSolo.Tests
             Assert.True(main.mppIsOpen);
             Assert.False(main.Visible);
             Assert.Single(mAnswered);
-            Assert.Equal(2, PdfPages(before));
+            string[][] pages = PdfPages(before);
+            Assert.Equal(2, pages.Length);
+            Assert.Contains("Choose new site", pages[0][1]);
+            Assert.Contains("Project: Office Move", pages[1][1]);
         }
 
         [Fact]
@@ -269,7 +318,10 @@ namespace HPVSolo.Tests
             mDialog = delegate (Form form) { mRows.Add(form.Text); return false; };
             StartWith(2, "");
 
-            Assert.Equal(2, PdfPages(before));
+            string[][] pages = PdfPages(before);
+            Assert.Equal(2, pages.Length);
+            Assert.Contains("Choose new site", pages[0][1]);
+            Assert.Contains("Project: Office Move", pages[1][1]);
             Assert.Empty(mRows);
             Assert.Empty(Harness.Messages);
 
@@ -280,7 +332,7 @@ namespace HPVSolo.Tests
             StartWith(2, path);
             Assert.Contains("%%Pages: 2", File.ReadAllText(path));
             File.Delete(path);
-            Assert.Equal(2, PdfPages(before));
+            Assert.Equal(2, PdfPages(before).Length);
         }
 
         [Fact]
@@ -316,6 +368,53 @@ namespace HPVSolo.Tests
                 "Choose new site", "Kick-off meeting" }, mRows.ToArray());
             // The reports' columns are wider than a page: the last ones go on a second page.
             Assert.Equal(new int[] { 2, 2, 2, 2 }, Counts(Previews(4)));
+            Assert.Empty(Harness.Messages);
+        }
+
+        [Fact]
+        public void ReportPrintsFromItsPreviewOnTheSheetOfItsPageSetup()
+        {
+            MainSolo main = OpenExample();
+            string[] before = Directory.GetFiles(Pdfs);
+            mPrintPreviews = true;
+            mDialog = delegate (Form form)
+            {
+                AdvancedPrintDialog setup = form as AdvancedPrintDialog;
+                if (setup != null)
+                {
+                    ((RadioButton)Harness.Field(setup, "radioLandscape")).Checked = true;
+                    Harness.Later(setup, delegate { Button(setup, "OK").PerformClick(); });
+                    return true;
+                }
+                frmReports reports = form as frmReports;
+                if (reports == null)
+                    return false;
+                TreeView tree = (TreeView)Harness.Field(reports, "treeReports");
+                Harness.Later(reports, delegate
+                {
+                    Harness.Call(reports, "pageSetup_Click", reports, EventArgs.Empty);
+                    tree.SelectedNode = tree.Nodes[1].Nodes[0];
+                    Harness.Call(reports, "preview_Click", reports, EventArgs.Empty);
+                    reports.Close();
+                });
+                return true;
+            };
+            Harness.Call(main, "menuViewReports_Click", main, EventArgs.Empty);
+
+            // The landscape report on a landscape sheet; its preview's Print button prints its pages, each with the
+            // report's text, upright at the turned size.
+            Bitmap[] pages = Previews(1)[0];
+            Assert.True(pages[0].Width > pages[0].Height);
+            string[][] printed = PdfPages(before);
+            Assert.Equal(pages.Length, printed.Length);
+            string text = "";
+            foreach (string[] page in printed)
+            {
+                Assert.Equal("landscape, rot 0", page[0]);
+                text += page[1];
+            }
+            foreach (string words in new string[] { "Unstarted Tasks", "Resource Names", "Plan approved", "Hand over keys", "Frank Green" })
+                Assert.Contains(words, text);
             Assert.Empty(Harness.Messages);
         }
 
@@ -371,7 +470,8 @@ namespace HPVSolo.Tests
 
         /// <summary>
         /// Answers the dialogs while they are modal: a print preview once its pages are made (kept in mPreviews, and the
-        /// report's rows in mRows), any other dialog by mDialog. The timer stops with the test's window.
+        /// report's rows in mRows), printed by its Print button first when mPrintPreviews is set; any other dialog by
+        /// mDialog. The timer stops with the test's window.
         /// </summary>
         void Answer()
         {
@@ -393,7 +493,16 @@ namespace HPVSolo.Tests
                     PrintUtilityReports report = printPage == null ? null : printPage.Target as PrintUtilityReports;
                     if (report != null)
                         mRows.Add(Names(((PrintUtilityReports.TaskBasedReport)report.report).Tasks));
-                    Harness.Later(preview, delegate { preview.Close(); });
+                    Harness.Later(preview, delegate
+                    {
+                        // The Print button: the ToolBar's button tagged 0.
+                        foreach (Control bar in preview.Controls)
+                            if (mPrintPreviews && bar is ToolBar)
+                                foreach (ToolBarButton button in ((ToolBar)bar).Buttons)
+                                    if (button.Tag is int && (int)button.Tag == 0)
+                                        Harness.Call(bar, "OnButtonClick", new ToolBarButtonClickEventArgs(button));
+                        preview.Close();
+                    });
                     return true;
                 }
                 if (mDialog == null || !mDialog(form))
@@ -459,26 +568,37 @@ namespace HPVSolo.Tests
             };
         }
 
-        /// <summary>The number of pages of the PDF the printer writes after the listed files, once written.</summary>
-        static int PdfPages(string[] before)
+        /// <summary>
+        /// The pages of the PDF the printer writes after the listed files, once written: for each, its shape as pdfinfo
+        /// gives it ("portrait, rot 0": width against height, then the turn) and its text (pdftotext).
+        /// </summary>
+        static string[][] PdfPages(string[] before)
         {
             string pdf = null;
-            int pages = 0;
+            string info = "";
             Assert.True(Harness.Wait(delegate
             {
                 foreach (string file in Directory.GetFiles(Pdfs))
                     if (Array.IndexOf(before, file) < 0 && file.EndsWith(".pdf"))
                         pdf = file;
-                pages = pdf == null ? 0 : PdfInfoPages(pdf);
-                return pages > 0;
+                info = pdf == null ? "" : Run("pdfinfo", "-f 1 -l 999 \"" + pdf + "\"");
+                return info.Contains("Page    1 size:");
             }, 60), "no new PDF in " + Pdfs);
+            ArrayList pages = new ArrayList();
+            for (int i = 1; Regex.IsMatch(info, "Page +" + i + " size"); i++)
+            {
+                Match size = Regex.Match(info, "Page +" + i + " size: +([0-9.]+) x ([0-9.]+)");
+                string shape = double.Parse(size.Groups[1].Value) > double.Parse(size.Groups[2].Value) ? "landscape" : "portrait";
+                shape += ", rot " + Regex.Match(info, "Page +" + i + " rot: +([0-9]+)").Groups[1].Value;
+                pages.Add(new string[] { shape, Run("pdftotext", "-f " + i + " -l " + i + " \"" + pdf + "\" -") });
+            }
             File.Delete(pdf);
-            return pages;
+            return (string[][])pages.ToArray(typeof(string[]));
         }
 
-        static int PdfInfoPages(string pdf)
+        static string Run(string tool, string arguments)
         {
-            ProcessStartInfo start = new ProcessStartInfo("pdfinfo", "\"" + pdf + "\"");
+            ProcessStartInfo start = new ProcessStartInfo(tool, arguments);
             start.UseShellExecute = false;
             start.RedirectStandardOutput = true;
             start.RedirectStandardError = true;
@@ -486,11 +606,8 @@ namespace HPVSolo.Tests
             {
                 string output = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
-                foreach (string line in output.Split('\n'))
-                    if (line.StartsWith("Pages:"))
-                        return int.Parse(line.Substring(6).Trim());
+                return output;
             }
-            return 0;
         }
 
         /// <summary>The part of the paper the active view prints in (the margins' inside), in hundredths of an inch.</summary>

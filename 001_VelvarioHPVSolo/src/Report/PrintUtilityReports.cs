@@ -357,6 +357,8 @@ namespace Velvario.HPV_Solo.Report {
 						ppdlg.Document.DefaultPageSettings = pp;
 						ppdlg.Document.PrinterSettings = pp.PrinterSettings;
 					}
+					// The window's Print button prints the report.
+					Velvario.Print.PrintUtility.HookPrintButton(ppdlg, mPrintDoc.Print);
 
 					ppdlg.SetBounds(0,0,
 						System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width,
