@@ -430,8 +430,8 @@ namespace Velvario.Print
 			if (radioAllDates != null)
 			{
 				mSettings.Timescale = radioAllDates.Checked ? mSettings.WholeTimescale : TimescaleType.Dates;
-				mSettings.TimescaleStart = dateFrom.Value.Date;
-				mSettings.TimescaleFinish = dateTo.Value.Date;
+				mSettings.TimescaleStart = dateFrom.Value;
+				mSettings.TimescaleFinish = dateTo.Value;
 			}
 		}
 

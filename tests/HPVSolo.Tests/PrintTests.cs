@@ -214,6 +214,25 @@ namespace HPVSolo.Tests
                 Assert.Equal(scale == 100 ? 2 : 1, pages.Length);
                 Assert.True(graph.resGraph.unit.pDateBottom.Date > Finish, graph.resGraph.unit.pDateBottom.ToString());
             }
+
+            // View dates 3/5 to 3/12, picked as a date picker does (the day changes, its time of day stays): one page of
+            // those days with Anna Berg's units on them.
+            mDialog = delegate (Form form)
+            {
+                AdvancedPrintDialog setup = form as AdvancedPrintDialog;
+                if (setup == null)
+                    return false;
+                ((RadioButton)Harness.Field(setup, "radioDates")).Checked = true;
+                DateTimePicker from = (DateTimePicker)Harness.Field(setup, "dateFrom");
+                DateTimePicker to = (DateTimePicker)Harness.Field(setup, "dateTo");
+                from.Value = new DateTime(2025, 3, 5) + from.Value.TimeOfDay;
+                to.Value = new DateTime(2025, 3, 12) + to.Value.TimeOfDay;
+                Harness.Later(setup, delegate { Button(setup, "OK").PerformClick(); });
+                return true;
+            };
+            Harness.Call(main, "menuFilePageSetup_Click", main, EventArgs.Empty);
+            Assert.Single(Preview(main));
+            Assert.Equal(new double[] { 1, 1, 1.5, 0, 0, 1.5, 0.5, 0 }, (double[])Harness.Field(Harness.Field(graph.resGraph, "pVisRes"), "values"));
         }
 
         [Fact]
