@@ -536,7 +536,6 @@ namespace Velvario.HPV_Solo.Screens
                         HighlightEventArgs e = new HighlightEventArgs();
                         e.HighlightedRow = this._HightlightRow;
                         this.HighlightRowChangedEvents(this, e);
-                        Application.DoEvents();
                     }
                 }
             }
@@ -593,7 +592,9 @@ namespace Velvario.HPV_Solo.Screens
                 HighlightEventArgs e = new HighlightEventArgs();
                 e.HighlightedRow = MouseY;
                 this.HighlightMousePositionChangedEvents(sender, e);
-                Application.DoEvents();
+                // No Application.DoEvents here or in HightlightRow (the handlers paint with Update()): from a
+                // mouse handler it ran a click already queued, File > Exit, and Mono's DoEvents drops the quit
+                // message that closing the main window posts, so the program kept running without a window.
             }
         }
 

@@ -891,10 +891,6 @@ namespace Velvario.HPV_Solo.Screens.Resource_Usage
 			this.panelResUsage.Update();
 
 			mppTree.HighlightEventHandler(sender, e);
-
-			// Processes pending paints so the highlight follows the mouse while it is still
-			// moving.
-			System.Windows.Forms.Application.DoEvents();
 		}
 
 		private void panelResUsage_MouseMove(object sender, MouseEventArgs e)

@@ -881,11 +881,9 @@ namespace Velvario.HPV_Solo.Screens.Task_Usage
 
         private void STaskUsage_HighlightMousePositionChanged(object sender, HighlightEventArgs e)
         {
-            // Application.DoEvents below lets the highlight repaint at once while the mouse moves.
             this.taskUsage.HightlightedRow = (mppTree as GridControl).GetRowAt(e.HighlightedRow);
             this.panelTaskUsage.Update();
             (this.mppTree as GridControl).HighlightEventHandler(sender, e);
-            Application.DoEvents();
 
         }
 
