@@ -118,6 +118,10 @@ namespace HPVSolo.Tests
 			MainSolo main = FilterTests.Open();
 			Harness.Click(OpenTests.MenuItem(main, "menuProjectSort", "&Sort by..."));
 			string[] flat = FilterTests.Rows(main);
+			// The flat list shows no outline, but the Outline Level field keeps each task's level in the plan.
+			foreach (Task t in main.activeView.View.AllTasks)
+				if (t.Name == "Back up servers")
+					Assert.Equal(4, t.GetTaskFieldValue((int)EColumnTask.tOutlineLevel));
 			outline = true;
 			Harness.Click((ToolbarItemBase)Harness.Field(main, "toolBarSort"));
 

@@ -215,6 +215,17 @@ namespace HPVSolo.Tests
                 Assert.True(graph.resGraph.unit.pDateBottom.Date > Finish, graph.resGraph.unit.pDateBottom.ToString());
             }
 
+            // Anna Berg's first day is 100%: the top of its bar (blue edge) meets the 100% line, seen in the gap after it.
+            Bitmap first = Preview(main)[0];
+            int x = 0, top = 0;
+            while (!IsBlue(first.GetPixel(x, first.Height / 2)))
+                x++;
+            while (!IsBlue(first.GetPixel(x, top)))
+                top++;
+            while (first.GetPixel(x, top + 20).GetBrightness() < 0.95f)
+                x++;
+            Assert.True(Has(first, new Rectangle(x, top - 1, 1, 3), c => c.GetBrightness() < 0.3f), x + "," + top);
+
             // View dates 3/5 to 3/12, picked as a date picker does (the day changes, its time of day stays): one page of
             // those days with Anna Berg's units on them.
             mDialog = delegate (Form form)

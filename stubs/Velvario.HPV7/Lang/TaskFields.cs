@@ -130,7 +130,7 @@ namespace Velvario.HPV7.Mpp
 				case EColumnTask.tUniqueIDSuccessors: return Successors;
 				case EColumnTask.tMarked: return Marked;
 				case EColumnTask.tRollup: return Rollup;
-				case EColumnTask.tOutlineLevel: return OutlineLevel;
+				case EColumnTask.tOutlineLevel: return OutlineLevelOriginal;
 				case EColumnTask.tUniqueID: return IsCreatedByAGroupStyle ? null : (object)UniqueID;
 				case EColumnTask.tSummary: return Summary;
 				case EColumnTask.tOutlineNumber: return OutlineNumber;

@@ -208,6 +208,10 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 				gantt.mDrawBack.parentIsLowerView = ((ScreenControl)this.Parent.Parent).IsLower;
 
 
+				// A zero MinRowHeight is made 18 here as in the chart's drawing, so the table painted or
+				// printed before the chart has the chart's row height.
+				if (mView.MinRowHeight == 0)
+					mView.MinRowHeight = 18;
 				// The divisor is the larger of the minimum row height and the bar height, so every
 				// row is counted at no less than its tallest part.
 				mVisibleNow = panelTasks.Size.Height/Math.Max(mView.MinRowHeight, mView.GLayout.BarHeight); // количество видимых строк
@@ -220,6 +224,8 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 			panelHeader.mDraw = mHeader;
 			panelTasks.mDraw = mBackground;
 			panelTasks.mGantt = gantt;
+			// The header shows the new start: Mono's Invalidate(true) of the screen reaches only its own children.
+			panelHeader.Invalidate();
 
 		}
 		//
@@ -783,7 +789,13 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 		//
 		private void menuContextNonworking_Click(object sender, System.EventArgs e)
 		{
-			this.ShowTimescale(4);
+			// On OK the chart and the table are redrawn as Format > Timescale does.
+			if (this.ShowTimescale(4) == DialogResult.OK)
+			{
+				this.RedrawWindowToAccommodateTimescaleChanges();
+				this.linkedGrid.RedrawWindowToAccommodateTimescaleChanges();
+				this.Screen.SetLowerTimescale(true);
+			}
 		}
 		//
 		// =======================================================================

@@ -813,23 +813,23 @@ namespace Velvario.HPV_Solo.Screens.Resource_Graph
 			{
 				if((pLines.posVal[i, 1] == 100) && (res != null) && !isMaterial)
 				{
-					// The print offsets 30 + 35 - 31 shift screen line positions below the page
-					// name band. Here the doubled line is always at 100, not at the resource's max
-					// units.
-					g.DrawLine(new Pen(Color.Black), startPoint.X + 95, startPoint.Y + 30 + 35 + pLines.posVal[i, 0] - 31, startPoint.X + width, startPoint.Y + 30 + 35 + pLines.posVal[i, 0] - 31);
-					g.DrawLine(new Pen(Color.Black), startPoint.X + 95, startPoint.Y + 30 + 35 + pLines.posVal[i, 0] + 1 - 31, startPoint.X + width, startPoint.Y + 30 + 35 + pLines.posVal[i, 0] + 1 - 31);
+					// The print offsets 30 + 35 - 60 put the lines on the bars' scale (a 100% bar
+					// meets the 100% line). Here the doubled line is always at 100, not at the
+					// resource's max units.
+					g.DrawLine(new Pen(Color.Black), startPoint.X + 95, startPoint.Y + 30 + 35 + pLines.posVal[i, 0] - 60, startPoint.X + width, startPoint.Y + 30 + 35 + pLines.posVal[i, 0] - 60);
+					g.DrawLine(new Pen(Color.Black), startPoint.X + 95, startPoint.Y + 30 + 35 + pLines.posVal[i, 0] + 1 - 60, startPoint.X + width, startPoint.Y + 30 + 35 + pLines.posVal[i, 0] + 1 - 60);
 				}
 				else
 				{
-					g.DrawLine(new Pen(Color.Black), startPoint.X + 95, startPoint.Y + 30 + 35 + pLines.posVal[i, 0] - 31, startPoint.X + width, startPoint.Y + 30 + 35 + pLines.posVal[i, 0] - 31);
+					g.DrawLine(new Pen(Color.Black), startPoint.X + 95, startPoint.Y + 30 + 35 + pLines.posVal[i, 0] - 60, startPoint.X + width, startPoint.Y + 30 + 35 + pLines.posVal[i, 0] - 60);
 				}
 				if(isMaterial)
 				{
-					g.DrawString(pLines.posVal[i, 1].ToString(), fontSub, subTextBrush, startPoint.X + 40, startPoint.Y + 30 + 35 + pLines.posVal[i, 0] - 31 - 6);
+					g.DrawString(pLines.posVal[i, 1].ToString(), fontSub, subTextBrush, startPoint.X + 40, startPoint.Y + 30 + 35 + pLines.posVal[i, 0] - 60 - 6);
 				}
 				else
 				{
-					g.DrawString(pLines.posVal[i, 1].ToString() + "%", fontSub, subTextBrush, startPoint.X + 30, startPoint.Y + 30 + 35 + pLines.posVal[i, 0] - 31- 6);
+					g.DrawString(pLines.posVal[i, 1].ToString() + "%", fontSub, subTextBrush, startPoint.X + 30, startPoint.Y + 30 + 35 + pLines.posVal[i, 0] - 60- 6);
 				}
 			}
 		}
@@ -1000,9 +1000,9 @@ namespace Velvario.HPV_Solo.Screens.Resource_Graph
 					unit.SetPDateTop();
 
 					// These white fills blank bar and label overflow past the right margin and
-					// under the name band.
+					// under the name band, ending above the top line's label (drawn from Y + 35).
 					g.FillRectangle(Brushes.White, startPoint.X + width + 1, startPoint.Y, 100, height);
-					g.FillRectangle(Brushes.White, startPoint.X, startPoint.Y + 31, 99, 34);
+					g.FillRectangle(Brushes.White, startPoint.X, startPoint.Y + 31, 99, 4);
 
 					unit.pZoom = 100;
 					// Printing continues while the end date is not reached. A page that needed
