@@ -195,6 +195,7 @@ namespace HPVSolo.Tests
             MainSolo main = OpenExample();
             main.SwitchToView("Resource Graph");
             SResourceGraph graph = (SResourceGraph)main.activeView;
+            Bitmap first = null;
             foreach (int scale in new int[] { 100, 50 })
             {
                 mDialog = delegate (Form form)
@@ -213,10 +214,10 @@ namespace HPVSolo.Tests
                 // of its own, at 50% the whole plan on one page.
                 Assert.Equal(scale == 100 ? 2 : 1, pages.Length);
                 Assert.True(graph.resGraph.unit.pDateBottom.Date > Finish, graph.resGraph.unit.pDateBottom.ToString());
+                first = first ?? pages[0];
             }
 
             // Anna Berg's first day is 100%: the top of its bar (blue edge) meets the 100% line, seen in the gap after it.
-            Bitmap first = Preview(main)[0];
             int x = 0, top = 0;
             while (!IsBlue(first.GetPixel(x, first.Height / 2)))
                 x++;

@@ -789,13 +789,8 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 		//
 		private void menuContextNonworking_Click(object sender, System.EventArgs e)
 		{
-			// On OK the chart and the table are redrawn as Format > Timescale does.
-			if (this.ShowTimescale(4) == DialogResult.OK)
-			{
-				this.RedrawWindowToAccommodateTimescaleChanges();
-				this.linkedGrid.RedrawWindowToAccommodateTimescaleChanges();
-				this.Screen.SetLowerTimescale(true);
-			}
+			// On its Nonworking tab, with the redraw of Format > Timescale on OK.
+			((SGanttChart)this.Screen).ShowTimescale(4);
 		}
 		//
 		// =======================================================================

@@ -411,7 +411,12 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 
 		public override void ShowTimescale()
 		{
-			DialogResult answer = ganttControl.ShowTimescale(2);
+			ShowTimescale(2);
+		}
+		/// <summary>The timescale dialog on the given tab; on OK the chart and the table are redrawn.</summary>
+		public void ShowTimescale(byte mTabToStart)
+		{
+			DialogResult answer = ganttControl.ShowTimescale(mTabToStart);
 			if(answer==DialogResult.OK)
 			{
 				this.ganttControl.RedrawWindowToAccommodateTimescaleChanges();
