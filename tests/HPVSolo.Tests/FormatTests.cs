@@ -145,12 +145,23 @@ namespace HPVSolo.Tests
 			});
 			MainSolo main = Open();
 			SGanttChart gantt = (SGanttChart)main.activeView;
-			Bitmap before = Paint(gantt.ganttControl);
 			Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuProgressLines"));
+			Harness.Wait(delegate { return false; }, 1);
 
 			Assert.True(gantt.View.ProgressLines.ProgressLinesAlwaysDisplayCurrent.Status);
 			Assert.Equal(new object[] { main.mFile.ProjectHeader.DateStatus.Date }, new ArrayList(gantt.View.ProgressLines.ProgressLineDates.Keys).ToArray());
-			Assert.True(Differ(before, Paint(gantt.ganttControl)) > 100);
+			// The chart as the screen shows it: the line's red over its whole height.
+			PanelDB panel = gantt.ganttControl.panelTasks;
+			Bitmap shot = new Bitmap(panel.Width, panel.Height);
+			using (Graphics g = Graphics.FromImage(shot))
+				g.CopyFromScreen(panel.PointToScreen(Point.Empty), Point.Empty, shot.Size);
+			for (int y = 0; y < shot.Height * 9 / 10; y++)
+			{
+				bool red = false;
+				for (int x = 0; x < shot.Width && !red; x++)
+					red = shot.GetPixel(x, y).ToArgb() == Color.Red.ToArgb();
+				Assert.True(red, "no red in the chart's row " + y);
+			}
 			Assert.Empty(Harness.Messages);
 		}
 

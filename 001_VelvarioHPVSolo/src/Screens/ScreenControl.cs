@@ -74,6 +74,24 @@ namespace Velvario.HPV_Solo.Screens
             base.Dispose(disposing);
         }
 
+        /// <summary>Invalidate(true) as Windows does it: Mono's reaches only the direct children, and the views'
+        /// tables, charts and headers sit deeper.</summary>
+        public new void Invalidate(bool invalidateChildren)
+        {
+            base.Invalidate(invalidateChildren);
+            if (invalidateChildren)
+                InvalidateChildren(this);
+        }
+
+        private static void InvalidateChildren(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                child.Invalidate();
+                InvalidateChildren(child);
+            }
+        }
+
         public AdvancedPrintSettings PageSettings
         {
             get

@@ -224,8 +224,6 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 			panelHeader.mDraw = mHeader;
 			panelTasks.mDraw = mBackground;
 			panelTasks.mGantt = gantt;
-			// The header shows the new start: Mono's Invalidate(true) of the screen reaches only its own children.
-			panelHeader.Invalidate();
 
 		}
 		//

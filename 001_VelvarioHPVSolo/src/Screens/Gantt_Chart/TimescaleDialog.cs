@@ -305,10 +305,8 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 			this.panelBPreviewBack.DrawNW = this.panelMPreviewBack.DrawNW = this.panelTPreviewBack.DrawNW = false;
 			this.panelNPreviewBack.DrawNW = true;
 
-            // The middle tier is the starting preview target, matching the default tab.
-            // tabControl_SelectedIndexChanged switches these.
-            activeHPanel = panelMPreviewHead;
-            activeBPanel = panelMPreviewBack;
+            // The starting preview target is the tab selected above; tabControl_SelectedIndexChanged switches it.
+            tabControl_SelectedIndexChanged(tabControl, EventArgs.Empty);
 
 			SetLanguage(false);
 			iLoading = false;
