@@ -78,7 +78,7 @@ namespace Velvario.HPV_Solo.Screens
         /// tables, charts and headers sit deeper.</summary>
         public new void Invalidate(bool invalidateChildren)
         {
-            base.Invalidate(invalidateChildren);
+            base.Invalidate();
             if (invalidateChildren)
                 InvalidateChildren(this);
         }
