@@ -145,6 +145,8 @@ namespace HPVSolo.Tests
 			});
 			MainSolo main = Open();
 			SGanttChart gantt = (SGanttChart)main.activeView;
+			// Wholly on the screen, which is read below (each new window opens further down and right).
+			main.Location = Point.Empty;
 			Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuProgressLines"));
 			Harness.Wait(delegate { return false; }, 1);
 
