@@ -22,6 +22,7 @@ namespace HPVSolo.Tests
 		[Fact]
 		public void TimescaleOkSetsTheTiersTheChartDraws()
 		{
+			ArrayList shown = new ArrayList();
 			Harness.Answer(delegate (Form form)
 			{
 				if (!(form is TimescaleDialog) || form.Tag != null)
@@ -29,6 +30,15 @@ namespace HPVSolo.Tests
 				form.Tag = form;
 				Harness.Later(form, delegate
 				{
+					// Show Three tiers, One, then Two: each tier shown again keeps its units (the top tier, hidden, has the
+					// middle tier's), with no message.
+					ComboBox show = (ComboBox)Harness.Field(form, "comboBoxMShow");
+					show.SelectedIndex = 2;
+					shown.Add(((ComboBox)Harness.Field(form, "comboBoxTUnits")).Text);
+					show.SelectedIndex = 0;
+					show.SelectedIndex = 1;
+					shown.Add(((ComboBox)Harness.Field(form, "comboBoxBUnits")).Text);
+					shown.Add(Harness.Messages.Count);
 					// The units combos list Year first: index 8 - units. Hours over days: the tier size mismatch
 					// message, after which the dialog goes on.
 					((ComboBox)Harness.Field(form, "comboBoxMUnits")).SelectedIndex = 8 - (int)UnitsTypes.HOUR;
@@ -44,6 +54,7 @@ namespace HPVSolo.Tests
 			Bitmap before = Paint(gantt.ganttControl);
 			Harness.Click((TD.SandBar.ToolbarItemBase)Harness.Field(main, "menuFormatTimescale"));
 
+			Assert.Equal(new object[] { "Weeks", "Days", 0 }, shown.ToArray());
 			Assert.Equal(1, Harness.Messages.Count);
 			Assert.StartsWith("Tier size mismatch", (string)Harness.Messages[0]);
 			Assert.Equal(UnitsTypes.MONTH, gantt.View.Timescale.MiddleTier.Units);

@@ -2067,7 +2067,9 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 		/// </summary>
 		private void comboBoxMUnits_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if (iLoading)
+			// Mono raises this with no selection when the "None" entry of a hidden tier is removed
+			// on enable; Windows raises nothing there, and the enable handler restores the units.
+			if (iLoading || ((ComboBox) sender).SelectedIndex < 0)
 				return;
 			ComboBox cb = sender as ComboBox;
 
@@ -2180,7 +2182,7 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 		/// </summary>
 		private void comboBoxBUnits_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if (iLoading)
+			if (iLoading || ((ComboBox) sender).SelectedIndex < 0)
 				return;
 			ComboBox cb = sender as ComboBox;
 			if (mTimescaleClone.ShowBottomTier)
@@ -2302,7 +2304,7 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 		/// </summary>
 		private void comboBoxTUnits_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if (iLoading)
+			if (iLoading || ((ComboBox) sender).SelectedIndex < 0)
 				return;
 			ComboBox cb = sender as ComboBox;
 			if (mTimescaleClone.ShowTopTier)
