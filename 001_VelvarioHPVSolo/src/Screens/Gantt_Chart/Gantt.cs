@@ -964,7 +964,7 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
                 Rows += mView.TextTop[ii] + mView.TextBottom[ii];
 
             index = -1;
-            foreach (Task xTask in AllTasks)
+            foreach (Task xTask in mView.AllTasks)
             {
                 xTask.ProgressLineStart.TaskVisible = false;
                 xTask.ProgressLineFinish.TaskVisible = false;
