@@ -14,14 +14,18 @@ namespace Velvario.HPV_Solo.Forms
             CustomItem x = mX as CustomItem;
             CustomItem y = mY as CustomItem;
 
-            // If either row is not a CustomItem, the pair counts as equal, so its order after
-            // sorting is undefined.
+            // If the rows are not both CustomItem or both CustomFieldItems, the pair counts as
+            // equal, so its order after sorting is undefined.
             if(x != null && y != null)
             {
                 if (x.ID < y.ID) return -1;
                 if (x.ID == y.ID) return 0;
                 if (x.ID > y.ID) return 1;
             }
+
+            CustomFieldItems fx = mX as CustomFieldItems;
+            CustomFieldItems fy = mY as CustomFieldItems;
+            if (fx != null && fy != null) return fx.ID.CompareTo(fy.ID);
 
             return 0;
         }
