@@ -361,6 +361,9 @@ namespace Velvario.HPV_Solo.Forms
             listViewPredecessors.Items.Clear();
             listViewSuccessors.Items.Clear();
             ProcessDifferences(mppFile);
+            lblPathValue.Text = "";
+            btnAccept.Enabled = false;
+            btnBrowse.Enabled = false;
             this.Invalidate(true);
         }
 
