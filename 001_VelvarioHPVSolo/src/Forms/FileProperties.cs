@@ -744,7 +744,7 @@ namespace Velvario.HPV_Solo.Forms
 				dSize = dSize / 1024;
 				stHold = "MB";
 			}
-			// Decimals are cut off, not rounded, and a digit is added only when it is nonzero. For
+			// Decimals are cut off, not rounded, and trailing zero decimals are dropped. For
 			// example, 1536 bytes gives 1.5 and the result "1.5KB (1,536 bytes)".
 			if (dSize != -1)
 			{
@@ -758,6 +758,10 @@ namespace Velvario.HPV_Solo.Forms
 				// See if they want a second decimal
 				if ((int) (Math.Floor(dSize * 100) % 10) > 0)
 				{
+					if ((int) (Math.Floor(dSize * 10) % 10) == 0)
+					{
+						st = st + ".0";
+					}
 					st = st + Convert.ToString((int) (Math.Floor(dSize * 100) % 10));
 				}
 				st = st + stHold + " (" + ret + " bytes)";
