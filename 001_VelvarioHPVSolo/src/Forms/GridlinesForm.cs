@@ -434,6 +434,8 @@ namespace Velvario.HPV_Solo.Forms
 			txtSInterval.Enabled	= rboSIntervalOther.Checked;
 			if ( ( rboSIntervalOther.Checked ) && ( (int)m_values.GetValue(lstItems.SelectedIndex, 2) == 0 ) )
 				txtSInterval.Value	= 5;
+			if ( rboSIntervalOther.Checked )
+				m_values.SetValue((int)txtSInterval.Value, lstItems.SelectedIndex, 2);
 		}
 
 		private void cboType_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -467,27 +469,32 @@ namespace Velvario.HPV_Solo.Forms
 
 		private void rboSInterval4_CheckedChanged(object sender, System.EventArgs e)
 		{
-			m_values.SetValue(4, lstItems.SelectedIndex, 2);
+			if ( rboSInterval4.Checked )
+				m_values.SetValue(4, lstItems.SelectedIndex, 2);
 		}
 
 		private void rboSInterval3_CheckedChanged(object sender, System.EventArgs e)
 		{
-			m_values.SetValue(3, lstItems.SelectedIndex, 2);
+			if ( rboSInterval3.Checked )
+				m_values.SetValue(3, lstItems.SelectedIndex, 2);
 		}
 
 		private void rboSInterval2_CheckedChanged(object sender, System.EventArgs e)
 		{
-			m_values.SetValue(2, lstItems.SelectedIndex, 2);
+			if ( rboSInterval2.Checked )
+				m_values.SetValue(2, lstItems.SelectedIndex, 2);
 		}
 
 		private void rboSInterval1_CheckedChanged(object sender, System.EventArgs e)
 		{
-			m_values.SetValue(1, lstItems.SelectedIndex, 2);
+			if ( rboSInterval1.Checked )
+				m_values.SetValue(1, lstItems.SelectedIndex, 2);
 		}
 
 		private void rboSInterval0_CheckedChanged(object sender, System.EventArgs e)
 		{
-			m_values.SetValue(0, lstItems.SelectedIndex, 2);
+			if ( rboSInterval0.Checked )
+				m_values.SetValue(0, lstItems.SelectedIndex, 2);
 		}
 
 		private void cboSColor_DrawItem(object sender, DrawItemEventArgs e)
@@ -640,23 +647,16 @@ namespace Velvario.HPV_Solo.Forms
 		}
 		
 		/// <summary>
-		/// Loads one row from the view and shows it. A stored colour of 16 lies past the 16 entries
+		/// Shows one row of the table. A stored colour of 16 lies past the 16 entries
 		/// (0 to 15) of ColorItems, so it is shown as entry 0.
 		/// </summary>
 		private void SetValuesToArray(GridlinesDetails m_Line, int index)
 		{
-			m_values.SetValue(m_Line.Type, index, 0);
-			if ( m_Line.Color == 16 )
+			if ( (int)m_values.GetValue(index, 1) == 16 )
 				m_values.SetValue(0, index, 1);
-			else
-				m_values.SetValue(m_Line.Color, index, 1);
 
-			m_values.SetValue(m_Line.SType, index, 3);
-			if ( m_Line.SColor == 16 )
+			if ( (int)m_values.GetValue(index, 4) == 16 )
 				m_values.SetValue(0, index, 4);
-			else
-				m_values.SetValue(m_Line.SColor, index, 4);
-			m_values.SetValue(m_Line.SInterval, index, 2);
 			
 			// Only Gantt Rows (0), Sheet Rows (5) and Sheet Columns (6) have an interval line; the
 			// other rows disable those controls.
@@ -714,8 +714,8 @@ namespace Velvario.HPV_Solo.Forms
 						rboSInterval4.Checked = true;
 						break;
 					default:
-						rboSIntervalOther.Checked = true;
 						txtSInterval.Value = (int)m_values.GetValue(index, 2);
+						rboSIntervalOther.Checked = true;
 						break;
 				}
 			}
