@@ -322,7 +322,7 @@ namespace Velvario.HPV_Solo.Forms
 			TaskTablesNames.Sort(new Velvario.HPV7.Mpp.NamesComparer());
 			ResourceTablesNames.Sort(new Velvario.HPV7.Mpp.NamesComparer());
 			listBoxTables.DataSource =
-                (mType == Velvario.HPV7.Mpp.ClassType.TASK) ? TaskTablesNames : ResourceTablesNames;
+                (radioButtonTask.Checked || (!radioButtonResource.Checked && mType == Velvario.HPV7.Mpp.ClassType.TASK)) ? TaskTablesNames : ResourceTablesNames;
 		}
 		public void SetLanguage(bool ByPass)
 		{
