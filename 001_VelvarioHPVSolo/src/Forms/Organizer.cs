@@ -3789,10 +3789,10 @@ namespace Velvario.HPV_Solo.Forms
             if( selFile.MppFile == Global.app.mFile )
             {
                 bool inUse = false;
-                // Tables are matched by reference to the table object shown in the pane, not by
-                // name.
-                if( Global.app.lowerView != null && Global.app.lowerView.Visible && Global.app.lowerView.View != null && Global.app.lowerView.View.Table == selItem ) inUse = true;
-                if( Global.app.upperView != null && Global.app.upperView.Visible && Global.app.upperView.View != null && Global.app.upperView.View.Table == selItem ) inUse = true;
+                // Tables are matched by name and kind against the table shown in the pane, so a
+                // table copied from another file is matched too.
+                if( Global.app.lowerView != null && Global.app.lowerView.Visible && Global.app.lowerView.View != null && IsSameTable( Global.app.lowerView.View.Table, selItem ) ) inUse = true;
+                if( Global.app.upperView != null && Global.app.upperView.Visible && Global.app.upperView.View != null && IsSameTable( Global.app.upperView.View.Table, selItem ) ) inUse = true;
 
                 if( inUse )
                 {
@@ -3801,6 +3801,13 @@ namespace Velvario.HPV_Solo.Forms
                 }
             }
             return allow;
+        }
+
+        // ================================================ IsSameTable 
+        private bool IsSameTable( Table shown, Table selItem )
+        {
+            if( shown == selItem ) return true;
+            return shown != null && shown.ResourceFlag == selItem.ResourceFlag && shown.Name == selItem.Name;
         }
         #endregion TABLES
 
