@@ -600,9 +600,10 @@ namespace Velvario.HPV_Solo.Forms
                 bool blnSelect = SelectedCell.Y == i;
                 if (blnSelect)
                 {
-                    // Repainting the selected row pushes its text back into textBoxField, so the
-                    // top field always mirrors the selected row.
-                    textBoxField.Text = GridColumns[i].Fields.ToString();
+                    // While no row is being edited, repainting the selected row pushes its text
+                    // back into textBoxField, so the top field mirrors the selected row.
+                    if (!EditMode)
+                        textBoxField.Text = GridColumns[i].Fields.ToString();
                     // The black highlight is one pixel shorter so it does not cover the dotted row
                     // separator.
                     Rect.Height -= 1;
@@ -687,7 +688,10 @@ namespace Velvario.HPV_Solo.Forms
                 // Typing in the top field on a row not being edited first opens the in-grid editor
                 // for that row.
                 if (!EditMode)
+                {
                     this.SelectedCell = this.SelectedCell;
+                    textBoxField.Focus();
+                }
                 ProgressLinesForm.GridColumn.textBoxList.Text = textBoxField.Text;
             }
         }
