@@ -71,6 +71,8 @@ namespace Velvario.HPV_Solo.Forms
 				// The grid keeps display strings, not codes. Alignment codes are 1-based indexes
 				// into ComboAlign's Left/Center/Right items, so AlignData 3 shows as Right.
 				Fields[0] = Parent.ResourceFlag ? TColumn.mColumnTitles.RESOURCE_COLUMNS[mColumn.FieldType].ToString() : TColumn.mColumnTitles.TASK_COLUMNS[mColumn.FieldType].ToString();
+				if (!Parent.ResourceFlag && Global.app.mFile.Task_Custom_Fields.Contains((int)mColumn.FieldType)) Fields[0] += " ( " + ((HPV7.Mpp.CustomField)Global.app.mFile.Task_Custom_Fields[(int)mColumn.FieldType]).Name + " )";
+				if (Parent.ResourceFlag && Global.app.mFile.Resource_Custom_Fields.Contains((int)mColumn.FieldType)) Fields[0] += " ( " + ((HPV7.Mpp.CustomField)Global.app.mFile.Resource_Custom_Fields[(int)mColumn.FieldType]).Name + " )";
 				Fields[1] = ComboAlign.Items[mColumn.AlignData-1].ToString();
 				Fields[2] = mColumn.Width.ToString();
 				Fields[3] = mColumn.Title;
@@ -437,8 +439,8 @@ namespace Velvario.HPV_Solo.Forms
 				GridColumn.CellFormat[5].Alignment = StringAlignment.Near;
 				GridColumn.CellFormat[5].LineAlignment = StringAlignment.Far;
 			}
-			if (GridColumn.TaskFields == null) GridColumn.TaskFields = (ArrayList)Global.app.mFile.TaskFields.Clone();
-			if (GridColumn.ResourceFields == null) GridColumn.ResourceFields = (ArrayList)Global.app.mFile.ResourceFields.Clone();
+			GridColumn.TaskFields = (ArrayList)Global.app.mFile.TaskFields.Clone();
+			GridColumn.ResourceFields = (ArrayList)Global.app.mFile.ResourceFields.Clone();
 			GridColumn.ComboField = new ComboBox();
 			GridColumn.ComboField.Font = this.Font;
 			GridColumn.ComboField.Height = GridColumn.Height - 2;
@@ -1215,7 +1217,11 @@ namespace Velvario.HPV_Solo.Forms
 			{
 				// Typing in textBoxField while it has focus always enters edit mode, so the editor
 				// exists before the text is copied into it.
-				if (!EditMode) SelectedCell = SelectedCell;
+				if (!EditMode)
+				{
+					SelectedCell = SelectedCell;
+					textBoxField.Focus();
+				}
                 int i;
                 decimal width;
 				switch ((GridColumn.FieldType)SelectedCell.X)
