@@ -405,10 +405,13 @@ namespace Velvario.HPV_Solo
             catch (MPXException ex)
             {
                 // The message may arrive either as the localized text or as the raw key, so both
-                // are compared. Any other MPX message is silently ignored, and the cursor is reset
-                // after the catch.
+                // are compared. Any other MPX message is reported through the error handler, and the
+                // cursor is reset after the catch.
+                UpdateStatus(AppMessageTypes.PROJECTTYPE);
                 if (ex.Message == Lang.ValueForKeyNewLine("kException_InvalidFile") || ex.Message == "kException_InvalidFile")
                     MessageBox.Show(this, Lang.ValueForKeyNewLine("kException_InvalidFile"), ApplicationName + " [" + Utils.ErrorHandler.version + "]", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                else
+                    Utils.ErrorHandler.ShowError(this.Name, "FileOpen", ex);
             }
             catch (Exception ex)
             {
