@@ -52,9 +52,9 @@ namespace Velvario.HPV_Solo
 			}
 			if (new_UpperView!=null)
 			{
-				// A forced refresh keeps Filled set. The refill then depends on filterSort, which
-				// RefreshView has already made true.
-				new_UpperView.Filled = new_UpperView.Filled || RefreshView;
+				// A forced refresh clears Filled, so the view is refilled whatever filterSort
+				// later becomes.
+				new_UpperView.Filled = new_UpperView.Filled && !RefreshView;
 				upperView = new_UpperView;
 				activeView = upperView;
 				new_UpperView.SetLowerTimescale(false);
