@@ -345,7 +345,7 @@ namespace Velvario.HPV_Solo.Report {
 						IntPtr mem = ps.PrinterSettings.GetHdevmode();
 						// GlobalLock turns the DEVMODE handle into a pointer that PtrToStructure
 						// can read.
-						IntPtr dvm = (IntPtr)GlobalLock(mem.ToInt32() );
+						IntPtr dvm = GlobalLock(mem);
 						DEVMODE DM = (DEVMODE)System.Runtime.InteropServices.Marshal.PtrToStructure(dvm,typeof(DEVMODE));
 						ps.PaperSize = new PaperSize(ps.PaperSize.PaperName,
 							(int)Math.Round(DM.dmPaperWidth / 2.54),
@@ -385,7 +385,7 @@ namespace Velvario.HPV_Solo.Report {
 		}
 
 		[DllImport("kernel32.dll", SetLastError=true)]
-		private static extern int GlobalLock(int hMem);
+		private static extern IntPtr GlobalLock(IntPtr hMem);
 
 		#region implementation
 		public class Report {
@@ -564,7 +564,8 @@ namespace Velvario.HPV_Solo.Report {
 
 			/// <summary>
 			/// Only whole tasks are drawn. A task is drawn when its top lies inside this page's
-			/// vertical window and it still fits in the height left on the page.
+			/// vertical window and it still fits in the height left on the page, or is the first
+			/// task drawn on the page.
 			/// </summary>
 			public override bool Draw(Graphics g,Rectangle Where){
 				Point p = new Point(Where.Left,Where.Top);
@@ -575,8 +576,8 @@ namespace Velvario.HPV_Solo.Report {
 				int lastposition = 0;
 				int drawnposition = 0;
 				for (int i=0;i < Tasks.Count; i++) {
-					if (lastposition >= StartPoint.Y && lastposition <= StartPoint.Y+Where.Height &&
-						drawnposition+heights[i] <= Where.Height) {
+					if (lastposition >= StartPoint.Y && (drawnposition == 0 ||
+						lastposition <= StartPoint.Y+Where.Height && drawnposition+heights[i] <= Where.Height)) {
 						ReportTask t = (ReportTask)Tasks[i] ;
 						t.Draw(g,p,ColumnHeaders,ColumnHeadersRes);
 						drawnposition += heights[i];
