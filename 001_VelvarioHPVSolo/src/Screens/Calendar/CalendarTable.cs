@@ -289,8 +289,8 @@ namespace Velvario.HPV_Solo.Screens.Calendar
 			StartDate = startDate.AddDays(-1 * (int)startDate.DayOfWeek);
 			FinishDate = finishDate.AddDays(-1 * (int)finishDate.DayOfWeek + 6);
 			CurrentDate = StartDate;
-			// This is counted from the unwidened dates: dates 10 days apart give 10/7+1 = 2 rows.
-			TotalRows = finishDate.Subtract(startDate).Days / 7 + 1;
+			// This is counted from the widened dates, so it is the number of whole weeks covered.
+			TotalRows = FinishDate.Subtract(StartDate).Days / 7 + 1;
 		}
 
 		public int GetRowsCount()
