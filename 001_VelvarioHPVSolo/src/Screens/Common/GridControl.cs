@@ -1497,7 +1497,7 @@ namespace Velvario.HPV_Solo.Screens.Common
                     {
                         if (GetColumnAction(e.X) != ColumnAction.Out)
                         {
-                            if (FocusedCell.Tag is Task)
+                            if (FocusedCell != null && FocusedCell.Tag is Task)
                             {
                                 Task task = FocusedCell.Tag as Task;
                                 menuCellsHyperlinkItem.Visible = task.HasHypelink;
@@ -1505,7 +1505,7 @@ namespace Velvario.HPV_Solo.Screens.Common
                                 menuCellsInformation.Text = msgHyperlinkTaskInformation;
                                 menuCellsNotes.Text = msgHyperlinkTaskNotes;
                             }
-                            if (FocusedCell.Tag is Resource)
+                            if (FocusedCell != null && FocusedCell.Tag is Resource)
                             {
                                 Resource res = FocusedCell.Tag as Resource;
                                 menuCellsHyperlinkItem.Visible = res.HasHypelink;
@@ -1513,6 +1513,8 @@ namespace Velvario.HPV_Solo.Screens.Common
                                 menuCellsInformation.Text = msgHyperlinkResourceInformation;
                                 menuCellsNotes.Text = msgHyperlinkResourceNotes;
                             }
+                            if (FocusedCell == null)
+                                menuCellsHyperlinkItem.Visible = menuCellsSeparator2.Visible = false;
 
                             contextMenuCells.Show(this, new Point(e.X, e.Y));
 
