@@ -388,9 +388,10 @@ namespace Velvario.HPV_Solo.Screens.Common
 				bool IsLowerScreen = ParentGrid.ScreenControlParent!=null?!ParentGrid.ScreenControlParent.IsLower:true;
 				if (HasImage)
 				{
-					// The image list is rebuilt on every draw of an image column, and each rebuild
-					// replaces the previous list.
-					InitializeComponent();
+					// The image list is built on the first draw of an image column and kept
+					// for later draws.
+					if (imageList == null)
+						InitializeComponent();
 					sbDrawing.Rectangle rImage = new sbDrawing.Rectangle(x+2*xZoom/100, y+3*yZoom/100, imageList.Images[0].Width * xZoom/100, imageList.Images[0].Height * yZoom /100);
 					g.DrawImage(imageList.Images[0], rImage);
 				}
