@@ -420,8 +420,8 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 			int count = -1;
 
 			// The row is found by dividing by a fixed 17 pixels, so it ignores zoom and the
-			// configured tier heights.
-			tip.Y = mY/17;
+			// configured tier heights. With the top tier hidden, the first row is the middle tier.
+			tip.Y = mY/17 + (mTimescale.ShowTopTier ? 0 : 1);
 
 			if (tip.Y == 0)
 			{
@@ -429,15 +429,15 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
                 {
 				    foreach (Point pnt in mTTipPoint)
 				    {
-					    // count is shared across the loops in a row, so the index moves on through
-					    // a second tier's list after the first. The last matching segment wins.
+					    // The second tier's list in a row is searched only when the first tier is
+					    // hidden. The last matching segment wins.
 					    count++;
 					    if (mX >= pnt.X && mX <= pnt.Y)
 						    tip.X = count;
 				    } // foreach (Point pnt in mTTipPoint)
                 } // if (mTimescale.ShowTopTier)
 
-                if (mTimescale.ShowMiddleTier)
+                else if (mTimescale.ShowMiddleTier)
                 {
                     foreach (Point pnt in mMTipPoint)
                     {
@@ -459,7 +459,7 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 				    } // foreach (Point pnt in mMTipPoint)
                 } // if (mTimescale.ShowMiddleTier)
 
-                if (mTimescale.ShowBottomTier)
+                else if (mTimescale.ShowBottomTier)
                 {
                    foreach (Point pnt in mBTipPoint)
                    {
