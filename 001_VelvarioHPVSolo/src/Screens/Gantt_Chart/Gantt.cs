@@ -2099,7 +2099,7 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
                         foreach (Task xTask in AllTasks)
                         {
                             index++;
-                            if (index == startTask)
+                            if (mCollapsed[index].Index >= startTask)
                                 break;
                             if (mCollapsed[index].Level != 0)
                                 continue;
