@@ -88,6 +88,7 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 					// latest week start day, or stays put if it is one. For example, week start 1
 					// (Monday) and a Wednesday (3): (1-3-7)%7 = -2.
 					returnDate = mDate.AddDays(((int) mWeekStartDay - Convert.ToInt32(returnDate.DayOfWeek) - 7) % 7);
+					returnDate = new DateTime(returnDate.Year, returnDate.Month, returnDate.Day, 0, 0, 0);
 					break;
 				case UnitsTypes.TENDAY:
 					// Day 31 is folded into the third part, so it snaps to day 21 and never starts
