@@ -2133,7 +2133,10 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 			int count = (int) ((NumericUpDown) sender).Value;
 
 			// does a test to make sure this tier doesn't have more seconds per tick than any higher tier
-			if (GanttUnit.Compare(mTimescaleClone.BottomTier.Units, mTimescaleClone.BottomTier.Count, mTimescaleClone.MiddleTier.Units, count))
+			if ( ( (! mTimescaleClone.ShowBottomTier) ||
+				GanttUnit.Compare(mTimescaleClone.BottomTier.Units, mTimescaleClone.BottomTier.Count, mTimescaleClone.MiddleTier.Units, count) ) &&
+				( (! mTimescaleClone.ShowTopTier) ||
+				GanttUnit.Compare(mTimescaleClone.MiddleTier.Units, count, mTimescaleClone.TopTier.Units, mTimescaleClone.TopTier.Count) ) )
 			{
 				mTimescaleClone.MiddleTier.Count = count;
                 if (activeHPanel != null)
@@ -2346,11 +2349,22 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 		/// </summary>
 		private void numericUpDownTCount_ValueChanged(object sender, System.EventArgs e)
 		{
-			mTimescaleClone.TopTier.Count = (int) ((NumericUpDown) sender).Value;
-            if (activeHPanel != null)
-                activeHPanel.Invalidate();
-            if (activeBPanel != null)
-                activeBPanel.Invalidate();
+			int count = (int) ((NumericUpDown) sender).Value;
+
+			if ( (! mTimescaleClone.ShowTopTier) || (! mTimescaleClone.ShowMiddleTier) ||
+				GanttUnit.Compare(mTimescaleClone.MiddleTier.Units, mTimescaleClone.MiddleTier.Count, mTimescaleClone.TopTier.Units, count) )
+			{
+				mTimescaleClone.TopTier.Count = count;
+				if (activeHPanel != null)
+					activeHPanel.Invalidate();
+				if (activeBPanel != null)
+					activeBPanel.Invalidate();
+			}
+			else
+			{
+				((NumericUpDown) sender).Value = (decimal) mTimescaleClone.TopTier.Count;
+				ShowError();
+			}
 		}
 
 		private void checkBoxTTick_CheckedChanged(object sender, System.EventArgs e)
