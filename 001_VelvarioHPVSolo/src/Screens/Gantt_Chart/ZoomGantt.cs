@@ -492,7 +492,7 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
                || (radioButton2weeks.Checked && InitialState == 2)
                || (radioButton1month.Checked && InitialState == 3)
                || (radioButton3months.Checked && InitialState == 4)
-               || (radioButtonCustom.Checked && InitialState == 5))
+               || (radioButtonCustom.Checked && InitialState == 5 && tmpCust == 1 && comboBoxCustom.SelectedIndex == 5))
             {
                 DialogResult = DialogResult.OK;
                 return;
