@@ -101,7 +101,7 @@ namespace Velvario.HPV_Solo.Screens.Network_Diagram
 		public bool ProcessKey(Keys keyData)
 		{
 			// Arrow moves return false, so ProcessDialogKey does not pass them on. True is
-			// returned only while Control is held.
+			// returned for other keys and while Control is held.
 			bool result = false;
 
 			// Not if Control already down
@@ -141,7 +141,7 @@ namespace Velvario.HPV_Solo.Screens.Network_Diagram
 				return result;
 			}
 
-			return result;
+			return true;
 		}
 
 		/// <summary>
