@@ -104,7 +104,7 @@ namespace Velvario.HPV_Solo.Screens.Print
    	    			
    	    			pageInfo.Zoom = ZoomPoint;   	    			
    	    			pageInfo.PageIndex = PagesInfo.Count;
-                    pageInfo.ColumnIndex = NumberOfColumns - 1; 
+                    pageInfo.ColumnIndex = y == 0 ? NumberOfColumns - 1 : pageInfo.PageIndex % NumberOfColumns; 
    	    			pageInfo.Offset.X = -x;
    	    			pageInfo.Offset.Y = -y;
    	    			
