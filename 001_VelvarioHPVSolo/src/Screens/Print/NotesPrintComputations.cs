@@ -96,11 +96,14 @@ namespace Velvario.HPV_Solo.Screens.Print
 							}
 
 							// This backs up so the break follows a space. When the prefix has no
-							// space, it stops at 1 and splits after the first character.
+							// space, the whole measured prefix is kept.
+							int nbFit = nbParts;
 							while (nbParts > 1 && LineText[nbParts - 1] != ' ')
 							{
 								nbParts--;
 							}
+							if (nbParts == 1 && LineText[0] != ' ')
+								nbParts = nbFit;
 							
 							Lines[i] = LineText.Substring(0, nbParts);
 
