@@ -155,16 +155,18 @@ namespace Velvario.HPV_Solo.Screens.Print
 			{
 				PageInfoGridTimescale PageInfo;
 				// Each band starts with the column header height. A visible row that would
-				// overflow the page ends the band and is read again at the start of the next band.
+				// overflow the page ends the band and is read again at the start of the next band,
+				// unless the band is still empty, in which case the row is placed on its own, even
+				// when the header alone fills the page.
 				int UsedHeigth = ColumnHeight; 
 				ArrayList RowsIndexes = new ArrayList();
-				while ( UsedHeigth < PageSize.Height && j < GridControl.TRows.Count ) 
+				while ( (UsedHeigth < PageSize.Height || RowsIndexes.Count == 0) && j < GridControl.TRows.Count ) 
 				{
 					TRow TR = GridControl.TRows[j];
 					if (TR.Visible)
 					{
 						int NewHeight = TR.Height * Zoom.Y / 100;
-						if (UsedHeigth + NewHeight > PageSize.Height) break; 
+						if (UsedHeigth + NewHeight > PageSize.Height && RowsIndexes.Count > 0) break; 
 						UsedHeigth += NewHeight;
 						RowsIndexes.Add(j); 
 						if (TR.Tag != null) 
@@ -349,9 +351,9 @@ namespace Velvario.HPV_Solo.Screens.Print
 				case LegendType.LegendPageOnly: 
 					PageInfoGridTimescale PageInfo = new PageInfoGridTimescale(); 
 					PageInfo.PageIndex = PagesInfo.Count;
-					// NumberOfColumns is 0 if no band was made (no rows), and then this modulo
-					// throws.
-					PageInfo.ColumnIndex = PageInfo.PageIndex % NumberOfColumns; 
+					// NumberOfColumns is 0 if no page across was made (no rows, or a start date
+					// after the finish), and then the column index is 0.
+					PageInfo.ColumnIndex = NumberOfColumns == 0 ? 0 : PageInfo.PageIndex % NumberOfColumns; 
 					PageInfo.Zoom = Zoom; 
 					PageInfo.IncludesLegend = true; 
 					PagesInfo.Add(PageInfo);
@@ -373,7 +375,7 @@ namespace Velvario.HPV_Solo.Screens.Print
 					PageInfo.PageIndex = PagesInfo.Count;
 					// Notes pages follow the chart pages and get a column index that wraps with
 					// the page count across.
-					PageInfo.ColumnIndex = PagesInfo.Count % _NumberOfColumns;  
+					PageInfo.ColumnIndex = _NumberOfColumns == 0 ? 0 : PagesInfo.Count % _NumberOfColumns;  
 					PagesInfo.Add(PageInfo); 
 				}
 				NotesComputation.PagesInfo.Clear(); 
