@@ -487,6 +487,7 @@ namespace Velvario.HPV_Solo.Screens.Resource_Graph
 				// the new last step.
 				if(x < resGraph.hScroll)
 				{
+					resGraph.unit.ChangeDate(x - resGraph.hScroll);
 					resGraph.hScroll = x;
 					try
 					{
