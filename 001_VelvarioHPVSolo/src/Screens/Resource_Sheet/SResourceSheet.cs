@@ -520,6 +520,7 @@ namespace Velvario.HPV_Solo.Screens.Resource_Sheet
 						// Minimum; the loop does not stop, so with duplicate IDs the last match
 						// wins.
 						this.vScrollBar.Value = System.Math.Max(this.vScrollBar.Minimum,index-1);
+						gridControl.ScrollVTo(this.vScrollBar.Value);
 						this.Invalidate();
 					}
 					index++;
