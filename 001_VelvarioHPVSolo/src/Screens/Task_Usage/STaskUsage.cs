@@ -836,7 +836,7 @@ namespace Velvario.HPV_Solo.Screens.Task_Usage
                     // The unit count from project start to the task's start day, less one, leaves
                     // one period before the task in view. The result is clamped to the bar range
                     // and sent through the scroll handler, so a split window follows.
-                    hScrollBarTaskUsage_Scroll(hScrollBarTaskUsage, new ScrollEventArgs(ScrollEventType.ThumbPosition, Math.Max(this.hScrollBarTaskUsage.Minimum, Math.Min(this.hScrollBarTaskUsage.Maximum, -1 + GanttUnit.UnitsDifCount(mppFile.ProjectHeader.StartDate, t.Start.Date, taskUsage.mTimescale.BottomTier.Units, taskUsage.mTimescale.BottomTier.Count)))));
+                    hScrollBarTaskUsage_Scroll(hScrollBarTaskUsage, new ScrollEventArgs(ScrollEventType.ThumbPosition, Math.Max(this.hScrollBarTaskUsage.Minimum, Math.Min(this.hScrollBarTaskUsage.Maximum - this.hScrollBarTaskUsage.LargeChange + 1, -1 + GanttUnit.UnitsDifCount(mppFile.ProjectHeader.StartDate, t.Start.Date, taskUsage.mTimescale.BottomTier.Units, taskUsage.mTimescale.BottomTier.Count)))));
                 }
             }
         }
@@ -1089,9 +1089,9 @@ namespace Velvario.HPV_Solo.Screens.Task_Usage
 						mppTree.Invalidate();
 					}
 				}
-				// The index counts every row, hidden ones included, because it is incremented
-				// outside the visibility check.
-				index++;
+				// The index counts only visible rows, so it matches the scroll-bar position.
+				if (r.Visible)
+					index++;
 			}
 		}
 
@@ -1113,7 +1113,7 @@ namespace Velvario.HPV_Solo.Screens.Task_Usage
                 ScrollHTo(hScrollBarTaskUsage.Maximum - hScrollBarTaskUsage.LargeChange + 1);
                 return;
             }
-            hScrollBarTaskUsage_Scroll(hScrollBarTaskUsage, new ScrollEventArgs(ScrollEventType.ThumbPosition, Math.Max(this.hScrollBarTaskUsage.Minimum, Math.Min(this.hScrollBarTaskUsage.Maximum, GanttUnit.UnitsDifCount(mppFile.ProjectHeader.StartDate, mDate, taskUsage.mTimescale.BottomTier.Units, taskUsage.mTimescale.BottomTier.Count)))));
+            hScrollBarTaskUsage_Scroll(hScrollBarTaskUsage, new ScrollEventArgs(ScrollEventType.ThumbPosition, Math.Max(this.hScrollBarTaskUsage.Minimum, Math.Min(this.hScrollBarTaskUsage.Maximum - this.hScrollBarTaskUsage.LargeChange + 1, GanttUnit.UnitsDifCount(mppFile.ProjectHeader.StartDate, mDate, taskUsage.mTimescale.BottomTier.Units, taskUsage.mTimescale.BottomTier.Count)))));
         }
     }
 }
