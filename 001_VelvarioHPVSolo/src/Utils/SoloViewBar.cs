@@ -429,6 +429,10 @@ namespace Velvario.HPV_Solo.Utils
 			// Items are hit-tested by their row slot, then mapped to item slot + start.
 			Point p = PointToClient(MousePosition);
 			bool HoverItemFound = false;
+			foreach(ListViewItem item in Items)
+			{
+				item.Focused = false;
+			}
 			if(HasScrollUp && RectScrollUp.Contains(p))
 			{
 				Cursor = Cursors.Hand;
