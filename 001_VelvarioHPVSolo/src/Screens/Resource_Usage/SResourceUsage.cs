@@ -1152,22 +1152,22 @@ namespace Velvario.HPV_Solo.Screens.Resource_Usage
 							mppTree.KeyControl = false;
 							mppTree.SelectRow(tRow);
 							// The value is one before the match so the found row is not the very
-							// first line. It is clamped at Minimum for the first row. Every row is
-							// counted, hidden or not, and all rows with a matching ID are selected
-							// in turn, so the last match wins.
+							// first line. It is clamped at Minimum for the first row. Only visible rows
+							// are counted, and all rows with a matching ID are selected in turn, so
+							// the last match wins.
 							vScrollBar.Value = Math.Max(vScrollBar.Minimum, ItemsCount -1);
 							this.Invalidate(); // Forcing this screen to repaint itself
 						}
 					}
+					ItemsCount ++;
 				}
-				ItemsCount ++;
 			}
 		}
 
 		public override void GoToDate(DateTime mDate)
 		{
 			//Calculate from the selected date the corresponding value for the horizontal scroll
-			hScrollBar_Scroll(hScrollBar, new ScrollEventArgs(ScrollEventType.ThumbPosition, Math.Max(hScrollBar.Minimum, Math.Min(hScrollBar.Maximum, GanttUnit.UnitsDifCount(mppFile.ProjectHeader.StartDate, mDate, resUsage.mTimescale.BottomTier.Units, resUsage.mTimescale.BottomTier.Count))) ));
+			hScrollBar_Scroll(hScrollBar, new ScrollEventArgs(ScrollEventType.ThumbPosition, Math.Max(hScrollBar.Minimum, Math.Min(hScrollBar.Maximum - hScrollBar.LargeChange + 1, GanttUnit.UnitsDifCount(mppFile.ProjectHeader.StartDate, mDate, resUsage.mTimescale.BottomTier.Units, resUsage.mTimescale.BottomTier.Count))) ));
 		}
 	}
 }
