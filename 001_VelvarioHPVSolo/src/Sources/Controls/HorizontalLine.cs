@@ -69,7 +69,7 @@ namespace Velvario.HPV_Solo.Sources.Controls
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            Rectangle rClipRectangle = e.ClipRectangle;
+            Rectangle rClipRectangle = this.ClientRectangle;
             Graphics gGraphics = e.Graphics;
 
             if (string.Equals(mText, string.Empty))
