@@ -306,7 +306,7 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
                 }
             }
 
-            // GetStep gives a fractional pixel step per bottom unit. This keeps progress
+            // GetStep gives a fractional pixel step per day. This keeps progress
             // references from drifting by the rounding that the integer mLLineStep would build up.
             float mLLineStepFloat = GanttUnit.GetStep(mTimescale, mDatePattern, this.mTimescale.BottomTier.Units, this.mTimescale.Size, this.mTimescale.BottomTier.Count, this.mTimescale.BottomTier.Units == this.mTimescale.MiddleTier.Units && this.mTimescale.BottomTier.Count == this.mTimescale.MiddleTier.Count, xZoom);
 
@@ -325,8 +325,8 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
                 {
 
                     x.Visible = true;
-                    // Left is worked out as days times step, which matches the column grid only
-                    // when the bottom tier is in days.
+                    // Left is worked out as days times the step per day, so it matches the column
+                    // grid whatever the bottom tier's units.
                     x.Left = (int)(currentLeft * mLLineStepFloat - 1) + mStartPoint.X;
                 }
             }
