@@ -366,7 +366,7 @@ namespace Velvario.HPV_Solo
                         // not look busy while the user is typing a password.
                         this.Cursor = Cursors.Default;
 
-                        UpdateStatus(0);
+                        UpdateStatus(AppMessageTypes.PROJECTTYPE);
 
                         // Password failures are told apart by comparing the message text with the
                         // localized strings. Any change to those language entries sends the

@@ -1124,11 +1124,11 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 										if(PrintData.View.PageSettings.PrintLegend == LegendType.LegendPage)
 										{
 											e.HasMorePages = true;
-											PrintData.Stage = 1000;
+											PrintData.Stage = AditionalPrintData.LEGEND_PAGE;
 										}
 										else if(PageSettings.PrintNotes && PrintData.Notes.Count > 0)
 										{
-											PrintData.Stage = 1001;
+											PrintData.Stage = AditionalPrintData.NOTES_PAGE;
 											e.HasMorePages = true;
 										}
 										else
@@ -1156,20 +1156,20 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 							TryAgain = false;
 						}
 							break;
-						case 1000: // legend
+						case AditionalPrintData.LEGEND_PAGE: // legend
 						{ 
 							PrintLegendPage(sender, e);
 							//Notes?
 							if(PageSettings.PrintNotes && PrintData.Notes.Count > 0)
 							{
 								e.HasMorePages = PageSettings.PrintNotes;
-								PrintData.Stage=1001;
+								PrintData.Stage=AditionalPrintData.NOTES_PAGE;
 							}
 							else
 								e.HasMorePages = false;
 						}
 							break;
-						case 1001: // Notes
+						case AditionalPrintData.NOTES_PAGE: // Notes
 						{
 							try
 							{
@@ -1182,7 +1182,7 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 							}
 						}
 							break;
-                        case 1002://some empty white pages at the end to finish off a line.
+                        case AditionalPrintData.BLANK_PAGE://some empty white pages at the end to finish off a line.
 						{
                             e.HasMorePages = !(PrintData.TotalPages%PrintData.PageColumns == 0);
 						}
@@ -1193,9 +1193,9 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 
 				// In preview, blank pages (stage 1002) are added until the last row of pages is
 				// complete, when the layout has more than 8 page rows.
-				if(PrintData.PrintPreview && !e.HasMorePages && PrintData.Stage != 1002 && PrintData.TotalPages%PrintData.PageColumns!=0 && PrintData.PageRows>8)
+				if(PrintData.PrintPreview && !e.HasMorePages && PrintData.Stage != AditionalPrintData.BLANK_PAGE && PrintData.TotalPages%PrintData.PageColumns!=0 && PrintData.PageRows>AditionalPrintData.MAX_PRINTPREVIEW_PAGEROWS)
 				{
-					PrintData.Stage=1002;
+					PrintData.Stage=AditionalPrintData.BLANK_PAGE;
 					e.HasMorePages=true;
 				}
 

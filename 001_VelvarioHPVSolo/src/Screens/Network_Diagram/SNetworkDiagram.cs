@@ -856,15 +856,15 @@ namespace Velvario.HPV_Solo.Screens.Network_Diagram
                     #endregion
 
                     #region Legend
-                    case 1000:
+                    case AditionalPrintData.LEGEND_PAGE:
                         PrintLegendPage(null, e);
                         break;
 
-                    case 1002:
+                    case AditionalPrintData.BLANK_PAGE:
                         e.HasMorePages = !(PrintData.TotalPages % PrintData.PageColumns == 0);
                         break;
 
-                    case 1001:
+                    case AditionalPrintData.NOTES_PAGE:
                         break;
                     #endregion
                 }
@@ -881,7 +881,7 @@ namespace Velvario.HPV_Solo.Screens.Network_Diagram
                     {
                         // Stage 1000 prints the legend on a page of its own after the last diagram
                         // page.
-                        PrintData.Stage = 1000;
+                        PrintData.Stage = AditionalPrintData.LEGEND_PAGE;
                         e.HasMorePages = true;
                     }
                 }
@@ -893,10 +893,10 @@ namespace Velvario.HPV_Solo.Screens.Network_Diagram
                 // In preview with more than 8 page rows and an incomplete last row of columns, one
                 // extra filler stage (1002) is run, and it keeps adding pages until the page count
                 // is a multiple of PageColumns.
-                if (PrintData.PrintPreview && !e.HasMorePages && PrintData.Stage != 1002 &&
-                    PrintData.TotalPages % PrintData.PageColumns != 0 && PrintData.PageRows > 8)
+                if (PrintData.PrintPreview && !e.HasMorePages && PrintData.Stage != AditionalPrintData.BLANK_PAGE &&
+                    PrintData.TotalPages % PrintData.PageColumns != 0 && PrintData.PageRows > AditionalPrintData.MAX_PRINTPREVIEW_PAGEROWS)
                 {
-                    PrintData.Stage = 1002;
+                    PrintData.Stage = AditionalPrintData.BLANK_PAGE;
                     e.HasMorePages = true;
                 }
 
