@@ -264,12 +264,12 @@ namespace Velvario.HPV_Solo.Screens.Common
                 if (mTable != null)
                 {
                     Font FontForHeaders = new Font("Arial", 7.9f);
-                    float TheWidth;
+                    float TitleHeight;
                     foreach (Column c in mTable.Columns)
                     {
-                        TheWidth = TCell.GraphicsForMeasurement.MeasureString(c.Title, FontForHeaders).Height;
-                        if (TimescaleHeight < TheWidth)
-                            TimescaleHeight = (int)Math.Ceiling(TheWidth);
+                        TitleHeight = TCell.GraphicsForMeasurement.MeasureString(c.Title, FontForHeaders).Height;
+                        if (TimescaleHeight < TitleHeight)
+                            TimescaleHeight = (int)Math.Ceiling(TitleHeight);
                     }
                 }
 

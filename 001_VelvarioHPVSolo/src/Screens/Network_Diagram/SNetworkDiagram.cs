@@ -1068,13 +1068,13 @@ namespace Velvario.HPV_Solo.Screens.Network_Diagram
 							// The +/- box is placed at one tenth of the block width from its left
 							// edge and 12 px above its top, and is the size of the first PlusMinus
 							// image.
-							int xx = pos.X + size.Width/10;
-							int yy = pos.Y - 12;
+							int boxLeft = pos.X + size.Width/10;
+							int boxTop = pos.Y - 12;
 
-							int xxx = xx + Common.PlusMinus.Images.Images[0].Width;
-							int yyy = yy + Common.PlusMinus.Images.Images[0].Height;
-							if (p.X >= xx && p.X <= xxx &&
-								p.Y >= yy && p.Y <= yyy)
+							int boxRight = boxLeft + Common.PlusMinus.Images.Images[0].Width;
+							int boxBottom = boxTop + Common.PlusMinus.Images.Images[0].Height;
+							if (p.X >= boxLeft && p.X <= boxRight &&
+								p.Y >= boxTop && p.Y <= boxBottom)
 							{
                                 int targetTaskId;
 

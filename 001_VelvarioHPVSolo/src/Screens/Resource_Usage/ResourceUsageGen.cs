@@ -374,18 +374,18 @@ namespace Velvario.HPV_Solo.Screens.Resource_Usage
 
 				// The grid's right and bottom edges come from the counted rows and columns. For
 				// example, 20 rows of 18 pixels span 360 pixels below y.
-				int myTemp1 = y + vHeight * numberOfRows;
-				int myTemp2 = x + vWidth * numberOfColumns;  //$N
+				int gridBottom = y + vHeight * numberOfRows;
+				int gridRight = x + vWidth * numberOfColumns;  //$N
                 int i_r;
                 for(i_r = 0; i_r <= numberOfColumns; i_r++)
 				{
-					g.DrawLine(vBackDashed, x, y, x, myTemp1);
+					g.DrawLine(vBackDashed, x, y, x, gridBottom);
 					x = x + vWidth;
 				}
 				x = hPoint.X-1;
 				for(i_r = 0; i_r <= numberOfRows; i_r++)
 				{
-					g.DrawLine(vBackDashed, x, y, myTemp2, y);
+					g.DrawLine(vBackDashed, x, y, gridRight, y);
 					y = y + vHeight;
 				}
                 #endregion
