@@ -19,7 +19,6 @@ using Velvario.HPV_Solo.Screens.Task_Usage;
 using Velvario.HReports;
 using TD.SandBar;
 using HPV7=Velvario.HPV7;
-using Nuc=Velvario.HPV_Solo.Forms;
 
 
 namespace Velvario.HPV_Solo 

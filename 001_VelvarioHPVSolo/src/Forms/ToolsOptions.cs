@@ -1285,13 +1285,13 @@ public class ToolsOptions : System.Windows.Forms.Form
 		Global.app.AppSettings.ShowHighlight = chkGShowHighlight.Checked;
 		Global.app.AppSettings.UseRecentlyUsedFileList = chkGRecentlyUsed.Checked;
 		Global.app.AppSettings.RecentlyFileNumber = (int)udcGRecentlyUsed.Value;
-		Global.app.AppSettings.CollaborateMethodIndex = (int)cboCbCollaborateUsing.SelectedIndex;
+		Global.app.AppSettings.CollaborateMethodIndex = cboCbCollaborateUsing.SelectedIndex;
 		Global.app.AppSettings.CollaborateURL = txtCbProjectServerURL.Text;
 		Global.app.AppSettings.CollaborateWindowsUser = rboCbWindowsUser.Checked;
 		Global.app.AppSettings.CollaborateUsername = txtGUsername.Text;
 		// The combo index is mapped through OptionsViewDate to a format ID, and that ID becomes
 		// both the shared default and the saved setting.
-		Global.app.OptionsViewDate.Default = Global.app.OptionsViewDate.GetID((int)cboVDateFormat.SelectedIndex);
+		Global.app.OptionsViewDate.Default = Global.app.OptionsViewDate.GetID(cboVDateFormat.SelectedIndex);
 		Global.app.AppSettings.DateFormat = Global.app.OptionsViewDate.Default;
 		// Settings are saved before ConstructRecent so the rebuilt recent-file list uses the new
 		// count and flag.
@@ -1305,7 +1305,7 @@ public class ToolsOptions : System.Windows.Forms.Form
 		{
 			mFile.CurrencySettings.CurrencyDigits = (int)udcVDecimalDigits.Value;
 			mFile.CurrencySettings.CurrencySymbol = txtVSymbol.Text;
-			mFile.CurrencySettings.SymbolPosition = (int)cboVPlacement.SelectedIndex;
+			mFile.CurrencySettings.SymbolPosition = cboVPlacement.SelectedIndex;
 			// The format is recomputed after all three currency fields are set, so it sees the new
 			// digits, symbol and placement together.
 			mFile.UpdateCurrencyFormat();
@@ -1318,12 +1318,12 @@ public class ToolsOptions : System.Windows.Forms.Form
 			mFile.ProjectHeader.ShowOutlineSymbol = chkVShowOutlineSymbol.Checked;
 			mFile.ProjectHeader.ShowSummaryTasks = chkVShowSummaryTasks.Checked;
 			mFile.ProjectHeader.ShowProjectSummaryTask = chkVShowProjectSummary.Checked;
-			mFile.Options.Edit.TimeUnits_Minutes = (int)cboGMinutes.SelectedIndex;
-			mFile.Options.Edit.TimeUnits_Hours = (int)cboGHours.SelectedIndex;
-			mFile.Options.Edit.TimeUnits_Days = (int)cboGDays.SelectedIndex;
-			mFile.Options.Edit.TimeUnits_Weeks = (int)cboGWeeks.SelectedIndex;
-			mFile.Options.Edit.TimeUnits_Months = (int)cboGMonths.SelectedIndex;
-			mFile.Options.Edit.TimeUnits_Years = (int)cboGYears.SelectedIndex;
+			mFile.Options.Edit.TimeUnits_Minutes = cboGMinutes.SelectedIndex;
+			mFile.Options.Edit.TimeUnits_Hours = cboGHours.SelectedIndex;
+			mFile.Options.Edit.TimeUnits_Days = cboGDays.SelectedIndex;
+			mFile.Options.Edit.TimeUnits_Weeks = cboGWeeks.SelectedIndex;
+			mFile.Options.Edit.TimeUnits_Months = cboGMonths.SelectedIndex;
+			mFile.Options.Edit.TimeUnits_Years = cboGYears.SelectedIndex;
 			mFile.Options.Edit.TimeUnits_AddSpaceBeforeLabel = chkGAddSpace.Checked;
 		}
 	}

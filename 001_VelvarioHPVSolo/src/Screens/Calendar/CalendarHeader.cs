@@ -148,7 +148,7 @@ namespace Velvario.HPV_Solo.Screens.Calendar
 			
 			switch (message.Msg)
 			{
-				case (int)WM_NOTIFY:
+				case WM_NOTIFY:
 					hdr = (NMHDR) message.GetLParam(typeof (NMHDR));
 					Console.WriteLine(hdr.code.ToString());
 					switch (hdr.code)
@@ -169,7 +169,7 @@ namespace Velvario.HPV_Solo.Screens.Calendar
 
 							break;
 
-						case (int) HDN_HEADERCHANGED:
+						case HDN_HEADERCHANGED:
 							// Only flag the change here. The widths are read and equalised later,
 							// when the next notification in the case above arrives with the flag
 							// set.

@@ -1000,7 +1000,7 @@ namespace Velvario.HPV_Solo.Screens.Common
 			{
 				if (mFile == null)
 				{
-					result = (((DateTime)dayNW).DayOfWeek.ToString() == "Sunday" || ((DateTime)dayNW).DayOfWeek.ToString() == "Saturday");
+					result = (dayNW.DayOfWeek.ToString() == "Sunday" || dayNW.DayOfWeek.ToString() == "Saturday");
 				}
 				else
 				{

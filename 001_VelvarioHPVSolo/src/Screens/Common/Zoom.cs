@@ -327,7 +327,7 @@ namespace Velvario.HPV_Solo.Screens.Common
 						}
 						else
 						{
-							returnlevel = (int)i;
+							returnlevel = i;
 
 						}
 					}

@@ -410,7 +410,7 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 
                     // Only whole bottom-tier units are printed on a page. For example, pWidth 1000
                     // with a unit size of 37 fits 27 units.
-                    int fittingCount = (int)pWidth / (int)mUnitSize;
+                    int fittingCount = pWidth / mUnitSize;
 
                     if (fittingCount <= 0)
                     {

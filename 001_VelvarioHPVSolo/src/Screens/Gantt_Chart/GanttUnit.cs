@@ -87,7 +87,7 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 					// offset is always between -6 and 0. The date therefore moves back to the
 					// latest week start day, or stays put if it is one. For example, week start 1
 					// (Monday) and a Wednesday (3): (1-3-7)%7 = -2.
-					returnDate = mDate.AddDays(((int) mWeekStartDay - Convert.ToInt32(returnDate.DayOfWeek) - 7) % 7);
+					returnDate = mDate.AddDays((mWeekStartDay - Convert.ToInt32(returnDate.DayOfWeek) - 7) % 7);
 					returnDate = new DateTime(returnDate.Year, returnDate.Month, returnDate.Day, 0, 0, 0);
 					break;
 				case UnitsTypes.TENDAY:
@@ -144,7 +144,7 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 					// Days are grouped in blocks of mCount counted from the latest week start. For
 					// example, with a Monday start and mCount 2, a Thursday (3 days on) snaps to
 					// Wednesday.
-					returnDate = mDate.AddDays(((int) mWeekStartDay - Convert.ToInt32(returnDate.DayOfWeek) - 7) % 7);
+					returnDate = mDate.AddDays((mWeekStartDay - Convert.ToInt32(returnDate.DayOfWeek) - 7) % 7);
 					day = mDate.Subtract(returnDate).Days;
 					returnDate = returnDate.AddDays(day / mCount * mCount);
 					// Time of day is cleared only after the grouping, so the whole-day count above
@@ -152,7 +152,7 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 					returnDate = new DateTime(returnDate.Year, returnDate.Month, returnDate.Day, 0, 0, 0);
 					break;
 				case UnitsTypes.WEEK:
-					returnDate = mDate.AddDays(((int) mWeekStartDay - Convert.ToInt32(returnDate.DayOfWeek) - 7) % 7);
+					returnDate = mDate.AddDays((mWeekStartDay - Convert.ToInt32(returnDate.DayOfWeek) - 7) % 7);
 					returnDate = new DateTime(returnDate.Year, returnDate.Month, returnDate.Day);
 					break;
 				case UnitsTypes.TENDAY:
@@ -223,7 +223,7 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 					returnDate = new DateTime(mDate.Year, mDate.Month, mDate.Day, 0, 0, 0);
 					// The +7 moves the date to the next week start, which is strictly after the
 					// date, even when the date already falls on a week start.
-					returnDate = returnDate.AddDays(((int) mWeekStartDay - Convert.ToInt32(returnDate.DayOfWeek) - 7) % 7 + 7);
+					returnDate = returnDate.AddDays((mWeekStartDay - Convert.ToInt32(returnDate.DayOfWeek) - 7) % 7 + 7);
 					break;
 				case UnitsTypes.TENDAY:
 					day = mDate.Day < 31 ? mDate.Day : 30; 

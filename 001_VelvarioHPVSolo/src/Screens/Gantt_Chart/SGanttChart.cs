@@ -1295,10 +1295,10 @@ namespace Velvario.HPV_Solo.Screens.Gantt_Chart
 			else
 				e.HighlightedRow = gridControl.GetRowAt(e.HighlightedRow) + (AllTasks.Count-gridControl.TRows.Count);
 		
-			ganttControl.HighlightEventHandler(sender, (HighlightEventArgs)e);
+			ganttControl.HighlightEventHandler(sender, e);
 		
 			e.HighlightedRow = originalLine;
-			gridControl.HighlightEventHandler(sender, (HighlightEventArgs)e);
+			gridControl.HighlightEventHandler(sender, e);
 		}
 
 		#region Implementation of Velvario.PrintEngine.IPrintable

@@ -223,22 +223,22 @@ namespace Velvario.HPV_Solo.Screens.Resource_Graph
 							// Material resources are drawn in units of 8 per day value, so count
 							// is peak*8 divided by the step, rounded up. Example: peak 3 gives
 							// 24/20 = 1.2, so 2 lines of 20.
-							l.count = (int)((double)peak * 8 / 20);
-							if(l.count != ((double)peak * 8 / 20))
+							l.count = (int)(peak * 8 / 20);
+							if(l.count != (peak * 8 / 20))
 								l.count++;
 							l.scale = 20;
 						}
 						else if(peak <= 40)
 						{
-							l.count = (int)((double)peak * 8 / 50);
-							if(l.count != ((double)peak * 8 / 50))
+							l.count = (int)(peak * 8 / 50);
+							if(l.count != (peak * 8 / 50))
 								l.count++;
 							l.scale = 50;
 						}
 						else if(peak < 100)
 						{
-							l.count = (int)((double)peak * 8 / 100);
-							if(l.count != ((double)peak * 8 / 100))
+							l.count = (int)(peak * 8 / 100);
+							if(l.count != (peak * 8 / 100))
 								l.count++;
 							l.scale = 100;
 						}
@@ -248,9 +248,9 @@ namespace Velvario.HPV_Solo.Screens.Resource_Graph
 							// Example: peak 250 gives step 200, 2000/200 = 10 lines. A peak of
 							// exactly 100 also lands here, because the branch above tests peak <
 							// 100.
-							int temp = 100 * (int)((double)peak / 100);
-							l.count = (int)((double)peak * 8 / temp);
-							if(l.count != ((double)peak * 8 / temp))
+							int temp = 100 * (int)(peak / 100);
+							l.count = (int)(peak * 8 / temp);
+							if(l.count != (peak * 8 / temp))
 								l.count++;
 							l.scale = temp;
 						}
@@ -267,22 +267,22 @@ namespace Velvario.HPV_Solo.Screens.Resource_Graph
 							// Work values are fractions where 1.0 means 100%, so count is the peak
 							// percent divided by the step, rounded up. Example: peak 1.5 gives
 							// 150/20 = 7.5, so 8 lines of 20%.
-							l.count = (int)((double)peak * 100 / 20);
-							if(l.count != ((double)peak * 100 / 20))
+							l.count = (int)(peak * 100 / 20);
+							if(l.count != (peak * 100 / 20))
 								l.count++;
 							l.scale = 20;
 						}
 						else if(peak <= 4)
 						{
-							l.count = (int)((double)peak * 100 / 50);
-							if(l.count != ((double)peak * 100 / 50))
+							l.count = (int)(peak * 100 / 50);
+							if(l.count != (peak * 100 / 50))
 								l.count++;
 							l.scale = 50;
 						}
 						else if(peak < 10)
 						{
-							l.count = (int)((double)peak * 100 / 100);
-							if(l.count != ((double)peak * 100 / 100))
+							l.count = (int)(peak * 100 / 100);
+							if(l.count != (peak * 100 / 100))
 								l.count++;
 							l.scale = 100;
 						}
@@ -290,9 +290,9 @@ namespace Velvario.HPV_Solo.Screens.Resource_Graph
 						{
 							// From a peak of 10 (1000%) the step is 100 per whole unit of peak.
 							// Example: peak 12.5 gives step 1200, 1250/1200 rounds up to 2 lines.
-							int temp = 100 * (int)((double)peak / 10);
-							l.count = (int)((double)peak * 100 / temp);
-							if(l.count != ((double)peak * 100 / temp))
+							int temp = 100 * (int)(peak / 10);
+							l.count = (int)(peak * 100 / temp);
+							if(l.count != (peak * 100 / temp))
 								l.count++;
 							l.scale = temp;
 						}

@@ -727,7 +727,7 @@ namespace Velvario.HPV_Solo.Screens.Resource_Usage
 				}
 				for(int i_v = index + 1; i_v < RUInfoCol.Count; i_v ++)
 				{
-					vY += (int)17;
+					vY += 17;
 					RUInfoCol[i_v].YOffset = vY;
 				}
 			}
@@ -754,12 +754,12 @@ namespace Velvario.HPV_Solo.Screens.Resource_Usage
 					RUInfoCol[i_v].isVisible = false;
 				}
                 //
-                vY = vY + (int)17;						//$size better code unit.height
+                vY = vY + 17;						//$size better code unit.height
                 if(index + count < RUInfoCol.Count)
 				{
 					for(int i_v = index + count; i_v < RUInfoCol.Count; i_v ++)
 					{
-                        vY += (int)17;						//$size better code unit.height
+                        vY += 17;						//$size better code unit.height
                         RUInfoCol[i_v].YOffset = vY;
 					}
 				}
