@@ -237,8 +237,7 @@ namespace Velvario.HPV_Solo.Forms
 		private void buttonEdit_Click(object sender, System.EventArgs e)
 		{                        
 			Table t = null;
-			string s = "";
-			s = listBoxTables.SelectedItem.ToString();
+			string s = listBoxTables.SelectedItem.ToString();
 			foreach(Table tt in mFile.Tables) 
 			{
 				if(tt.Name == s && tt.ResourceFlag == radioButtonResource.Checked)

@@ -964,8 +964,7 @@ namespace Velvario.HPV_Solo.Screens.Common
 		{
 			try
 			{
-				int tWidth = width;
-				tWidth = width*pZoom/100;
+				int tWidth = width*pZoom/100;
 				int step = pWidth/tWidth;
 				switch(bottomUnitsIndex)
 				{

@@ -787,8 +787,7 @@ namespace Velvario.HPV_Solo.Screens.Resource_Graph
 
 		private void PDrawName(Graphics g, Point startPoint, int width)
 		{
-			string name = null;
-			name = mFile.ProjectHeader.ProjectTab;
+			string name = mFile.ProjectHeader.ProjectTab;
 			string nn = mFile.mFileName;
 			int j = nn.LastIndexOf('\\');
 			if(j >= 0)

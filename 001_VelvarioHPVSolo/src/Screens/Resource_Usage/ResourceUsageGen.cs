@@ -719,8 +719,7 @@ namespace Velvario.HPV_Solo.Screens.Resource_Usage
 				index = FindVisibleIndex(index);
 				if(index + count > RUInfoCol.Count)
 					count = RUInfoCol.Count - index;
-				int vY=34;
-				vY=RUInfoCol[index].YOffset;
+				int vY=RUInfoCol[index].YOffset;
 				for(int i_v = index + 1; i_v < index + count; i_v ++)
 				{
 					RUInfoCol[i_v].isVisible = true;

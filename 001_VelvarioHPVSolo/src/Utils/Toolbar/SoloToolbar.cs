@@ -151,7 +151,7 @@ namespace Velvario.HPV_Solo.Utils.Toolbar
 			base.WndProc (ref m);
 		}
 
-		#region Fix before Global Issue
+		#region Icon repaint on handle creation
 		protected override void OnHandleCreated(EventArgs e)
 		{
 			base.OnHandleCreated(e);
@@ -256,7 +256,7 @@ namespace Velvario.HPV_Solo.Utils.Toolbar
               break;
           }
         }
-        catch { }   //Ticket #186
+        catch { }
 			}
 		}
 
