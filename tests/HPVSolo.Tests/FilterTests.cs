@@ -95,6 +95,15 @@ namespace HPVSolo.Tests
 			Assert.Equal(new object[] { "Show tasks with IDs from:", "To:", "Show tasks that start or finish after:", "And before:",
 				"Show tasks using resource:" }, prompts.ToArray());
 			Assert.Equal("Using Resource...", ((ComboBoxItem)Harness.Field(main, "cboFilters")).ComboBox.SelectedItem);
+
+			// IDs no task has: no rows, and a right-click in the table's cells shows its menu (closed once shown)
+			// without the Hyperlink item.
+			answers = new string[] { "20", "30" };
+			Assert.Empty(Filtered(main, "Task Range..."));
+			GridControl grid = OpenTests.Grid(main.activeView);
+			Harness.Later(grid, delegate { Harness.Call(Harness.Field(Harness.Field(grid, "contextMenuCells"), "tracker"), "Deactivate"); });
+			Harness.Call(grid, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, 200, 40, 0));
+			Assert.False(((MenuItem)Harness.Field(grid, "menuCellsHyperlinkItem")).Visible);
 		}
 
 		[Fact]

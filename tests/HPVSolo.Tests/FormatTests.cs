@@ -104,6 +104,9 @@ namespace HPVSolo.Tests
 				((ListBox)Harness.Field(form, "lstItems")).SelectedIndex = 0;
 				((ComboBox)Harness.Field(form, "cboType")).SelectedIndex = 1;
 				((ComboBox)Harness.Field(form, "cboColor")).SelectedIndex = 6;
+				// To Bar Rows and back: the changes of Gantt Rows are kept.
+				((ListBox)Harness.Field(form, "lstItems")).SelectedIndex = 1;
+				((ListBox)Harness.Field(form, "lstItems")).SelectedIndex = 0;
 				Harness.Later(form, delegate { Harness.Click(form, "buttonOK"); });
 				return true;
 			});

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using TD.SandBar;
@@ -46,6 +47,18 @@ namespace HPVSolo.Tests
 				bar.Click(Views[(i + 3) % Views.Length]);
 				Assert.IsType(Screens[(i + 3) % Views.Length], main.activeView);
 			}
+			// The pointer over the Calendar entry, then over the space between it and the next entry: a click there
+			// leaves the view as it is.
+			Control viewBar = (Control)Harness.Field(main, "listViewShortcuts");
+			ScreenControl shown = main.activeView;
+			foreach (Point at in new Point[] { new Point(30, 30), new Point(30, 75) })
+			{
+				Cursor.Position = viewBar.PointToScreen(at);
+				Assert.True(Harness.Wait(delegate { return viewBar.PointToClient(Control.MousePosition) == at; }, 5));
+				Harness.Call(viewBar, "SoloViewBar_MouseMove", viewBar, new MouseEventArgs(MouseButtons.None, 0, at.X, at.Y, 0));
+			}
+			Harness.Call(viewBar, "SoloViewBar_MouseDown", viewBar, new MouseEventArgs(MouseButtons.Left, 1, 30, 75, 0));
+			Assert.Same(shown, main.activeView);
 			main.Close();
 		}
 
