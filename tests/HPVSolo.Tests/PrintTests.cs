@@ -187,6 +187,25 @@ namespace HPVSolo.Tests
             Assert.True(info.Start.AddDays(info.TimescaleColumns) > Finish);
             Assert.True(Has(pages[0], new Rectangle(area.Right - 60, area.Y, 40, info.UsedHeigth), IsInk));
             Assert.False(Has(pages[0], new Rectangle(area.X + 2, area.Y + info.UsedHeigth + 2, area.Width - 4, area.Height - info.UsedHeigth - 4), IsInk));
+
+            // At 500% with the legend at the top of every page, the legend and the header leave no room for a row on
+            // the landscape page: each page still takes one row, the first page the first row.
+            mDialog = delegate (Form form)
+            {
+                AdvancedPrintDialog setup = form as AdvancedPrintDialog;
+                if (setup == null)
+                    return false;
+                ((NumericUpDown)Harness.Field(setup, "numAdjust")).Value = 500;
+                ((RadioButton[])Harness.Field(setup, "radioLegend"))[0].Checked = true;
+                Harness.Later(setup, delegate { Button(setup, "OK").PerformClick(); });
+                return true;
+            };
+            Harness.Call(main, "menuFilePageSetup_Click", main, EventArgs.Empty);
+            pages = Preview(main);
+            print = ((SGanttChart)main.activeView).GridTimescaleViewsPrintComputations;
+            Assert.Equal(print.NumberOfPages, pages.Length);
+            Assert.Equal(new object[] { 0 }, ((PageInfoGridTimescale)print.PagesInfo[0]).GridRowsIndexes.ToArray());
+            Assert.Empty(Harness.Messages);
         }
 
         [Fact]
@@ -408,12 +427,18 @@ namespace HPVSolo.Tests
             MainSolo main = OpenExample();
             string[] before = Directory.GetFiles(Pdfs);
             mPrintPreviews = true;
+            decimal margin = 0;
             mDialog = delegate (Form form)
             {
                 AdvancedPrintDialog setup = form as AdvancedPrintDialog;
                 if (setup != null)
                 {
                     ((RadioButton)Harness.Field(setup, "radioLandscape")).Checked = true;
+                    if (margin > 0)
+                    {
+                        ((NumericUpDown)Harness.Field(setup, "numTop")).Value = margin;
+                        ((NumericUpDown)Harness.Field(setup, "numBottom")).Value = margin;
+                    }
                     Harness.Later(setup, delegate { Button(setup, "OK").PerformClick(); });
                     return true;
                 }
@@ -446,6 +471,14 @@ namespace HPVSolo.Tests
             }
             foreach (string words in new string[] { "Unstarted Tasks", "Resource Names", "Plan approved", "Hand over keys", "Frank Green" })
                 Assert.Contains(words, text);
+
+            // Margins of 3.5 in above and below leave less height than a task with two resources takes (its row, the
+            // resources' heading and a row for each): such a task goes on a page of its own, and the preview ends, with
+            // nine pages.
+            mPrintPreviews = false;
+            margin = 3.5m;
+            Harness.Call(main, "menuViewReports_Click", main, EventArgs.Empty);
+            Assert.Equal(9, Previews(2)[1].Length);
             Assert.Empty(Harness.Messages);
         }
 
