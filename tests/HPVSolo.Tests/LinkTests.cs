@@ -209,17 +209,20 @@ namespace HPVSolo.Tests
                     lists.Add(((Label)Harness.Field(form, "lblPathValue")).Text);
                     Harness.Click(form, "btnBrowse");
                     lists.Add(Lines(predecessors));
+                    lists.Add(((Button)Harness.Field(form, "btnBrowse")).Enabled);
                     Harness.Click(form, "btnClose");
                 });
                 return true;
             });
             MainSolo main = Harness.StartMain();
             Open(main, Path.Combine(folder, "Install.mpp"));
-            Assert.True(Harness.Wait(delegate { return lists.Count == 3 && !OpenForm(typeof(ExternalLinks)); }, 10));
+            Assert.True(Harness.Wait(delegate { return lists.Count == 4 && !OpenForm(typeof(ExternalLinks)); }, 10));
             Assert.Equal(new object[] { "2|Install shelves||||", "|Deliver shelves|FS|" + D(3, 28, 17) + "|0%|Project not found: Supplier.mpp" }, lists[0]);
             Assert.Equal(Path.Combine(folder, "Supplier.mpp"), lists[1]);
             Assert.Equal(new object[] { "2|Install shelves||||", "|Deliver shelves|FS|" + D(3, 28, 17) + "|0%|Start: " + D(3, 31, 8),
                 "|||||Finish: " + D(4, 1, 17) }, lists[2]);
+            // The rebuilt lists have no row chosen: Browse is off until one is.
+            Assert.False((bool)lists[3]);
             Assert.Equal(moved, ((Task)Row(main, "Invoice").Tag).ExternalProjectPath);
         }
 

@@ -79,8 +79,10 @@ namespace HPVSolo.Tests
 				"Schedule", null, null,
 				"Entry", "buttonNew", new string[] { "Name", "Duration" },
 				"Table 1", "buttonEdit", new string[] { null, null, "Cost" },
-				"Table 1", "buttonCopy", new string[0] });
+				"Table 1", "buttonCopy", new string[0],
+				"Resource", "buttonNew", new string[] { "Resource Name" } });
 			ArrayList columns = new ArrayList();
+			ArrayList resourceTables = new ArrayList();
 			string[] typed = null;
 			Harness.Answer(delegate (Form form)
 			{
@@ -95,9 +97,15 @@ namespace HPVSolo.Tests
 				}
 				if (!(form is MoreTables) || typed != null)
 					return form is TableDefinition || form is MoreTables;
+				ListBox list = (ListBox)Harness.Field(form, "listBoxTables");
+				RadioButton resource = (RadioButton)Harness.Field(form, "radioButtonResource");
 				if (form.Tag == null)
 				{
-					((ListBox)Harness.Field(form, "listBoxTables")).SelectedItem = steps.Dequeue();
+					string table = (string)steps.Dequeue();
+					if (table == "Resource")
+						resource.Checked = true;
+					else
+						list.SelectedItem = table;
 					string button = (string)steps.Dequeue();
 					typed = (string[])steps.Dequeue();
 					form.Tag = button;
@@ -106,6 +114,15 @@ namespace HPVSolo.Tests
 						Harness.Later(form, delegate { Harness.Click(form, button); });
 						return true;
 					}
+				}
+				if (resource.Checked)
+				{
+					// A resource table is not applied to the task view: the list is noted, then Cancel.
+					foreach (object item in list.Items)
+						resourceTables.Add(item);
+					resourceTables.Add(list.SelectedItem);
+					Harness.Later(form, delegate { Harness.Click(form, "buttonCancel"); });
+					return true;
 				}
 				Harness.Later(form, delegate { Harness.Click(form, "buttonApply"); });
 				return true;
@@ -120,6 +137,10 @@ namespace HPVSolo.Tests
 			Assert.Equal(new object[] { "Schedule: 23,14,35,36,39,40,21,22", "Table 1: 14,29", "Table 1: 14,29,5", "Copy of Table 1: 14,29,5" },
 				columns.ToArray());
 			Assert.Equal("Kick-off meeting|1 day|$740.00", OpenTests.Rows(main)[2]);
+
+			// With Resource chosen, the list after New shows the resource tables, the new one selected.
+			Harness.Click((ToolbarItemBase)Harness.Field(main, "menuViewTablesMore"));
+			Assert.Equal(new object[] { "Cost", "Entry", "Summary", "Table 1", "Usage", "Work", "Table 1" }, resourceTables.ToArray());
 			Assert.Empty(Harness.Messages);
 		}
 
