@@ -11,21 +11,17 @@ namespace Velvario.HPV_Solo.Forms
     {
         public int Compare(sControl.GridItem mX, sControl.GridItem mY)
         {
-            CustomItem x = mX as CustomItem;
-            CustomItem y = mY as CustomItem;
+            CustomFieldItems x = mX as CustomFieldItems;
+            CustomFieldItems y = mY as CustomFieldItems;
 
-            // If the rows are not both CustomItem or both CustomFieldItems, the pair counts as
-            // equal, so its order after sorting is undefined.
+            // If either row is not a CustomFieldItems, the pair counts as equal, so its order after
+            // sorting is undefined.
             if(x != null && y != null)
             {
                 if (x.ID < y.ID) return -1;
                 if (x.ID == y.ID) return 0;
                 if (x.ID > y.ID) return 1;
             }
-
-            CustomFieldItems fx = mX as CustomFieldItems;
-            CustomFieldItems fy = mY as CustomFieldItems;
-            if (fx != null && fy != null) return fx.ID.CompareTo(fy.ID);
 
             return 0;
         }
