@@ -128,7 +128,7 @@ namespace HPVSolo.Tests
 			{
 				if (!(form is AssignmentInfo) || seen.Count > 0)
 					return false;
-				foreach (string box in new string[] { "txtGeneralTask", "txtGeneralResource", "txtGeneralWork", "txtGeneralUnits", "txtGeneralCost", "txtGeneralWorkContour" })
+				foreach (string box in new string[] { "txtGeneralTask", "txtGeneralResource", "txtGeneralWork", "txtGeneralUnits", "txtGeneralCost", "txtGeneralWorkContour", "txtTrackingWorkComplete" })
 					seen[box] = ((TextBox)Harness.Field(form, box)).Text;
 				Harness.Later(form, delegate { form.Close(); });
 				return true;
@@ -151,6 +151,8 @@ namespace HPVSolo.Tests
 			// 8 hours at $60.00/h.
 			Assert.Equal("$480.00", seen["txtGeneralCost"]);
 			Assert.Equal("Flat", seen["txtGeneralWorkContour"]);
+			// The task is done: its Tracking tab shows all the work complete, not the contour.
+			Assert.Equal("100%", seen["txtTrackingWorkComplete"]);
 		}
 
 		[Fact]

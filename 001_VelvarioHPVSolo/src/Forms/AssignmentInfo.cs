@@ -122,7 +122,7 @@ namespace Velvario.HPV_Solo.Forms
 				this.txtTrackingResource.Text        = ra.ResourceName;
 				this.txtTrackingTask.Text            = ra.TaskName;
 				this.txtTrackingWork.Text            = ra.Work.ToString();
-				this.txtTrackingWorkComplete.Text    = ra.WorkContour.ToString();
+				this.txtTrackingWorkComplete.Text    = ra.PercentWorkComplete.ToString();
 
 				// The Rtf setter expects RTF-formatted text. RichTextBox throws an
 				// ArgumentException for text that is not valid RTF, so notes must reach here

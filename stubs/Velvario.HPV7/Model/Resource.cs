@@ -244,6 +244,12 @@ namespace Velvario.HPV7.Mpp
 			get { return mTask != null ? mTask.Name : ""; }
 		}
 
+		/// <summary>The actual work as a share of the work, in whole percent (as a task's).</summary>
+		public MPPPercent PercentWorkComplete
+		{
+			get { return new MPPPercent(Work.Work > 0 ? Math.Round((decimal)(ActualWork.Work / Work.Work * 100)) : 0); }
+		}
+
 		public Hashtable ParentItem
 		{
 			get { return mParentItem; }
