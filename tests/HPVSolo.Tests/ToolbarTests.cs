@@ -127,6 +127,13 @@ namespace HPVSolo.Tests
 				Assert.Equal(language.GetAttribute("Path"), Global.LanguagePath);
 				// Find's and Sort's field lists hold the fields of the language chosen, each once.
 				Assert.Equal(Array.FindAll(Global.Column_Titles.TASK_COLUMNS_KEYS, delegate (string k) { return k != null; }).Length, Global.TaskFields.Count);
+				// The next start keeps the language saved, also one that the Windows language would not pick.
+				string mine = Path.Combine(Global.GetSettingsPath(), "Mine.xml");
+				File.Copy(Global.LanguagePath, mine, true);
+				main.SaveLanguage("Mine", mine);
+				new Recent(Global.GetSettingsPath(), Global.GetAppPath());
+				Assert.Equal("Mine", Global.Language);
+				Assert.Equal(mine, Global.LanguagePath);
 			}
 			finally
 			{

@@ -97,9 +97,9 @@ namespace Velvario.HPV_Solo.Utils
                 // Global.Language and Global.LanguagePath from the file.
                 bRet &= Sincronize(false);
 
-                // The stored path is always replaced by a fresh lookup that follows the Windows UI
-                // language, so the saved value only lasts until the next load.
-                Global.LanguagePath = GetLanguageFilePath(Global.Language);
+                // The stored path is kept while its file exists. Otherwise (the default names
+                // Languages\English.xml) a fresh lookup that follows the Windows UI language replaces it.
+                if (!File.Exists(Global.LanguagePath)) Global.LanguagePath = "";
 
                 if (Global.LanguagePath == "")
                 {
