@@ -62,7 +62,7 @@ namespace Velvario.HPV_Solo
 					// skipped and gets no entry in AllViews.
 					if (JustGantt && mView.ScreenType == ScreenTypes.Gantt)
 						this.AllViews.Add(mView.Name, screenC = new SGanttChart());
-					else switch (mView.ScreenType)
+					else if (!JustGantt) switch (mView.ScreenType)
 					{
 						case ScreenTypes.Calendar:	this.AllViews.Add(mView.Name, screenC = new SCalendar()); break;
 						case ScreenTypes.Gantt:		this.AllViews.Add(mView.Name, screenC = new SGanttChart()); break;
@@ -254,7 +254,7 @@ namespace Velvario.HPV_Solo
 				menuSplit.Enabled = state;
 
 				menuEditFind.Enabled = (state ? (activeView != null ? activeView.CanFind : false) : state);
-				menuEditFind.Enabled = (state ? (activeView != null ? activeView.CanGoTo : false) : state);
+				menuEditGoTo.Enabled = (state ? (activeView != null ? activeView.CanGoTo : false) : state);
 				toolBarFind.Enabled = menuEditFind.Enabled;
 
 				menuProjectFiltered.Enabled = (activeView != null && activeView.CanFilter);
