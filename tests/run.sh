@@ -15,13 +15,20 @@ RUNNER="$PKGS/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 export MONO_IOMAP=all
 export XDG_CONFIG_HOME=$(mktemp -d)
 LOG=$(mktemp)
-# A test that hangs ends the run instead of the CI job.
-timeout 1800 xvfb-run -a mono "$RUNNER" tests/HPVSolo.Tests/bin/HPVSolo.Tests.dll -parallel none -noshadow -verbose "$@" 2>&1 | tee "$LOG"
+# A test that hangs ends the run instead of the CI job: timeout stops mono itself, which would otherwise keep the pipe
+# to tee open.
+xvfb-run -a timeout -k 10 1800 mono "$RUNNER" tests/HPVSolo.Tests/bin/HPVSolo.Tests.dll -parallel none -noshadow -verbose "$@" 2>&1 | tee "$LOG"
 rc=${PIPESTATUS[0]}
 line=$(grep -E 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' "$LOG" | tail -1)
 total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/'); errors=$(echo "$line" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
 failed=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/'); skipped=$(echo "$line" | sed -E 's/.*Skipped: ([0-9]+).*/\1/')
 [ -z "$line" ] && { total=0; errors=0; failed=0; skipped=0; }
+# Mono can crash while it unloads the tests' domain after the last test (libgdiplus freeing a font twice as the
+# finalizers run), before the summary is printed; the verbose lines then give the counts.
+if [ -z "$line" ] && grep -q '^  Finished: ' "$LOG"; then
+  total=$(grep -c '\[FINISHED\]' "$LOG"); failed=$(grep -c '\[FAIL\]' "$LOG"); skipped=$(grep -c '\[SKIP\]' "$LOG")
+  echo "mono ended with $rc after the last test"; rc=$((failed > 0))
+fi
 passed=$((total - failed - skipped))
 echo "$passed passed, $((failed + errors)) failed"
 [ "$total" -gt 0 ] || exit 1
